@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class CookItem : MonoBehaviour 
+{
+	void Start() 
+	{
+	}
+	
+	
+	void Update() 
+	{
+	}
+}

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class NextLocationSavePacket {
+    public string arriveToLocationNameA;
+    public string arriveToLocationNameB;
+}

@@ -1,0 +1,33 @@
+using SurviveGame;
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class UniqueIdChecker : MonoBehaviour
+{
+    // Use this for initialization
+    void Start()
+    {
+        UniqueId[] ids = FindObjectsOfType<UniqueId>();
+
+        Debug.Log("*** checking unique ids ***");
+
+        foreach (UniqueId id in ids)
+        {
+            int count = 0;
+            foreach (UniqueId id2 in ids)
+            {
+                if (id.GetId() == id2.GetId())
+                {
+                    count++;
+
+                    if (count > 1)
+                    {
+                        Debug.LogWarning("there's a duplicate unique that's in gameobjects: " + id.gameObject.name + " AND " + id2.gameObject.name);
+                    }
+                }
+            }            
+        }
+
+        Debug.Log("*** completed checking unique ids ***");
+    }
+}

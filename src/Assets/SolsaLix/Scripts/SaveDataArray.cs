@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SaveDataArray : MonoBehaviour {
+
+    public MultipleRemaining[] saveDataArray;
+
+}

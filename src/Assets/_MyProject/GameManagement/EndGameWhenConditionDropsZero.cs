@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class EndGameWhenConditionDropsZero : MonoBehaviour 
+{
+	void Start () 
+	{
+	}
+
+	void Update () 
+	{
+	
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GameEventBroadcaster : MonoBehaviour {
+
+	public GameEventBroadcaster(){
+	}
+
+	public void BroadcastGameEventString(string eventName){
+		Messenger.Broadcast (eventName);
+	}
+
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class HeatValue : MonoBehaviour 
+{
+	void Start() 
+	{
+	}
+	
+	
+	void Update() 
+	{
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class ProduceWhenCampfireStartsBurning : MonoBehaviour 
+{
+	MultipleRemaining remaining;
+	public Transform firecraftParent;
+	public Transform objectPool;
+
+
+	void Start () 
+	{
+	}
+
+
+	void OnEnable ()
+	{
+	}
+
+
+	void OnDisable ()
+	{
+	}
+}

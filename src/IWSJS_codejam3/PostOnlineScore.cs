@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class PostOnlineScore : MonoBehaviour {
+	
+	public ScenarioScore scenarioScore;
+	public ToggleDifficultySettings difficulty;
+	public ToggleGooglePlaySetting googlePlaySetting;
+	public string leaderboardIdInGooglePlay = "YOUR_LEADERBOARD_ID";
+	
+	public string gameEventToListen = "AchievementWonGameOnNormalDifficulty";
+	
+	
+	void OnEnable()
+	{
+		Messenger.AddListener(gameEventToListen, OnGameEventToListenHappened);
+		
+	}
+	
+	void OnDisable()
+	{
+		Messenger.RemoveListener(gameEventToListen, OnGameEventToListenHappened);
+	}
+	
+	void OnGameEventToListenHappened()
+	{
+		
+		if( googlePlaySetting.GetLeaderboardIsEnabled() == false)
+		{
+			return;
+		}
+		
+	
+	}
+	
+	
+   }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class EnteredCampsite : MonoBehaviour {
+
+	public void Enter(){
+		Messenger.Broadcast ("EnteredCampsitePage");
+	}
+}

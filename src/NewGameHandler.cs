@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class NewGameHandler : MonoBehaviour 
+{				
+	public void StartNewGame()
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class RemoveOnRain : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,203 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Scenario : MonoBehaviour {
+
+    public string scenarioName = "PIKE LAKE CABIN";
+    public string scenarioObjective = "PIKE LAKE CABIN / Catch a fish and get back to home.";
+    public string scenarioObjectiveShort = "Try fishing at Lake Cabin and get back home";
+
+    public string assessScenarioSituationText = string.Empty;
+
+    public int milesToWinOnEasy = 10;
+    public int milesToWinOnTough = 10;
+
+    public Transform scenarioSpecificStartingConditions;
+
+    public BackgroundImageHandler backgroundImageHandler;
+    public Image scenarioBackgroundImage;
+
+    public GameObject[] craftables;
+
+    [Header("--- Locations ---")]
+    public ScenarioLocation startingLocation;
+    public ScenarioLocation currentLocation;
+    public Transform locationsContainer; 
+    public Transform normalLocationsContainer;
+    public Transform greatLocationsContainer;
+
+    [Header("--- Miles ---")]
+    public MultipleRemaining milesTraveled;
+    public MultipleRemaining nextGreatLocationMiles;
+    public int greatLocationEveryMiles = 20; 
+
+    [Header("--- Actions ---")]
+    public Transform PrimaryActionsContainer;
+    public Transform SecondaryActionsContainer;
+
+    public int GetMilesToWinOnEasy() {
+        return milesToWinOnEasy;
+    }
+
+    public int GetMilesToWinOnTough() {
+        return milesToWinOnTough;
+    }
+
+    public void UpdateScenarioBackgroundImage() {
+        backgroundImageHandler.SetCurrentBackgroundImage(scenarioBackgroundImage);
+    }
+
+    public string GetScenarioName() {
+        return scenarioName;
+    }
+
+    public string GetScenarioNameAndoObjectiveText() {
+        return scenarioName.ToUpper() + "\n" + GetScenarioObjectiveText();
+    }
+
+    public string GetScenarioObjectiveText() {
+        return scenarioObjective;
+    }
+
+    public string GetScenarioObjectiveTextShort() {
+        return scenarioObjectiveShort;
+    }
+
+    // Use this for initialization
+    void Start () {
+
+        if (startingLocation == null) {
+            Debug.LogError("starting location should not be null");
+        }
+	}
+
+    public ScenarioLocation GetCurrentLocationByName(string locationame) {
+
+        // loop the locationContainer and return the matching inner component
+        foreach (Transform t in locationsContainer) {
+            Debug.Log("looping:" + t.gameObject.name);
+            foreach (Transform T in t) {
+                Debug.Log("* looping:" + T.gameObject.name);
+                if(T.gameObject.name == locationame) {
+                    return T.transform.GetComponent<ScenarioLocation>();
+                }
+            }
+        }
+
+        return null;
+    }
+
+    public void LoadStartingLocation() {
+        Debug.Log("loading starting location from a file");
+    }
+
+    public void InitNextGreatLocationMilesOnNewGame() {
+        nextGreatLocationMiles.SetRemainingCountTo(greatLocationEveryMiles);
+    }
+
+    public void InitScenarioSpecificStartingConditions() {
+        foreach(Transform t in scenarioSpecificStartingConditions) {
+            InitRemainingOnNewGame initRemainingOnNewGame = t.GetComponent<InitRemainingOnNewGame>();
+            initRemainingOnNewGame.InitValue();
+        }
+    }
+
+    public void InitStartingLocation() {
+        Debug.Log("init starting location");
+        SetCurrentScenarioLocation(startingLocation);
+        currentLocation.GenerateAnimalTracks();
+        currentLocation.GenerateShelter();
+    }
+
+    // select random great location
+    private ScenarioLocation GetRandomGreatLocation() {
+        Transform tempBiomeContainerTransform = greatLocationsContainer.transform.GetChild(Random.Range(0, greatLocationsContainer.childCount));
+        ScenarioLocation tempRandomBiome = tempBiomeContainerTransform.GetComponent<ScenarioLocation>();
+
+        // HACK: remove this location from grand locations
+        MultipleRemaining mr = tempRandomBiome.gameObject.GetComponent<MultipleRemaining>();
+        mr.ReduceRemainingCountByOne();
+
+        return tempRandomBiome;
+    }
+
+    private ScenarioLocation GetRandomNormalLocation() {
+        Transform tempBiomeContainerTransform = normalLocationsContainer.transform.GetChild(Random.Range(0, normalLocationsContainer.childCount));
+        ScenarioLocation tempRandomBiome = tempBiomeContainerTransform.GetComponent<ScenarioLocation>();
+        return tempRandomBiome;
+    }
+
+    public void MoveToRandomLocation() {
+
+        ScenarioLocation tempRandomScenarioLocation;
+
+        if(greatLocationsContainer.childCount > 0) {
+            if(milesTraveled.GetRemainingCount() > (nextGreatLocationMiles.GetRemainingCount())) {
+                // do the great location thing
+                tempRandomScenarioLocation = GetRandomGreatLocation();
+                nextGreatLocationMiles.SetRemainingCountTo(milesTraveled.GetRemainingCount() + greatLocationEveryMiles + Random.Range(0, 4));
+            } else {
+                // no great locations for this turn. 
+                tempRandomScenarioLocation = GetRandomNormalLocation();
+            }
+        } else {
+            // there is no great location left, so let's not do the great location thing
+            tempRandomScenarioLocation = GetRandomNormalLocation();
+        }
+
+        MoveToNewLocation(tempRandomScenarioLocation);
+    }
+
+    public string GetCurrentLocationName() {
+        if(currentLocation != null) {
+            return currentLocation.gameObject.name;
+        }
+        return "---";
+    }
+
+    public void MoveToNewLocation(ScenarioLocation newLocation) {
+        // let's clear values???
+        ResetOldLocation(currentLocation);
+
+        Messenger.Broadcast("StartedWalking");
+
+        // update UI here?
+        SetCurrentScenarioLocation(newLocation);
+        currentLocation.GenerateAnimalTracks();
+        currentLocation.GenerateShelter();
+
+        // information about the location?
+        currentLocation.NotifyEvent();
+    }
+
+    private void GenerateShelter() {
+        currentLocation.GenerateShelter();
+    }
+
+    private void ResetOldLocation(ScenarioLocation oldLocation) {
+        // reset unconsumed remaining stuffs?
+        Debug.LogWarning("what do we want to reset?");
+    }
+
+    public void SetCurrentScenarioLocation(ScenarioLocation newLocation) {
+        currentLocation = newLocation;
+
+        PopulateTraps();
+        PopulateAnimalHuntOption();
+    }
+
+    private void PopulateTraps() {
+
+        foreach (Transform t in PrimaryActionsContainer) {
+            t.gameObject.SetActive(false);
+        }
+
+        currentLocation.ShowPrimaryAction();
+    }
+
+    private void PopulateAnimalHuntOption() {
+        foreach (Transform t in SecondaryActionsContainer) {
+            t.gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+[RequireComponent(typeof(MultipleRemaining))]
+public class HealWhenSleeping : MonoBehaviour
+{
+	public int sleepingHeals = 12;
+
+	private MultipleRemaining remaining;
+
+	private void Start()
+	{
+		remaining = base.gameObject.GetComponent<MultipleRemaining>();
+	}
+
+	private void OnEnable()
+	{
+		Messenger.AddListener("StartedSleeping", OnStartedSleeping);
+	}
+
+	private void OnDisable()
+	{
+		Messenger.RemoveListener("StartedSleeping", OnStartedSleeping);
+	}
+
+	private void OnStartedSleeping()
+	{
+		remaining.ReduceRemainingCountBy(sleepingHeals);
+	}
+}

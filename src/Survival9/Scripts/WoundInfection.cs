@@ -1,0 +1,35 @@
+using UnityEngine;
+
+[RequireComponent(typeof(MultipleRemaining))]
+public class WoundInfection : MonoBehaviour
+{
+	public int oddsOfInfectionPerHour = 3;
+
+	public MultipleRemaining produceInfection;
+
+	private MultipleRemaining remainingWound;
+
+	private void Start()
+	{
+		remainingWound = base.gameObject.GetComponent<MultipleRemaining>();
+	}
+
+	private void OnEnable()
+	{
+		Messenger.AddListener("HourPassed", OnHourPassed);
+	}
+
+	private void OnDisable()
+	{
+		Messenger.RemoveListener("HourPassed", OnHourPassed);
+	}
+
+	private void OnHourPassed()
+	{
+		int num = Random.Range(0, 100);
+		if (num < oddsOfInfectionPerHour)
+		{
+			produceInfection.IncreaseRemainingCountByOne();
+		}
+	}
+}

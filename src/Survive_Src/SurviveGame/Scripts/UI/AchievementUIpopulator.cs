@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AchievementUIpopulator : MonoBehaviour
+{
+    public GameObject completedAchievementPrefab;
+    public GameObject notCompletedAchievementPrefab;
+    public Transform achievementsTransform;
+
+    public Text currentRatingText;
+
+    public bool isPopulated;
+    public void Populate()
+    {
+        if (!isPopulated)
+        {
+            PopulateAchievementUI();
+            UpdateSurvivalRatingUI();
+        }
+    }
+
+    void OnEnable()
+    {
+        Messenger.AddListener("ChangedPlayer", OnChangedPlayer);
+    }
+
+    void OnDisable()
+    {
+        Messenger.RemoveListener("ChangedPlayer", OnChangedPlayer);
+    }
+
+    void OnChangedPlayer()
+    {
+        isPopulated = false;
+    }
+
+    void PopulateAchievementUI()
+    {
+        var allAchievements = AchievementHandler.Instance.GetAllAchievements();
+        foreach (var achievement in allAchievements) {
+            GameObject g = null;
+            if (achievement.IsCompleted()) {
+                g = Instantiate(completedAchievementPrefab);
+            } else {
+                g = Instantiate(notCompletedAchievementPrefab);
+            }
+            g.transform.SetParent(achievementsTransform, false);
+            var c = g.GetComponent<AchievementUIitem>();
+            c.Populate(achievement);
+        }
+        isPopulated = true;
+    }
+
+    void UpdateSurvivalRatingUI()
+    {
+        
+        currentRatingText.text = "当前生存评级 " + AchievementHandler.Instance.GetSurvivalRating()
+        + " (最高评级为 " + AchievementHandler.Instance.GetMaxSurvivalRating() + ")";
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MakeQuickShelterAction : MonoBehaviour {
+
+	public void MakeQuickieShelter () {
+	}
+}

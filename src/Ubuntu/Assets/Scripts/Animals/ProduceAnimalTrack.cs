@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class ProduceAnimalTrack : MonoBehaviour {
+
+	public MultipleRemaining trackToProduce;
+
+	public void GenerateAnimalTrack()
+	{
+				trackToProduce.IncreaseRemainingCountByOne();
+	}
+
+	public MultipleRemaining GetAnimalTrack()
+	{
+		return trackToProduce;
+
+	}
+
+}
