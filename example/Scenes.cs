@@ -1,0 +1,52 @@
+// The game's scenes as Unity would load them: each is built in code from the game's own classes, with their
+// fields wired as the inspector would. Objects are named without spaces so that typed presses can name them.
+using StandIn;
+using UnityEngine;
+using UnityEngine.UI;
+
+static class Scenes
+{
+	public const string First = "survival";
+
+	public static void Register()
+	{
+		Engine.RegisterScene("survival", Survival);
+	}
+
+	static T Add<T>(string name, Transform parent = null) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.SetParent(parent);
+		return go.AddComponent<T>();
+	}
+
+	static GameObject Screen(string name, bool active = false)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(active);
+		return go;
+	}
+
+	static MultipleRemaining Stat(string name, int count, int max, string suffix)
+	{
+		MultipleRemaining stat = Add<MultipleRemaining>(name);
+		stat.remainingMax = max;
+		stat.remainingCount = count;
+		DisplayMultipleRemainingPercentage display = stat.gameObject.AddComponent<DisplayMultipleRemainingPercentage>();
+		display.display = Add<Text>(name + "Text");
+		display.showAsPercent = false;
+		display.postText = suffix;
+		return stat;
+	}
+
+	static void Survival()
+	{
+		Stat("Hydration", 100, 100, " HYDRATION");
+		Add<GameEventBroadcaster>("events");
+
+		SmallNotificationHandler notifications = Add<SmallNotificationHandler>("notifications");
+		notifications.smallNotificationGO = Screen("notification");
+		notifications.messageText = Add<Text>("notificationText", notifications.smallNotificationGO.transform);
+		notifications.backgroundImage = Add<Image>("notificationBackground", notifications.smallNotificationGO.transform);
+	}
+}
