@@ -6,6 +6,8 @@ public class MultipleRemaining : MonoBehaviour
 	//Attributes
 	[Header ("-- low value --")]
 	public int lowValue;
+	[Header ("-- high value --")]
+	public int highValue = 10;
 	[Header ("-- remaining count etc --")]
 	public int remainingCount;
 	public int takesSpace;
@@ -42,6 +44,12 @@ public class MultipleRemaining : MonoBehaviour
 		if (remainingCount <= lowValue) return true;
 
 		return false;
+	}
+
+
+	public bool IsHigh ()
+	{
+		return remainingCount >= highValue;
 	}
 
 
@@ -198,6 +206,12 @@ public class MultipleRemaining : MonoBehaviour
 	public void ReduceRemainingCountByOne ()
 	{
 		ReduceRemainingCountBy (1);
+	}
+
+
+	public void IncreaseRemainingCountBy (int value)
+	{
+		IncreaseRemainingCount (value);
 	}
 
 

@@ -1,0 +1,170 @@
+using StandIn;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ConditionOverTimeTests : GameTest
+{
+	GameTimeTicks clock;
+
+	MultipleRemaining Stat(string name, int count, int max = 1000, int low = 0, int high = 1000)
+	{
+		MultipleRemaining stat = Make<MultipleRemaining>(name);
+		stat.remainingMax = max;
+		stat.remainingCount = count;
+		stat.lowValue = low;
+		stat.highValue = high;
+		return stat;
+	}
+
+	void BuildClock(int hour)
+	{
+		clock = Make<GameTimeTicks>("gametime");
+		clock.minuteOfDay = Stat("Minute_Of_Day", hour * 60, GameTimeTicks.MINUTES_PER_DAY - 1);
+		clock.daysSurvived = Stat("Days_Survived", 0);
+		clock.realSecondsPerGameMinute = 1000f;
+	}
+
+	[Fact]
+	public void MinutesPassingDrainEnergyAndWhatABleedingWoundOrASnakeBiteWatches()
+	{
+		MultipleRemaining energy = null, hydration = null, wound = null, condition = null, snakebite = null;
+		Engine.Build(() =>
+		{
+			BuildClock(12);
+			energy = Stat("Energy", 500);
+			energy.gameObject.AddComponent<EnergyModifier>();
+			wound = Stat("Open_Wound", 0);
+			hydration = Stat("Hydration", 500);
+			hydration.gameObject.AddComponent<ReduceOnBleedingWound>().bleedingwound = wound;
+			condition = Stat("Condition", 500);
+			snakebite = Stat("Snake_Bite", 0);
+			ConditionModifier modifier = Make<ConditionModifier>("condition modifier");
+			modifier.survivorCondition = condition;
+			modifier.snakebite = snakebite;
+			modifier.energy = energy;
+		});
+		Engine.Step();
+
+		clock.increaseMinutes(30);
+		Assert.Equal(470, energy.GetRemainingCount());
+		Assert.Equal(500, hydration.GetRemainingCount());
+		Assert.Equal(500, condition.GetRemainingCount());
+
+		wound.SetRemainingCountTo(1);
+		snakebite.SetRemainingCountTo(1);
+		clock.increaseMinutes(30);
+		Assert.Equal(440, energy.GetRemainingCount());
+		Assert.Equal(470, hydration.GetRemainingCount());
+		Assert.Equal(470, condition.GetRemainingCount());
+	}
+
+	[Fact]
+	public void DawnAndDuskChangeTheDailyCounts()
+	{
+		MultipleRemaining calories = null, daysWithoutFood = null, condition = null, energy = null, fishInLake = null;
+		Engine.Build(() =>
+		{
+			BuildClock(17);
+			calories = Stat("Calories", 0, 3000, 200, 2000);
+			daysWithoutFood = Stat("Days_Without_Food", 0);
+			DaysWithoutFoodHandler hunger = Make<DaysWithoutFoodHandler>("hunger");
+			hunger.calories = calories;
+			hunger.daysWithoutFood = daysWithoutFood;
+			energy = Stat("Energy", 10, 1000, 100);
+			condition = Stat("Condition", 50);
+			ConditionModifier modifier = Make<ConditionModifier>("condition modifier");
+			modifier.survivorCondition = condition;
+			modifier.snakebite = Stat("Snake_Bite", 0);
+			modifier.energy = energy;
+			fishInLake = Stat("Fish_In_Lake", 0);
+			fishInLake.gameObject.AddComponent<IncreaseOnNewDay>().increaseBy = 2;
+		});
+		Engine.Step();
+
+		clock.increaseMinutes(60);
+		Assert.Equal(1, daysWithoutFood.GetRemainingCount());
+
+		clock.increaseMinutes(12 * 60);
+		Assert.Equal(2, fishInLake.GetRemainingCount());
+		Assert.Equal(48, condition.GetRemainingCount());
+		Assert.Equal(1, clock.daysSurvived.GetRemainingCount());
+
+		calories.SetRemainingCountTo(2500);
+		clock.increaseMinutes(12 * 60);
+		Assert.Equal(0, daysWithoutFood.GetRemainingCount());
+	}
+
+	[Fact]
+	public void HoursPassingSpoilFoodAndTireTheSurvivor()
+	{
+		MultipleRemaining fish = null, rottenFish = null, stamina = null;
+		Engine.Build(() =>
+		{
+			BuildClock(8);
+			rottenFish = Stat("Rotten_Fish", 0);
+			fish = Stat("Fish", 2);
+			TimeDestroys rots = fish.gameObject.AddComponent<TimeDestroys>();
+			rots.initialHoursBeforeDestroyed = 3;
+			rots.producesPrefab = rottenFish;
+			stamina = Stat("Stamina", 10, 15);
+			ModifyStamina tiring = stamina.gameObject.AddComponent<ModifyStamina>();
+			tiring.calories = Stat("Calories", 0);
+			tiring.ignoreHoursPassedTimes = 1;
+		});
+		Engine.Step();
+
+		clock.increaseMinutes(3 * 60);
+
+		Assert.Equal(1, fish.GetRemainingCount());
+		Assert.Equal(1, rottenFish.GetRemainingCount());
+		Assert.Equal(10 - 2 * 2, stamina.GetRemainingCount());
+	}
+
+	[Fact]
+	public void TheHudShowsTheConditionAndTheDials()
+	{
+		ConditionHandler handler = null;
+		UpdateDial dial = null;
+		MultipleRemaining energy = null, legInjury = null, rain = null;
+		Engine.Build(() =>
+		{
+			energy = Stat("Energy", 125, 1000, 200);
+			legInjury = Stat("Leg_Injury", 0);
+			rain = Stat("Rain", 0);
+			KnifeHandler knives = Make<KnifeHandler>("knives");
+			knives.cuttingTools = new[] { Stat("Outdoor_Knife", 1) };
+			ShelterHandler shelters = Make<ShelterHandler>("shelters");
+			shelters.sheltersBuilt = new GameObject("built shelters").transform;
+			handler = Make<ConditionHandler>("condition");
+			handler.energy = energy;
+			handler.bodyheat = Stat("Body_Heat", 500);
+			handler.legInjury = legInjury;
+			handler.ribcageInjury = Stat("Rib_Cage_Injury", 0);
+			handler.openWound = Stat("Open_Wound", 0);
+			handler.armInjury = Stat("Arm_Injury", 0);
+			handler.snakeBite = Stat("Snake_Bite", 0);
+			handler.rain = rain;
+			handler.knifehandler = knives;
+			handler.shelterHandler = shelters;
+			handler.condition = Label("condition text");
+			dial = Make<UpdateDial>("energy dial");
+			dial.remaining = energy;
+			dial.dial = Make<Image>("dial");
+			dial.value = Label("energy value");
+			dial.lowValueColor = new Color(1f, 0f, 0f);
+		});
+		Engine.Step();
+		Assert.Equal(string.Empty, handler.condition.text);
+		Assert.Equal("13", dial.value.text);
+		Assert.Equal(1f, dial.value.color.r);
+
+		legInjury.SetRemainingCountTo(1);
+		rain.SetRemainingCountTo(60);
+		energy.SetRemainingCountTo(750);
+		Engine.Step();
+		Assert.Equal("RAIN, NO SHELTER, LEG INJURY", handler.condition.text);
+		Assert.Equal("75", dial.value.text);
+		Assert.Equal(0.75f, dial.dial.fillAmount);
+	}
+}
