@@ -22,6 +22,25 @@ public class MoveToLocationHandler : MonoBehaviour
 	{
 		return scenarioHandler.GetCurrentScenario();
 	}
+
+	public ScenarioLocation currentLocation
+	{
+		get { return GetCurrentLocation(); }
+	}
+
+	public ScenarioLocation GetCurrentLocation()
+	{
+		if (GetCurrentScenario() == null)
+		{
+			return null;
+		}
+		return GetCurrentScenario().currentLocation;
+	}
+
+	public bool HasCurrentLocation()
+	{
+		return GetCurrentLocation() != null;
+	}
 	
 	public void MoveNormalSpeedToNextLocation()
 	{

@@ -47,6 +47,10 @@ public class Scenario : MonoBehaviour {
         backgroundImageHandler.SetCurrentBackgroundImage(scenarioBackgroundImage);
     }
 
+    public bool IsPikeLake() {
+        return scenarioName.ToUpper().StartsWith("PIKE LAKE");
+    }
+
     public string GetScenarioName() {
         return scenarioName;
     }

@@ -15,6 +15,8 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
+		public static void Initialize(string gameId) { StandIn.Ads.GameId = gameId; }
+
 		public static bool IsReady() { return StandIn.Ads.ready != null; }
 
 		public static bool IsReady(string placementId) { return IsReady(); }
@@ -62,6 +64,7 @@ namespace StandIn
 	public static class Ads
 	{
 		internal static UnityEngine.Advertisements.ShowResult? ready;
+		public static string GameId;
 		public static readonly List<string> Shown = new List<string>();
 
 		// for tests only: the next ad asked for is ready and ends with this result
@@ -70,6 +73,7 @@ namespace StandIn
 		internal static void Reset()
 		{
 			ready = null;
+			GameId = null;
 			Shown.Clear();
 		}
 	}

@@ -27,6 +27,11 @@ public class GameDifficulty : MonoBehaviour
 		return "SURVIVOR";
 	}
 	
+	public bool IsDifficultyLevelValid()
+	{
+		return IsCamperDifficulty() || IsSurvivorDifficulty();
+	}
+	
 	public bool IsCamperDifficulty()
 	{
 		if (currentDifficulty == DIFFICULTY_LEVEL_CAMPER)

@@ -79,6 +79,7 @@ public class GameStateHandler : MonoBehaviour
 	public CurrentPlayerData currentPlayer;
 	public ScenarioHandler scenarioHandler;
 	public GameDifficulty gameDifficulty;
+	public MoveToLocationHandler locationHandler;
 
 	public AIDirector aiDirector;	
 

@@ -20,7 +20,7 @@ public class DisclaimerHandler : MonoBehaviour {
 
 	}
 
-	private bool HasApprovedEULA(){
+	public bool HasApprovedEULA(){
 		
 		if (PlayerPrefs.HasKey ("approved_eula")) {
 			return true;
