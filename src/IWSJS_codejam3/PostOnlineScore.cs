@@ -3,7 +3,7 @@ using UnityEngine;
 public class PostOnlineScore : MonoBehaviour {
 	
 	public ScenarioScore scenarioScore;
-	public ToggleDifficultySettings difficulty;
+	public GameDifficulty difficulty;
 	public ToggleGooglePlaySetting googlePlaySetting;
 	public string leaderboardIdInGooglePlay = "YOUR_LEADERBOARD_ID";
 	
