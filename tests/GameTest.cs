@@ -33,4 +33,40 @@ public abstract class GameTest : IDisposable
 	{
 		return Make<UnityEngine.UI.Text>(name, parent);
 	}
+
+	// the game's start, as the example builds it: the boot scene
+	protected static void Boot()
+	{
+		Scenes.Register();
+		Engine.Load(Scenes.First);
+		Engine.Step();
+	}
+
+	protected static void BootToMainMenu()
+	{
+		Boot();
+		if (Engine.CurrentScene == "boot")
+		{
+			Engine.Press("disclaimer", "ApproveEULA");
+			Engine.Press("boot", "GoToMain");
+		}
+		Engine.Step();
+	}
+
+	// quits as the program does and starts it again on the same data folder
+	protected void Restart()
+	{
+		Engine.Quit();
+		Engine.Reset(dataPath);
+	}
+
+	protected static string TextOf(string name)
+	{
+		return Engine.Find(name).GetComponent<UnityEngine.UI.Text>().text;
+	}
+
+	protected string DataFile(string name)
+	{
+		return Path.Combine(dataPath, name);
+	}
 }

@@ -122,19 +122,22 @@ namespace StandIn
 
 		internal static bool PressedThisFrame(string buttonOrKey) { return presses.Contains(buttonOrKey); }
 
-		// what a UI Button does: calls the method, with its argument, on every component of the active object that has it
+		// what a UI Button does: calls the method, with its argument, on the object of that name (an active one
+		// first) and on every component of it that has the method
 		public static void Press(string objectName, string method, string argument = null)
 		{
 			GameObject go = Find(objectName);
-			if (go == null) throw new ArgumentException("no active object named " + objectName);
+			if (go == null) throw new ArgumentException("no object named " + objectName);
 			bool found = false;
-			foreach (Component c in go.components.ToArray())
+			List<object> targets = new List<object>(go.components);
+			targets.Add(go);
+			foreach (object target in targets)
 			{
-				MethodInfo m = FindMethod(c.GetType(), method, argument == null ? 0 : 1);
-				if (m == null || c.destroyed) continue;
+				MethodInfo m = FindMethod(target.GetType(), method, argument == null ? 0 : 1);
+				if (m == null || ((UnityEngine.Object)target).destroyed) continue;
 				found = true;
 				object[] args = argument == null ? new object[0] : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType) };
-				Invoke(c, m, args);
+				Invoke(target, m, args);
 			}
 			if (!found) throw new ArgumentException(objectName + " has no method " + method);
 		}
@@ -142,6 +145,7 @@ namespace StandIn
 		public static GameObject Find(string name)
 		{
 			foreach (GameObject go in objects) if (go.name == name && go.activeInHierarchy) return go;
+			foreach (GameObject go in objects) if (go.name == name) return go;
 			return null;
 		}
 
@@ -426,7 +430,7 @@ namespace StandIn
 			return m == null ? null : Invoke(target, m, args);
 		}
 
-		static object Invoke(Component target, MethodInfo m, object[] args)
+		static object Invoke(object target, MethodInfo m, object[] args)
 		{
 			try { return m.Invoke(target, args); }
 			catch (TargetInvocationException e) { Report(e.InnerException); return null; }

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using System.IO;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class PlayerProfileTests : GameTest
+{
+	[Fact]
+	public void ChangingSlotSavesTheOldOneCountsItsPlayTimeAndShowsTheNewOne()
+	{
+		BootToMainMenu();
+		List<string> heard = new List<string>();
+		Messenger.AddListener("ChangedPlayer", () => heard.Add("ChangedPlayer"));
+		Assert.True(Engine.Find("portrait").activeSelf);
+		Engine.RunSeconds(5f);
+
+		Engine.Press("profiles", "SelectPlayer1");
+		Engine.Step();
+		Assert.Equal(new[] { "ChangedPlayer" }, heard);
+		Assert.Equal("JANE", TextOf("playerName"));
+		Assert.Equal("当前保存槽 1 (Jane)", TextOf("saveSlot"));
+		Assert.Equal("当前图像: 女性的", TextOf("playerImage"));
+		Assert.False(Engine.Find("portrait").activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("current_player_profile_id"));
+
+		Engine.Press("profiles", "SelectPlayer3");
+		Assert.True(PlayerProfile.Instance.playTimeSeconds >= 5);
+		Assert.True(Engine.Find("portrait").activeSelf);
+		Assert.Equal("当前图像: 男性的", TextOf("playerImage"));
+		Engine.Press("portrait", "TogglePlayerImage");
+		Engine.Step();
+		Assert.Equal("当前图像: 女性的", TextOf("playerImage"));
+
+		Engine.Press("slots", "SetActive", "true");
+		Engine.Step();
+		Assert.Equal("SAVE FILE EXISTS", TextOf("slot1"));
+		Assert.Equal("AVAILABLE", TextOf("slot2"));
+		Assert.Equal("SAVE FILE EXISTS", TextOf("slot3"));
+	}
+
+	[Fact]
+	public void InitTakesTheStoredSlotOrSlotThreeAndTheDefaultsWhenTheFileCannotBeRead()
+	{
+		Directory.CreateDirectory(dataPath);
+		PlayerPrefs.SetInt("current_player_profile_id", 7);
+		PlayerProfile profile = Make<PlayerProfile>("profile");
+		profile.Init();
+		Assert.Equal(3, profile.GetPlayerId());
+		Assert.Equal("Survivor", profile.GetPlayerName());
+
+		File.WriteAllText(DataFile("p2_profile.dat"), "not a profile");
+		PlayerPrefs.SetInt("current_player_profile_id", 2);
+		profile.Init();
+		Assert.Equal(2, profile.GetPlayerId());
+		Assert.Equal("John", profile.GetPlayerName());
+		Assert.True(profile.IsMaleImage());
+	}
+}
