@@ -42,6 +42,8 @@ public static partial class Scenes
 		MultipleRemaining condition = Stat("Condition", 90, 100, " CONDITION");
 		condition.gameObject.AddComponent<ReduceOnBleedingWound>().bleedingwound = openWound;
 		Stat("Hydration", 100, 100, " HYDRATION");
+		MultipleRemaining calories = Stat("Calories", 1200, 3000, " CAL EATEN");
+		Inventory(notifications, calories);
 		Add<GameEventBroadcaster>("events");
 
 		RestHandler rest = Add<RestHandler>("rest");

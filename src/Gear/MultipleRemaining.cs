@@ -25,6 +25,13 @@ public class MultipleRemaining : MonoBehaviour
 	public Transform parentAfterLastRemainingUsed;
 	public Transform parentAfterIncrease;
 	public int remainingMax = 10;
+	[Header ("-- inventory tabs --")]
+	public bool foodTab;
+	public bool waterTab;
+	public bool gearTab;
+	public bool woodTab;
+	public bool allTab;
+	public bool wildTab;
 	[Header ("after crafting")]
 	public int initialRemainingCountAfterCrafting = 1;
 
@@ -106,6 +113,35 @@ public class MultipleRemaining : MonoBehaviour
 		int total = takesSpace + takesAdditionalSpacePerRemaining * GetRemainingCount () + takesAdditionalSpacePerRemainingThree * GetRemainingCount () / 3;
 		if (total < 0) total = 0;
 		return total;
+	}
+
+
+	public int GetWeight ()
+	{
+		return GetTakesTotalSpace ();
+	}
+
+
+	public int GetWeightOfOne ()
+	{
+		return takesSpace + takesAdditionalSpacePerRemaining + takesAdditionalSpacePerRemainingThree / 3;
+	}
+
+
+	// from the item's NameAndInformation where it has one, else the object's name
+	public string GetItemName ()
+	{
+		NameAndInformation information = GetComponent<NameAndInformation> ();
+		if (information != null) return information.GetItemName ();
+		return gameObject.name;
+	}
+
+
+	public string GetItemDescription ()
+	{
+		NameAndInformation information = GetComponent<NameAndInformation> ();
+		if (information != null) return information.GetDescription ();
+		return gameObject.name;
 	}
 
 

@@ -90,16 +90,24 @@ namespace StandIn
 			Time.timeSinceLevelLoad += FrameSeconds;
 			presses = queuedPresses;
 			queuedPresses = new HashSet<string>();
-			List<MonoBehaviour> running = Running();
-			foreach (MonoBehaviour mb in running)
+			// Start, before the first Update, also of what a Start turns on
+			List<MonoBehaviour> running;
+			bool started;
+			do
 			{
-				if (IsRunning(mb) && !mb.started)
+				started = false;
+				running = Running();
+				foreach (MonoBehaviour mb in running)
 				{
-					mb.started = true;
-					IEnumerator routine = Call(mb, "Start") as IEnumerator;
-					if (routine != null) StartCoroutine(mb, routine);
+					if (IsRunning(mb) && !mb.started)
+					{
+						mb.started = started = true;
+						IEnumerator routine = Call(mb, "Start") as IEnumerator;
+						if (routine != null) StartCoroutine(mb, routine);
+					}
 				}
 			}
+			while (started);
 			foreach (MonoBehaviour mb in running) if (IsRunning(mb)) Call(mb, "FixedUpdate");
 			foreach (MonoBehaviour mb in running) if (IsRunning(mb)) Call(mb, "Update");
 			foreach (UnityEngine.Coroutine co in coroutines.ToArray())
@@ -136,10 +144,19 @@ namespace StandIn
 				MethodInfo m = FindMethod(target.GetType(), method, argument == null ? 0 : 1);
 				if (m == null || ((UnityEngine.Object)target).destroyed) continue;
 				found = true;
-				object[] args = argument == null ? new object[0] : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType) };
+				object[] args = argument == null ? new object[0] : new[] { Argument(argument, m.GetParameters()[0].ParameterType) };
 				Invoke(target, m, args);
 			}
 			if (!found) throw new ArgumentException(objectName + " has no method " + method);
+		}
+
+		// a button's argument: a value, or an object named in the scene (the component of the type asked for)
+		static object Argument(string argument, Type type)
+		{
+			if (!typeof(UnityEngine.Object).IsAssignableFrom(type)) return Convert.ChangeType(argument, type);
+			GameObject go = Find(argument);
+			if (go == null || type == typeof(GameObject)) return go;
+			return go.components.Find(c => type.IsInstanceOfType(c));
 		}
 
 		public static GameObject Find(string name)

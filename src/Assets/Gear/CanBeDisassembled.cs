@@ -7,6 +7,27 @@ public class CanBeDisassembled : MonoBehaviour
 	public bool canFailToDisassemble;
 	public bool requiresKnifeOrAxe;
 	public GameObject[] producesPrefab;
+	public AudioClip disassembleClip;
+
+
+	// gives one of each item it produces
+	public void Disassemble ()
+	{
+		foreach (GameObject prefab in producesPrefab) prefab.GetComponent<MultipleRemaining> ().IncreaseRemainingCountByOne ();
+	}
+
+
+	public AudioClip GetDisassembleAudioClip ()
+	{
+		return disassembleClip;
+	}
+
+
+	// the item the inventory opens next: the first one produced
+	public MultipleRemaining GetItemAfterDisassemble ()
+	{
+		return producesPrefab[0].GetComponent<MultipleRemaining> ();
+	}
 
 
 	public GameObject[] GetProducesPrefabs ()

@@ -14,6 +14,12 @@ public class CanBeDrink : MonoBehaviour
 	}
 
 
+	public int GetReducesThirst ()
+	{
+		return GetCustomHydrationValue ();
+	}
+
+
 	public int GetReceiveCalories ()
 	{
 		return receiveCalories;

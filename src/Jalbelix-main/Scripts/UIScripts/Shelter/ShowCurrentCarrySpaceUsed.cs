@@ -2,14 +2,14 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class ShowCurrentCarrySpaceUsed : MonoBehaviour {
-	public CalculateCarryingCapacity carryCapacity;
+	public InventorySpaceHandler carryCapacity;
 	public Text ui;
 	public Color defaultColor;
 	public Color overMaxColor;
 
 	void Update () {
-		ui.text = carryCapacity.GetCurrentlyTotalSpaceUsed().ToString();
-		if (carryCapacity.GetIsCarryingMoreThanCanMaxCarryingCapacity ()) {
+		ui.text = carryCapacity.GetCurrentSpaceUsed().ToString();
+		if (carryCapacity.IsCarryingTooMuch ()) {
 			ui.color = overMaxColor;
 		} else {
 			ui.color = defaultColor;

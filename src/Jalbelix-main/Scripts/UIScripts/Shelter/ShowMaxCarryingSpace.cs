@@ -2,10 +2,10 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class ShowMaxCarryingSpace : MonoBehaviour {
-	public CalculateCarryingCapacity carryCapacity;
+	public InventorySpaceHandler carryCapacity;
 	public Text ui;
 	
 	void Update () {
-		ui.text = "/ " + carryCapacity.GetMaxCarryingCapacity().ToString();
+		ui.text = "/ " + carryCapacity.GetMaxCarrySpace().ToString();
 	}
 }
