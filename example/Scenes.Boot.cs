@@ -33,6 +33,11 @@ public static partial class Scenes
 			Achievement("Fatal_Wound", "WOUNDED", "Perished by a fatal wound.", "AchievementPerishedByFatalWound", achievements.transform),
 		};
 
+		IAPhandler store = Add<IAPhandler>("store");
+		store.fullGameWolfEdition = Product("fullGameWolfEdition", "WOLF EDITION", "The full game: every scenario and recipe.", "com.thesurvivegame.iap.fullgamewolfedition", store.transform);
+		store.removeAds = Product("removeAds", "REMOVE ADS", "No more ads.", "com.thesurvivegame.iap.removeads", store.transform);
+		store.supportDevelopment = Product("supportDevelopment", "SUPPORT DEVELOPMENT", "Buy the developer a coffee.", "com.thesurvivegame.iap.supportdevelopment", store.transform);
+
 		GameObject disclaimer = Screen("disclaimer");
 		DisclaimerHandler disclaimerHandler = disclaimer.AddComponent<DisclaimerHandler>();
 		disclaimerHandler.disclaimerGO = disclaimer;
@@ -46,6 +51,15 @@ public static partial class Scenes
 		boot.achievementHandler = achievements;
 		boot.playerProfile = profile;
 		boot.gamingServiceHandler = gamingService;
+	}
+
+	static IAPproduct Product(string name, string title, string description, string code, Transform parent)
+	{
+		IAPproduct product = Add<IAPproduct>(name, parent);
+		product.productName = title;
+		product.productDescription = description;
+		product.productCode = code;
+		return product;
 	}
 
 	static Achievement Achievement(string name, string title, string description, string unlockEvent, Transform parent)

@@ -39,10 +39,69 @@ public static partial class Scenes
 		ads.watchAdsButtonGO = Screen("watchAdButton", true);
 		ads.startingGearButtonsGO.transform.parent.gameObject.AddComponent<CheckIfAdsAreEnabled>().adsHandler = ads;
 
+		ShowSecondaryStartingGearLocked secondaryGear = Add<ShowSecondaryStartingGearLocked>("secondaryGear", ads.startingGearButtonsGO.transform.parent);
+		secondaryGear.lockedStartingGearGO = Button("secondaryGearLocked", "SECOND STARTING GEAR: WOLF EDITION ONLY", secondaryGear.transform);
+
+		Text version = Add<Text>("version");
+		version.gameObject.AddComponent<Version>();
+		version.gameObject.AddComponent<DisplayVersionAndFullGameLicenceState>();
+		Store();
+
 		LoadSurvivalScene play = Add<LoadSurvivalScene>("play");
 		play.loadingScreen = Screen("loading");
 		Add<Text>("loadingText", play.loadingScreen.transform).text = "LOADING...";
 		play.ads = ads.adsFrequencyHandler;
+	}
+
+	// the store screen: opening state, prices, buying and its outcome screens, and what buying unlocks
+	static void Store()
+	{
+		GameObject storeScreen = Screen("storeScreen");
+		IAPshowStoreOpeningMessage opening = Add<IAPshowStoreOpeningMessage>("storeOpening", storeScreen.transform);
+		opening.loading = Add<Text>("storeOpeningText", opening.transform);
+		InitializingStoreHandler status = Add<InitializingStoreHandler>("storeStatus", storeScreen.transform);
+		status.InitializingStoreContainerGO = Screen("storeStatusContainer", true);
+		status.InitializingStoreContainerGO.transform.SetParent(storeScreen.transform);
+		status.status = Add<Text>("storeStatusText", status.InitializingStoreContainerGO.transform);
+
+		IAPviewHandler view = Add<IAPviewHandler>("storeView", storeScreen.transform);
+		view.IAPcontainerGO = Screen("storeProducts", true);
+		view.IAPcontainerGO.transform.SetParent(storeScreen.transform);
+		view.IAPBuyButtonGO = Button("buyFullGameButton", "BUY WOLF EDITION", view.IAPcontainerGO.transform);
+		Price("fullGamePrice", "com.thesurvivegame.iap.fullgamewolfedition", view.IAPcontainerGO.transform);
+		Button("buyRemoveAdsButton", "REMOVE ADS", view.IAPcontainerGO.transform);
+		Price("removeAdsPrice", "com.thesurvivegame.iap.removeads", view.IAPcontainerGO.transform);
+		Button("buySupportButton", "SUPPORT DEVELOPMENT", view.IAPcontainerGO.transform);
+		Price("supportPrice", "com.thesurvivegame.iap.supportdevelopment", view.IAPcontainerGO.transform);
+		view.showAfterBoughtFullGameWolfEditionGO = Button("thanksForWolfEdition", "THANK YOU! WOLF EDITION UNLOCKED", storeScreen.transform);
+		view.showAfterBoughtRemoveAdsGO = Button("thanksForRemovingAds", "THANK YOU! NO MORE ADS", storeScreen.transform);
+		view.showAfterBoughtSupportDevelopmentGO = Button("thanksForSupport", "THANK YOU FOR YOUR SUPPORT!", storeScreen.transform);
+		view.showAfterFailedPurchaseGO = Button("purchaseFailed", "PURCHASE FAILED", storeScreen.transform);
+		view.failureReason = Add<Text>("purchaseFailureReason", view.showAfterFailedPurchaseGO.transform);
+		view.playAudioAfterPurchaseSuccess = view.gameObject.AddComponent<AudioSource>();
+		view.playAudioAfterPurchaseSuccess.clip = new AudioClip();
+		foreach (GameObject outcome in new[] { view.showAfterBoughtFullGameWolfEditionGO, view.showAfterBoughtRemoveAdsGO, view.showAfterBoughtSupportDevelopmentGO, view.showAfterFailedPurchaseGO })
+		{
+			outcome.SetActive(false);
+		}
+
+		IAPHideIfBought banner = Add<IAPHideIfBought>("fullGameBanner");
+		banner.hideIfPurchasedGO = Button("fullGameBannerText", "GET THE WOLF EDITION", banner.transform);
+		IAPShowIfBought badge = Add<IAPShowIfBought>("wolfBadge");
+		badge.showGoIfPurchased = Button("wolfBadgeText", "WOLF EDITION", badge.transform);
+		badge.showGoIfPurchased.SetActive(false);
+		IAPShowHideIfBoughtRemoveAds adsInfo = Add<IAPShowHideIfBoughtRemoveAds>("adsInfo");
+		adsInfo.showGoIfPurchased = Button("adsRemoved", "NO ADS", adsInfo.transform);
+		adsInfo.showGoIfNotPurchased = Button("adsShown", "ADS HELP KEEP THE GAME FREE", adsInfo.transform);
+		GameObject receipts = Screen("receipts");
+		receipts.AddComponent<ShowIapReceipts>().text = Add<Text>("receiptsText", receipts.transform);
+	}
+
+	static void Price(string name, string productCode, Transform parent)
+	{
+		IAPshowItemPrice price = Add<IAPshowItemPrice>(name, parent);
+		price.productCode = productCode;
+		price.descriptionUi = price.gameObject.AddComponent<Text>();
 	}
 
 	static GameObject AchievementItem(string name, string mark, Transform prefabs)

@@ -45,6 +45,7 @@ public abstract class GameTest : IDisposable
 	protected static void BootToMainMenu()
 	{
 		Boot();
+		Engine.Step();
 		if (Engine.CurrentScene == "boot")
 		{
 			Engine.Press("disclaimer", "ApproveEULA");

@@ -16,6 +16,7 @@ namespace StandIn
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<UnityEngine.Coroutine> coroutines = new List<UnityEngine.Coroutine>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+		static List<Action> nextFrame = new List<Action>();
 		static HashSet<string> queuedPresses = new HashSet<string>(), presses = new HashSet<string>();
 		static string pendingScene;
 		static int building, frame;
@@ -35,6 +36,7 @@ namespace StandIn
 			scenes.Clear();
 			queuedPresses.Clear();
 			presses.Clear();
+			nextFrame.Clear();
 			pendingScene = null;
 			CurrentScene = null;
 			building = frame = 0;
@@ -48,6 +50,7 @@ namespace StandIn
 			Ads.Reset();
 			Analytics.Events.Clear();
 			GooglePlay.Reset();
+			Store.Reset();
 		}
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
@@ -90,6 +93,9 @@ namespace StandIn
 			Time.timeSinceLevelLoad += FrameSeconds;
 			presses = queuedPresses;
 			queuedPresses = new HashSet<string>();
+			List<Action> answers = nextFrame;
+			nextFrame = new List<Action>();
+			foreach (Action answer in answers) answer();
 			// Start, before the first Update, also of what a Start turns on
 			List<MonoBehaviour> running;
 			bool started;
@@ -178,6 +184,9 @@ namespace StandIn
 			PlayerPrefs.Save();
 			QuitRequested = true;
 		}
+
+		// what an outside service answers a frame later
+		internal static void NextFrame(Action answer) { nextFrame.Add(answer); }
 
 		internal static void Write(string prefix, object message) { Console.Error.WriteLine(prefix + message); }
 

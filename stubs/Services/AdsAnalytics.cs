@@ -1,5 +1,5 @@
-// Stand-ins for Unity's ad service (UnityEngine.Advertisements), analytics service (UnityEngine.Analytics)
-// and the billing service's failure reasons (UnityEngine.Purchasing). No ad is ever ready unless a test's own
+// Stand-ins for Unity's ad service (UnityEngine.Advertisements) and analytics service (UnityEngine.Analytics).
+// No ad is ever ready unless a test's own
 // call to StandIn.Ads.MakeReady makes one ready; analytics events are kept in StandIn.Analytics.Events.
 using System;
 using System.Collections.Generic;
@@ -41,21 +41,6 @@ namespace UnityEngine.Analytics
 		{
 			StandIn.Analytics.Events.Add((customEventName, new Dictionary<string, object>(eventData)));
 		}
-	}
-}
-
-namespace UnityEngine.Purchasing
-{
-	public enum PurchaseFailureReason
-	{
-		PurchasingUnavailable,
-		ExistingPurchasePending,
-		ProductUnavailable,
-		SignatureInvalid,
-		UserCancelled,
-		PaymentDeclined,
-		DuplicateTransaction,
-		Unknown,
 	}
 }
 
