@@ -54,6 +54,9 @@ public static partial class Scenes
 		use.eventToBroadcast = "UseBandages";
 		MultipleRemaining backpack = Item("Backpack", 1, 1, gear, "More room to carry things.");
 		backpack.increasesCarryingSpace = 6;
+		Item("Outdoor Knife", 0, 1, gear, "A sharp knife.").gearTab = true;
+		Item("Flashlight", 0, 1, gear, "Light in the dark.").gearTab = true;
+		Item("Fishing Line", 0, 0, gear, "Line and a hook.").gearTab = true;
 		SaveDataArray saveData = Add<SaveDataArray>("saveData");
 		saveData.saveDataArray = new[] { berries, fish, water, rope, tarp, tent, bandages, backpack };
 
@@ -107,6 +110,7 @@ public static partial class Scenes
 		space.allInventory = allTab;
 		space.isCarryingTooMuchToTravelHandler = Add<IsCarryingTooMuch>("travelScreen");
 		space.isCarryingTooMuchToTravelHandler.carryingTooMuchWarningGO = Button("tooMuchToTravel", "I'M CARRYING TOO MUCH TO TRAVEL", null);
+		space.isCarryingTooMuchToTravelHandler.carryingTooMuchWarningGO.SetActive(false);
 		space.isCarryingTooMuchToTravelHandler.travelButtonsGO = Button("travelButtons", "TRAVEL", null);
 		ShowInventorySpaceBar bar = Add<ShowInventorySpaceBar>("carrySpaceBar", showHide.inventory);
 		bar.inventorySpaceHandler = space;

@@ -39,8 +39,32 @@ public static partial class Scenes
 		ads.watchAdsButtonGO = Screen("watchAdButton", true);
 		ads.startingGearButtonsGO.transform.parent.gameObject.AddComponent<CheckIfAdsAreEnabled>().adsHandler = ads;
 
-		ShowSecondaryStartingGearLocked secondaryGear = Add<ShowSecondaryStartingGearLocked>("secondaryGear", ads.startingGearButtonsGO.transform.parent);
+		ShowSecondaryStartingGearLocked secondaryGear = Add<ShowSecondaryStartingGearLocked>("secondaryGearLock", ads.startingGearButtonsGO.transform.parent);
 		secondaryGear.lockedStartingGearGO = Button("secondaryGearLocked", "SECOND STARTING GEAR: WOLF EDITION ONLY", secondaryGear.transform);
+		foreach (PlayerSelectedStartingGear picker in new[] { GearPicker("primaryGear", "player_startgear_one"), GearPicker("secondaryGear", "player_startgear_two") })
+		{
+			picker.transform.SetParent(ads.startingGearButtonsGO.transform);
+			ShowStartingGear shown = picker.gameObject.AddComponent<ShowStartingGear>();
+			shown.gear = picker;
+			shown.gearname = Add<Text>(picker.name + "Name", picker.transform);
+		}
+
+		// a new game's scenario and difficulty, or the saved game to continue
+		Add<NewGameOrLoadGameHandler>("newGame");
+		Add<LoadGameHandler>("continueGame");
+		GameStateHandler gamestate = Add<GameStateHandler>("savedGame");
+		gamestate.scenarioHandler = gamestate.gameObject.AddComponent<ScenarioHandler>();
+		gamestate.currentPlayer = gamestate.gameObject.AddComponent<CurrentPlayerData>();
+		gamestate.debugHandler = Debugger();
+		gamestate.currentPlayer.debug = gamestate.debugHandler;
+		ShowContinueButton continueInfo = Add<ShowContinueButton>("continueInfo");
+		continueInfo.gamestate = gamestate;
+		continueInfo.continueButton = Button("continueButton", "CONTINUE", null);
+		continueInfo.continueButtonDisabled = Button("continueButtonDisabled", "NO GAME TO CONTINUE", null);
+		continueInfo.savegameinfotext = Add<Text>("savedGameInfo");
+		SceneFsm fsm = gamestate.gameObject.AddComponent<SceneFsm>();
+		fsm.started = continueInfo.UpdateButton;
+		fsm.On("ChangedPlayer", continueInfo.UpdateButton);
 
 		Text version = Add<Text>("version");
 		version.gameObject.AddComponent<Version>();

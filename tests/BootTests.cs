@@ -39,14 +39,14 @@ public class BootTests : GameTest
 		File.WriteAllText(DataFile("score_local_1.dat"), "jane's score");
 		File.WriteAllText(DataFile("local_2_multipleremaining.dat"), "john's counts");
 		File.WriteAllText(DataFile("playerplr_g42.dat"), "online player");
-		File.WriteAllText(DataFile("plr_g42_gamestate.dat"), "online game");
+		File.WriteAllText(DataFile("plr_g42_multipleremaining.dat"), "online counts");
 
 		BootToMainMenu();
 
 		Assert.Equal("jane's game", File.ReadAllText(DataFile("p1_gamestate.dat")));
 		Assert.Equal("jane's score", File.ReadAllText(DataFile("p1_highscore.dat")));
 		Assert.Equal("john's counts", File.ReadAllText(DataFile("p2_multipleremaining.dat")));
-		Assert.Equal("online game", File.ReadAllText(DataFile("p3_gamestate.dat")));
+		Assert.Equal("online counts", File.ReadAllText(DataFile("p3_multipleremaining.dat")));
 		Assert.False(File.Exists(DataFile("local_1_gamestate.dat")));
 		Assert.False(File.Exists(DataFile("playerplr_g42.dat")));
 

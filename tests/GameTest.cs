@@ -54,6 +54,17 @@ public abstract class GameTest : IDisposable
 		Engine.Step();
 	}
 
+	// picks a difficulty and a scenario in the main menu and goes into the survival scene
+	protected static void StartNewGame(string difficulty = "SelectDifficultyEasy", string scenario = "HitMainMenuButtonNewGameCampingTrip")
+	{
+		BootToMainMenu();
+		Engine.Press("newGame", difficulty);
+		Engine.Press("newGame", scenario);
+		Engine.Press("play", "NewGameGoToSurvivalScene");
+		Engine.RunSeconds(0.6f);
+		Engine.Step();
+	}
+
 	// quits as the program does and starts it again on the same data folder
 	protected void Restart()
 	{

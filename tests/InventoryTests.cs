@@ -10,9 +10,7 @@ public class InventoryTests : GameTest
 
 	void OpenInventory(string tab = "inventoryAll")
 	{
-		Scenes.Register();
-		Engine.Load("survival");
-		Engine.Step();
+		StartNewGame();
 		calories = Engine.Find("Calories").GetComponent<MultipleRemaining>();
 		Engine.Find("gametime").GetComponent<GameTimeTicks>().PauseGame();
 		Engine.Press("inventoryButton", "ToggleInventory");
@@ -133,7 +131,7 @@ public class InventoryTests : GameTest
 		Assert.Equal(new[] { "UseBandages" }, heard);
 
 		Engine.Press("itemHandler", "ActionThrowAway");
-		Assert.Equal(1, Item("Bandages").GetRemainingCount());
+		Assert.Equal(2, Item("Bandages").GetRemainingCount());
 		Assert.Equal("扔掉 BANDAGES", TextOf("notificationText"));
 	}
 

@@ -22,6 +22,7 @@ namespace StandIn
 		static int building, frame;
 
 		public static readonly List<string> OpenedUrls = new List<string>();
+		public static readonly List<string> Logged = new List<string>();
 		public static bool QuitRequested;
 		public static string CurrentScene { get; private set; }
 
@@ -46,6 +47,7 @@ namespace StandIn
 			Time.time = Time.deltaTime = Time.timeSinceLevelLoad = 0f;
 			UnityEngine.Random.source = new System.Random();
 			OpenedUrls.Clear();
+			Logged.Clear();
 			QuitRequested = false;
 			Ads.Reset();
 			Analytics.Events.Clear();
@@ -142,6 +144,12 @@ namespace StandIn
 		{
 			GameObject go = Find(objectName);
 			if (go == null) throw new ArgumentException("no object named " + objectName);
+			Press(go, method, argument);
+		}
+
+		public static void Press(GameObject go, string method, string argument = null)
+		{
+			string objectName = go.name;
 			bool found = false;
 			List<object> targets = new List<object>(go.components);
 			targets.Add(go);
@@ -188,7 +196,12 @@ namespace StandIn
 		// what an outside service answers a frame later
 		internal static void NextFrame(Action answer) { nextFrame.Add(answer); }
 
-		internal static void Write(string prefix, object message) { Console.Error.WriteLine(prefix + message); }
+		// what Debug logs: to standard error, and kept for tests
+		internal static void Write(string prefix, object message)
+		{
+			Logged.Add(prefix + message);
+			Console.Error.WriteLine(prefix + message);
+		}
 
 		internal static void Created(GameObject go) { objects.Add(go); }
 

@@ -66,6 +66,11 @@ public class CurrentPlayerData : MonoBehaviour
 
   public string GetPlayerName()
   {
+    // the name of the player profile in use
+    if(PlayerProfile.Instance != null)
+    {
+      return PlayerProfile.Instance.GetPlayerName().ToUpper();
+    }
     return playerName.ToUpper();
   }
 
@@ -87,6 +92,11 @@ public class CurrentPlayerData : MonoBehaviour
 
   public string GetCurrentPlayerId()
   {    
+    // the save slot of the player profile, where the legacy files were merged
+    if(PlayerProfile.Instance != null)
+    {
+      return "p" + PlayerProfile.Instance.GetPlayerId();
+    }
     if(PlayerPrefs.HasKey(PLAYERPREFS_CURRENTPLAYERID)) 
     {
       currentPlayerId = PlayerPrefs.GetString(PLAYERPREFS_CURRENTPLAYERID);
