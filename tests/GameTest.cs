@@ -63,6 +63,10 @@ public abstract class GameTest : IDisposable
 		Engine.Press("play", "NewGameGoToSurvivalScene");
 		Engine.RunSeconds(0.6f);
 		Engine.Step();
+		// the first save takes a few frames
+		Engine.Step();
+		Engine.Step();
+		Engine.Step();
 	}
 
 	// quits as the program does and starts it again on the same data folder
