@@ -19,6 +19,7 @@ static class Program
 		Engine.Load(Scenes.First);
 		Engine.Step();
 		string line;
+		bool quit = false;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 		{
 			line = line.Trim();
@@ -29,7 +30,11 @@ static class Program
 			{
 				if (words[0] == "wait") Engine.RunSeconds(float.Parse(words[1], CultureInfo.InvariantCulture));
 				else if (words[0] == "show") Show();
-				else if (words[0] == "quit") Engine.Quit();
+				else if (words[0] == "quit")
+				{
+					Engine.Quit();
+					quit = true;
+				}
 				else
 				{
 					Engine.Press(words[0], words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : null);
@@ -41,7 +46,8 @@ static class Program
 				Console.WriteLine("! " + e.Message);
 			}
 		}
-		if (!Engine.QuitRequested) Engine.Quit();
+		// the end of the input, or the game's own Application.Quit, quits as the program does
+		if (!quit) Engine.Quit();
 		return 0;
 	}
 

@@ -167,4 +167,124 @@ public class ConditionOverTimeTests : GameTest
 		Assert.Equal("75", dial.value.text);
 		Assert.Equal(0.75f, dial.dial.fillAmount);
 	}
+
+	[Fact]
+	public void RainComesAroundNoonOrMidnightFillsTheRainCatcherAndIsHeardAndSeen()
+	{
+		MultipleRemaining rain = null, clearDays = null, rainCatcher = null;
+		Engine.Build(() =>
+		{
+			BuildClock(11);
+			rain = Stat("Rain", 0, 720);
+			clearDays = Stat("Clear_Days", 1, 3);
+			rain.gameObject.AddComponent<RainModifier>().clearDaysRemaining = clearDays;
+			rain.gameObject.AddComponent<AudioSource>().clip = new AudioClip();
+			rain.gameObject.AddComponent<ParticleSystem>();
+			rain.gameObject.AddComponent<RainAudioPlayer>();
+			ShowRainParticles particles = rain.gameObject.AddComponent<ShowRainParticles>();
+			particles.rainParticles = rain.gameObject;
+			rainCatcher = Stat("Rain_Catcher_Water", 0, 100, 50);
+			rainCatcher.gameObject.AddComponent<IncreaseOnRain>().rain = rain;
+		});
+		Engine.Step();
+
+		clock.increaseMinutes(60);
+		Assert.Equal(0, rain.GetRemainingCount());
+		for (int day = 0; day < 20 && rain.HasNothingRemaining(); day++)
+		{
+			clearDays.SetRemainingCountTo(0);
+			clock.increaseMinutes(12 * 60);
+		}
+		Assert.InRange(rain.GetRemainingCount(), 30, 630);
+		Assert.InRange(clearDays.GetRemainingCount(), 0, 2);
+
+		clock.increaseMinutes(10);
+		Engine.Step();
+		Assert.Equal(20, rainCatcher.GetRemainingCount());
+		Assert.True(rain.GetComponent<AudioSource>().isPlaying);
+		Assert.True(rain.GetComponent<ParticleSystem>().isPlaying);
+
+		rain.ReduceRemainingCountToZero();
+		Engine.RunSeconds(1f);
+		Assert.False(rain.GetComponent<AudioSource>().isPlaying);
+		Assert.True(rain.GetComponent<ParticleSystem>().isStopped);
+	}
+
+	[Fact]
+	public void ColdBleedingAndWindShowOnTheSurvivorsStats()
+	{
+		MultipleRemaining bodyheat = null, maxBodyheat = null, energy = null, wound = null, condition = null, shelter = null, shelterQuality = null, injuries = null;
+		BlinkBodyHeatTitleText blink = null;
+		GameObject windWarning = null;
+		FillWounds fill = null;
+		Engine.Build(() =>
+		{
+			BuildClock(12);
+			bodyheat = Stat("Body_Heat", 0, 1000, 100);
+			maxBodyheat = Stat("Max_Body_Heat", 1000, 1000);
+			ReduceWhenBodyHeatIsZero cold = Make<ReduceWhenBodyHeatIsZero>("cold");
+			cold.currentBodyHeat = bodyheat;
+			cold.maxBodyHeat = maxBodyheat;
+			cold.gametime = clock;
+			blink = Make<BlinkBodyHeatTitleText>("body heat title");
+			blink.remaining = bodyheat;
+			blink.title = Label("body heat");
+			blink.warningColor = new Color(1f, 0f, 0f);
+			energy = Stat("Energy", 0);
+			wound = Stat("Open_Wound", 1);
+			condition = Stat("Condition", 100);
+			ReduceOnBleedingWoundIfEnergyZero bleeding = condition.gameObject.AddComponent<ReduceOnBleedingWoundIfEnergyZero>();
+			bleeding.energy = energy;
+			bleeding.bleedingwound = wound;
+			shelterQuality = Stat("Shelter_Quality", 0, 100);
+			shelter = Stat("Lean_To", 0);
+			SuperiorShelter superior = shelter.gameObject.AddComponent<SuperiorShelter>();
+			superior.bodyheat = bodyheat;
+			superior.shelterQuality = shelterQuality;
+			superior.shelterQualityValue = 60;
+			Make<CampfireShowStrongWindImpact>("campfire").showGo = windWarning = new GameObject("wind blows the fire");
+			windWarning.SetActive(false);
+			injuries = Stat("Injuries", 25, 100);
+			fill = Make<FillWounds>("injuries hud");
+			fill.survivorInjuries = injuries;
+			fill.injuriesFill = Make<Image>("injuries fill");
+		});
+		Engine.RunSeconds(1f);
+		Assert.Equal(1000 - 10, maxBodyheat.GetRemainingCount());
+		Assert.Equal(1f, blink.title.color.r);
+		Assert.Equal(100 - 1, condition.GetRemainingCount());
+		Assert.Equal(0.25f, fill.injuriesFill.fillAmount);
+
+		clock.increaseMinutes(30);
+		Assert.Equal(100 - 1 - 30, condition.GetRemainingCount());
+		clock.PauseGame();
+		Engine.RunSeconds(1f);
+		Assert.Equal(1000 - 10, maxBodyheat.GetRemainingCount());
+
+		shelter.SetRemainingCountTo(1);
+		Engine.RunSeconds(1f);
+		Assert.Equal(10, bodyheat.GetRemainingCount());
+		Assert.Equal(60, shelterQuality.GetRemainingCount());
+
+		Messenger.Broadcast("StrongWindBegun");
+		Assert.True(windWarning.activeSelf);
+		Messenger.Broadcast("StrongWindEnded");
+		Assert.False(windWarning.activeSelf);
+	}
+
+	[Fact]
+	public void PlayTimeCountsWhileTheGameIsNotPausedAndThePauseScreenTellsTheGame()
+	{
+		StartNewGame();
+		MultipleRemaining playTime = Engine.Find("Play_Time_Seconds").GetComponent<MultipleRemaining>();
+		GameTimeTicks gametime = Engine.Find("gametime").GetComponent<GameTimeTicks>();
+		int before = playTime.GetRemainingCount();
+		Engine.RunSeconds(3.05f);
+		Assert.Equal(before + 3, playTime.GetRemainingCount());
+
+		gametime.PauseGame();
+		Engine.RunSeconds(3f);
+		Assert.Equal(before + 3, playTime.GetRemainingCount());
+		Assert.Equal("Playing scenario PIKE LAKE CABIN on CAMPER difficulty. Surviving as SURVIVOR", TextOf("extraInfoText"));
+	}
 }

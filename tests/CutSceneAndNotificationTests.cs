@@ -88,4 +88,25 @@ public class CutSceneAndNotificationTests : GameTest
 		Engine.RunSeconds(1f);
 		Assert.False(notifications.smallNotificationGO.activeSelf);
 	}
+
+	[Fact]
+	public void TheVictoryCutSceneTellsItsLinesAndClosesAndCutSceneAudioStopsByItself()
+	{
+		CutSceneHandler handler = BuildCutScene();
+		ScenarioVictoryHandler victory = Make<ScenarioVictoryHandler>("victory");
+		victory.cutsceneHandler = handler;
+		CutSceneAudio wipers = Make<CutSceneAudio>("wipers");
+		wipers.gameObject.AddComponent<AudioSource>().clip = new AudioClip();
+
+		victory.PlayCutScene();
+		wipers.Play(2f);
+		Engine.RunSeconds(1.5f);
+		Assert.Equal("CAMPING .", handler.dialogue.text);
+		Assert.True(wipers.GetComponent<AudioSource>().isPlaying);
+		Engine.RunSeconds(1f);
+		Assert.Equal("ALRIGHT... IT'S TIME TO HEAD HOME.", handler.dialogue.text);
+		Assert.False(wipers.GetComponent<AudioSource>().isPlaying);
+		Engine.RunSeconds(1f);
+		Assert.False(handler.cutsceneGO.activeSelf);
+	}
 }
