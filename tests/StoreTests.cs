@@ -80,31 +80,28 @@ public class StoreTests : GameTest
 		Assert.False(Shown("buyFullGameButton"));
 	}
 
-	[Fact]
-	public void WithoutTheFullGameItsExtrasStayLocked()
+	void OpenExtras()
 	{
 		BootToMainMenu();
 		Engine.Press("startingGear", "SetActive", "true");
 		Engine.Press("receipts", "SetActive", "true");
 		Engine.Step();
+	}
 
+	[Fact]
+	public void TheFullGamesExtrasStayLockedUntilTheStoreSaysItIsOwned()
+	{
+		OpenExtras();
 		Assert.True(Shown("secondaryGearLocked"));
 		Assert.True(Shown("fullGameBannerText"));
 		Assert.False(Shown("wolfBadgeText"));
 		Assert.True(Shown("adsShown"));
 		Assert.Equal("VERSION 0.7 (70) / FREE GAME", TextOf("version"));
 		Assert.Equal("IAP RECEIPTS: ", TextOf("receiptsText"));
-	}
 
-	[Fact]
-	public void AFullGameOwnedAtStartUnlocksItsExtras()
-	{
+		Restart();
 		Store.MarkPaid(FullGame);
-		BootToMainMenu();
-		Engine.Press("startingGear", "SetActive", "true");
-		Engine.Press("receipts", "SetActive", "true");
-		Engine.Step();
-
+		OpenExtras();
 		Assert.False(Shown("secondaryGearLocked"));
 		Assert.False(Shown("fullGameBannerText"));
 		Assert.True(Shown("wolfBadgeText"));

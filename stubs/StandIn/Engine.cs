@@ -88,6 +88,9 @@ namespace StandIn
 
 		public static void Step()
 		{
+			List<Action> answers = nextFrame;
+			nextFrame = new List<Action>();
+			foreach (Action answer in answers) answer();
 			if (pendingScene != null) Load(pendingScene);
 			frame++;
 			Time.deltaTime = FrameSeconds;
@@ -95,9 +98,6 @@ namespace StandIn
 			Time.timeSinceLevelLoad += FrameSeconds;
 			presses = queuedPresses;
 			queuedPresses = new HashSet<string>();
-			List<Action> answers = nextFrame;
-			nextFrame = new List<Action>();
-			foreach (Action answer in answers) answer();
 			// Start, before the first Update, also of what a Start turns on
 			List<MonoBehaviour> running;
 			bool started;
@@ -272,12 +272,12 @@ namespace StandIn
 			{
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsNotSerialized || f.GetValue(obj) != null) continue;
+					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || (f.Attributes & FieldAttributes.NotSerialized) != 0 || f.GetValue(obj) != null) continue;
 					Type ft = f.FieldType;
 					if (ft == typeof(string)) f.SetValue(obj, string.Empty);
 					else if (ft.IsArray) f.SetValue(obj, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(obj, Activator.CreateInstance(ft));
-					else if (depth < 5 && ft.IsClass && ft.IsSerializable && !typeof(UnityEngine.Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+					else if (depth < 5 && ft.IsClass && (ft.Attributes & TypeAttributes.Serializable) != 0 && !typeof(UnityEngine.Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
 					{
 						object inner = Activator.CreateInstance(ft);
 						InitSerializedFields(inner, depth + 1);
