@@ -188,7 +188,7 @@ namespace UnityEngine
 		public static int graphicsMemorySize { get { return 0; } }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	public static class Input
 	{
@@ -226,8 +226,6 @@ namespace UnityEngine
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
 		public void SetBool(string name, bool value) { bools[name] = value; }
-
-		public bool GetBool(string name) { bool b; return bools.TryGetValue(name, out b) && b; }
 	}
 
 	public class ParticleSystem : Component

@@ -146,7 +146,7 @@ namespace UnityEngine
 		internal Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
-		public Vector3 localEulerAngles;
+		internal Vector3 localEulerAngles;
 
 		public Transform parent
 		{
