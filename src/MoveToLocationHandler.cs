@@ -23,11 +23,6 @@ public class MoveToLocationHandler : MonoBehaviour
 		return scenarioHandler.GetCurrentScenario();
 	}
 
-	public ScenarioLocation currentLocation
-	{
-		get { return GetCurrentLocation(); }
-	}
-
 	public ScenarioLocation GetCurrentLocation()
 	{
 		if (GetCurrentScenario() == null)

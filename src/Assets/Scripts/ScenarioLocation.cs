@@ -20,6 +20,7 @@ public class ScenarioLocation : MonoBehaviour {
 
 	[Header("--- water source---")]
 	public bool hasWaterSource;
+	public bool moreFishAppearsOnMorning;
 
 	public string locationName = "Riverside";
 	public bool notifyOnArrival;
