@@ -57,8 +57,8 @@ public static partial class Scenes
 		Item("Outdoor Knife", 0, 1, gear, "A sharp knife.").gearTab = true;
 		Item("Flashlight", 0, 1, gear, "Light in the dark.").gearTab = true;
 		Item("Fishing Line", 0, 0, gear, "Line and a hook.").gearTab = true;
+		// the survival scene fills its save list with everything counted
 		SaveDataArray saveData = Add<SaveDataArray>("saveData");
-		saveData.saveDataArray = new[] { berries, fish, water, rope, tarp, tent, bandages, backpack };
 
 		// the item screen
 		InventoryItemSelectHandler itemHandler = Add<InventoryItemSelectHandler>("itemHandler");

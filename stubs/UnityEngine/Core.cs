@@ -114,22 +114,18 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value) { Values[key] = JsonSerializer.SerializeToElement(value); }
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-
-		public static int GetInt(string key, int defaultValue)
+		public static int GetInt(string key)
 		{
 			JsonElement e;
-			return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number ? e.GetInt32() : defaultValue;
+			return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number ? e.GetInt32() : 0;
 		}
 
 		public static void SetString(string key, string value) { Values[key] = JsonSerializer.SerializeToElement(value); }
 
-		public static string GetString(string key) { return GetString(key, string.Empty); }
-
-		public static string GetString(string key, string defaultValue)
+		public static string GetString(string key)
 		{
 			JsonElement e;
-			return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
+			return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.String ? e.GetString() : string.Empty;
 		}
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }

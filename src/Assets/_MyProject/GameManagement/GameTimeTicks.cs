@@ -22,7 +22,7 @@ public class GameTimeTicks : MonoBehaviour
 	private float nextTick;
 	private bool isPaused;
 
-	public int GetHour ()
+	int GetHour ()
 	{
 		return minuteOfDay.GetRemainingCount () / MINUTES_PER_HOUR;
 	}
