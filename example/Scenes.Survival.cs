@@ -1,6 +1,7 @@
 // The survival scene: the game state and its scenarios, the clock and the action screens, the survivor's
-// stats, the inventory, the intro and the pause screen.
+// stats and their condition (Scenes.Condition.cs), the inventory, the intro and the pause screen.
 using StandIn;
+using SurviveGame;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -65,7 +66,7 @@ public static partial class Scenes
 		MultipleRemaining condition = Stat("Condition", 90, 100, " CONDITION");
 		condition.gameObject.AddComponent<ReduceOnBleedingWound>().bleedingwound = openWound;
 		MultipleRemaining hydration = Stat("Hydration", 100, 100, " HYDRATION");
-		MultipleRemaining calories = Stat("Calories", 1200, 3000, " CAL EATEN");
+		MultipleRemaining calories = Stat("Calories", 0, 3000, " CAL EATEN");
 		MultipleRemaining legInjury = Stat("Leg_Injury", 0, 1, " LEG INJURY");
 		MultipleRemaining rain = Stat("Rain", 0, 720, " MIN OF RAIN");
 		Add<GameEventBroadcaster>("events");
@@ -133,9 +134,14 @@ public static partial class Scenes
 		travel.milesTraveled = milesTraveled;
 		travel.legInjury = legInjury;
 		gamestate.locationHandler = travel;
+		Condition(gametime, notifications, scenarios, energy, openWound, condition, hydration, calories, legInjury, rain);
 
 		// everything counted is saved: the stats, the items, the tracks and shelters of the locations
 		saveData.saveDataArray = Object.FindObjectsOfType<MultipleRemaining>();
+		foreach (MultipleRemaining saved in saveData.saveDataArray) saved.gameObject.AddComponent<UniqueId>().uniqueId = saved.GetUniqueId();
+		SaveDataInitializer saveIds = saveData.gameObject.AddComponent<SaveDataInitializer>();
+		saveIds.saveDataHandler = saveData;
+		saveIds.saveGear = Engine.Find("survivorGear").transform;
 
 		HighscoreHandler highscores = Add<HighscoreHandler>("highscores");
 		highscores.scenarioHandler = scenarios;

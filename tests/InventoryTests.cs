@@ -65,11 +65,11 @@ public class InventoryTests : GameTest
 		Assert.True(Shown("throwAwayButton"));
 
 		Engine.Press("itemHandler", "ActionEat");
-		Assert.Equal(1350, calories.GetRemainingCount());
+		Assert.Equal(150, calories.GetRemainingCount());
 		Assert.Equal("1 剩余的", TextOf("itemRemaining"));
 		Assert.Equal("ATE EDIBLE BERRIES", TextOf("notificationText"));
 		Engine.Press("itemHandler", "ActionEat");
-		Assert.Equal(1500, calories.GetRemainingCount());
+		Assert.Equal(300, calories.GetRemainingCount());
 		Assert.Equal(new[] { "UnlockAchievementBerries", "UnlockAchievementBerries" }, heard);
 		Assert.False(Shown("itemScreen"));
 		Assert.False(Shown("inventoryItem1"));
@@ -95,7 +95,7 @@ public class InventoryTests : GameTest
 		Engine.Press("itemHandler", "ActionDrink");
 
 		Assert.Equal(new[] { "AteSpoiledFood", "DrinkingSpoiledWater", "thirst 200" }, heard);
-		Assert.Equal(1200, calories.GetRemainingCount());
+		Assert.Equal(0, calories.GetRemainingCount());
 		Assert.Equal(0, Item("Raw Fish").GetRemainingCount());
 		Assert.Equal(0, Item("Lake Water").GetRemainingCount());
 	}

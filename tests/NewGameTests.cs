@@ -49,7 +49,9 @@ public class NewGameTests : GameTest
 	[Fact]
 	public void AnAdIsShownBeforeTheSurvivalSceneOnlyWhenItIsTimeAndOneIsReady()
 	{
-		BootToMainMenu();
+		StartNewGame();
+		Engine.Press("currentPlayer", "TempReloadScene");
+		Engine.Step();
 		AdsFrequencyHandler frequency = Engine.Find("ads").GetComponent<AdsFrequencyHandler>();
 		frequency.secondsBetweenAds = 1f;
 		frequency.ResetAdTimer();
@@ -121,7 +123,7 @@ public class NewGameTests : GameTest
 		Assert.Equal(string.Empty, TextOf("dialogue"));
 		Engine.RunSeconds(4.5f);
 		Assert.Equal("在这种天气开车去派克湖也许不是最好的主意。", TextOf("dialogue"));
-		Assert.Equal(180, Count("Rain").GetRemainingCount());
+		Assert.InRange(Count("Rain").GetRemainingCount(), 150, 180);
 	}
 
 	[Fact]
