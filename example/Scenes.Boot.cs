@@ -15,6 +15,14 @@ public static partial class Scenes
 		GamingServiceHandler gamingService = Add<GamingServiceHandler>("gamingService");
 		gamingService.googlePlayHandler = gamingService.gameObject.AddComponent<GooglePlayHandler>();
 		gamingService.googlePlayHandler.googlePlaySetting = gamingService.gameObject.AddComponent<ToggleGooglePlaySetting>();
+		// the achievements that Google Play is told of, kept with the gaming service for every scene
+		foreach (string unlockEvent in new[] { "UnlockAchievementBerries", "WonGameOnCamperDifficulty", "WonGameOnSurvivorDifficulty" })
+		{
+			UnlockAchievement unlock = Add<UnlockAchievement>("googlePlay" + unlockEvent, gamingService.transform);
+			unlock.googleplay = gamingService.googlePlayHandler;
+			unlock.unlockEventToListen = unlockEvent;
+			unlock.achievementIdInGooglePlay = "achievement_" + unlockEvent;
+		}
 
 		AchievementHandler achievements = Add<AchievementHandler>("achievements");
 		achievements.achievements = new[]

@@ -1,5 +1,6 @@
 // The main menu scene: the current player profile and its save slots, the achievements with the survival
-// rating, the starting-gear ad buttons, and the way into the survival scene.
+// rating, the starting-gear ad buttons, the settings and Google Play (Scenes.Settings.cs), and the way into the
+// survival scene.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -65,6 +66,7 @@ public static partial class Scenes
 		SceneFsm fsm = gamestate.gameObject.AddComponent<SceneFsm>();
 		fsm.started = continueInfo.UpdateButton;
 		fsm.On("ChangedPlayer", continueInfo.UpdateButton);
+		Settings(gamestate.debugHandler, continueInfo);
 
 		Text version = Add<Text>("version");
 		version.gameObject.AddComponent<Version>();

@@ -1,5 +1,6 @@
 // The survival scene: the game state and its scenarios, the clock and the action screens, the survivor's
-// stats and their condition (Scenes.Condition.cs), the inventory, the intro and the pause screen.
+// stats and their condition (Scenes.Condition.cs), the inventory, the intro, the pause screen with the
+// survivor's portrait, and the settings it reads.
 using StandIn;
 using SurviveGame;
 using UnityEngine;
@@ -182,6 +183,18 @@ public static partial class Scenes
 		extraInfo.scenarioHandler = scenarios;
 		GameObject pause = Screen("pauseScreen");
 		extraInfo.extraInfoText = Add<Text>("extraInfoText", pause.transform);
+		ShowPortrait portrait = Add<ShowPortrait>("survivorPortrait", pause.transform);
+		portrait.currentPlayer = gamestate.currentPlayer;
+		portrait.malePortraitGO = Button("survivorMale", "[MALE SURVIVOR]", portrait.transform);
+		portrait.femalePortraitGO = Button("survivorFemale", "[FEMALE SURVIVOR]", portrait.transform);
+
+		// the settings the survival scene reads: vibrate on hard moments, and the leaderboard for a won game
+		ToggleVibrateSettings vibrate = Add<ToggleVibrateSettings>("vibrate");
+		vibrate.vibrateSettings = vibrate.gameObject.AddComponent<ShowVibrateSettings>();
+		PostOnlineScore onlineScore = Add<PostOnlineScore>("onlineScore");
+		onlineScore.difficulty = difficulty;
+		onlineScore.googlePlaySetting = onlineScore.gameObject.AddComponent<ToggleGooglePlaySetting>();
+		onlineScore.scenarioScore = onlineScore.gameObject.AddComponent<ScenarioScore>();
 
 		// what the scene's state machine did once the scene was up
 		fsm.started = () =>

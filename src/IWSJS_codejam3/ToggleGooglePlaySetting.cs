@@ -5,6 +5,11 @@ public class ToggleGooglePlaySetting : MonoBehaviour
 {
 	private string settingName = "settings_googleplay";
 
+	public void ToggleSetting()
+	{
+		PlayerPrefs.SetInt(settingName, GetLeaderboardIsEnabled() ? 0 : 1);
+	}
+
 	public bool GetLeaderboardIsEnabled()
 	{
 		if (PlayerPrefs.HasKey(settingName) && PlayerPrefs.GetInt(settingName) == 0)

@@ -24,6 +24,7 @@ namespace StandIn
 		public static readonly List<string> OpenedUrls = new List<string>();
 		public static readonly List<string> Logged = new List<string>();
 		public static bool QuitRequested;
+		public static int Vibrations;
 		public static string CurrentScene { get; private set; }
 
 		// true: an exception in a game script stops the caller (tests); false: it is logged and the frame goes on, as in Unity
@@ -49,6 +50,7 @@ namespace StandIn
 			OpenedUrls.Clear();
 			Logged.Clear();
 			QuitRequested = false;
+			Vibrations = 0;
 			Ads.Reset();
 			Analytics.Events.Clear();
 			GooglePlay.Reset();

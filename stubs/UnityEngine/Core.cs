@@ -174,6 +174,12 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Engine.LoadScene(name); }
 	}
 
+	// the device: vibrating is recorded in StandIn.Engine.Vibrations
+	public static class Handheld
+	{
+		public static void Vibrate() { Engine.Vibrations++; }
+	}
+
 	public static class SystemInfo
 	{
 		public static int processorCount { get { return Environment.ProcessorCount; } }

@@ -19,6 +19,12 @@ public class RestHandler : MonoBehaviour {
         actionHandler.ShowActionUI("SLEEPING", "Good few hours of sleep. ", restFor, null);
     }
 
+    // when stamina has run out for too long the survivor falls asleep, as sleeping does
+    public void FellAsleep() {
+        StartSleeping();
+        Messenger<int>.Broadcast("FellAsleep", 240);
+    }
+
     public void StartShortRest() {
         energyModifer.RestBriefly();
         actionHandler.ShowActionUI("RESTING", "I rested an hour. ", 60, null);

@@ -17,8 +17,34 @@ public class GamingServiceHandler : MonoBehaviour
         DontDestroyOnLoad(transform.gameObject);
     }
 
+    private bool wasConnected;
+    private bool toldFailure;
+
+    // connects when the player profile asks for it; Update tells the profile what became of it
     public void Init()
     {
+        if (PlayerProfile.Instance != null && PlayerProfile.Instance.GetTryAutoConnectingToGamingService())
+        {
+            googlePlayHandler.Connect();
+        }
+    }
+
+    private void Update()
+    {
+        if (GetIsConnected() != wasConnected)
+        {
+            wasConnected = GetIsConnected();
+            Messenger.Broadcast(wasConnected ? "ConnectedToGamingService" : "DisconnectedGamingService");
+        }
+
+        if (googlePlayHandler.GetConnectionFailed() != toldFailure)
+        {
+            toldFailure = googlePlayHandler.GetConnectionFailed();
+            if (toldFailure)
+            {
+                Messenger.Broadcast("FailedToConnectToGamingService");
+            }
+        }
     }
 
     public string GetOnlinePlayerName()
