@@ -18,7 +18,7 @@ public static partial class Scenes
 		MultipleRemaining bodyheat = Stat("Body_Heat", 800, 1000, " BODY HEAT");
 		bodyheat.lowValue = 150;
 		MultipleRemaining maxBodyheat = Stat("Max_Body_Heat", 1000, 1000, " MAX BODY HEAT");
-		MultipleRemaining snakebite = Stat("Snakebite", 0, 2, " SNAKE BITE");
+		MultipleRemaining snakebite = Stat("Snakebite", 0, 3, " SNAKE BITE");
 		MultipleRemaining armInjury = Stat("Arm_Injury", 0, 1);
 		MultipleRemaining ribcageInjury = Stat("Rib_Cage_Injury", 0, 1);
 		MultipleRemaining daysWithoutFood = Stat("Days_Without_Food", 0, 99, " DAYS WITHOUT FOOD");
@@ -62,7 +62,7 @@ public static partial class Scenes
 		// the shelter: a built one moves under the built shelters and warms the survivor
 		ShelterHandler shelters = Add<ShelterHandler>("shelters");
 		shelters.sheltersBuilt = Screen("builtShelters", true).transform;
-		Transform notBuilt = Screen("shelterBlueprints").transform;
+		Transform notBuilt = Container("shelterBlueprints");
 		MultipleRemaining shelterQuality = Stat("Shelter_Quality", 0, 100, " SHELTER QUALITY");
 		MultipleRemaining leanTo = Add<MultipleRemaining>("Lean_To", notBuilt);
 		leanTo.remainingMax = 1;

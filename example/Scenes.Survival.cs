@@ -1,5 +1,5 @@
 // The survival scene: the game state and its scenarios, the clock and the action screens, the survivor's
-// stats and their condition (Scenes.Condition.cs), the inventory, the intro, the pause screen with the
+// stats and their condition (Scenes.Condition.cs), wounds and rest (Scenes.Wounds.cs), the inventory, the intro, the pause screen with the
 // survivor's portrait, and the settings it reads.
 using StandIn;
 using SurviveGame;
@@ -136,9 +136,15 @@ public static partial class Scenes
 		travel.legInjury = legInjury;
 		gamestate.locationHandler = travel;
 		Condition(gametime, notifications, scenarios, energy, openWound, condition, hydration, calories, legInjury, rain);
+		// the vibrate setting, read on the game's hard moments
+		ToggleVibrateSettings vibrate = Add<ToggleVibrateSettings>("vibrate");
+		vibrate.vibrateSettings = vibrate.gameObject.AddComponent<ShowVibrateSettings>();
+		Wounds(rest, actions, vibrate, energy, openWound, legInjury);
 
 		// everything counted is saved: the stats, the items, the tracks and shelters of the locations
 		saveData.saveDataArray = Object.FindObjectsOfType<MultipleRemaining>();
+		foreach (GameObject container in containers) container.SetActive(false);
+		containers.Clear();
 		foreach (MultipleRemaining saved in saveData.saveDataArray) saved.gameObject.AddComponent<UniqueId>().uniqueId = saved.GetUniqueId();
 		SaveDataInitializer saveIds = saveData.gameObject.AddComponent<SaveDataInitializer>();
 		saveIds.saveDataHandler = saveData;
@@ -188,9 +194,7 @@ public static partial class Scenes
 		portrait.malePortraitGO = Button("survivorMale", "[MALE SURVIVOR]", portrait.transform);
 		portrait.femalePortraitGO = Button("survivorFemale", "[FEMALE SURVIVOR]", portrait.transform);
 
-		// the settings the survival scene reads: vibrate on hard moments, and the leaderboard for a won game
-		ToggleVibrateSettings vibrate = Add<ToggleVibrateSettings>("vibrate");
-		vibrate.vibrateSettings = vibrate.gameObject.AddComponent<ShowVibrateSettings>();
+		// the leaderboard setting, read when a game is won
 		PostOnlineScore onlineScore = Add<PostOnlineScore>("onlineScore");
 		onlineScore.difficulty = difficulty;
 		onlineScore.googlePlaySetting = onlineScore.gameObject.AddComponent<ToggleGooglePlaySetting>();

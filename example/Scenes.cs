@@ -22,6 +22,17 @@ public static partial class Scenes
 		return go.AddComponent<T>();
 	}
 
+	// a container that the inspector left inactive: it is turned off once the scene's save list is filled,
+	// so that what it holds is saved too
+	static readonly System.Collections.Generic.List<GameObject> containers = new System.Collections.Generic.List<GameObject>();
+
+	static Transform Container(string name)
+	{
+		GameObject go = new GameObject(name);
+		containers.Add(go);
+		return go.transform;
+	}
+
 	static GameObject Screen(string name, bool active = false)
 	{
 		GameObject go = new GameObject(name);

@@ -23,7 +23,6 @@ public class ConditionOverTimeTests : GameTest
 	[Fact]
 	public void RainFallsRunsOutFillsTheRainCatcherAndComesBackAroundNoon()
 	{
-		UnityEngine.Random.seed = 7;
 		StartPausedGame();
 		MultipleRemaining rain = Stat("Rain"), rainCatcher = Stat("Rain_Catcher_Water");
 		Assert.InRange(rain.GetRemainingCount(), 100, 180);
@@ -41,8 +40,12 @@ public class ConditionOverTimeTests : GameTest
 		Assert.True(rain.GetComponent<ParticleSystem>().isStopped);
 		Assert.Equal("NO KNIFE", TextOf("conditionText"));
 
-		// no clear days are left: around noon or midnight it rains again, and the next clear days are rolled
-		for (int halfDay = 0; halfDay < 20 && rain.HasNothingRemaining(); halfDay++) clock.increaseMinutes(12 * 60);
+		// with no clear days left it rains again around noon or midnight, and the next clear days are rolled
+		for (int halfDay = 0; halfDay < 20 && rain.HasNothingRemaining(); halfDay++)
+		{
+			Stat("Clear_Days").SetRemainingCountTo(0);
+			clock.increaseMinutes(12 * 60);
+		}
 		Assert.InRange(rain.GetRemainingCount(), 30, 629);
 		Assert.InRange(Stat("Clear_Days").GetRemainingCount(), 0, 2);
 	}
@@ -61,14 +64,16 @@ public class ConditionOverTimeTests : GameTest
 
 		clock.increaseMinutes(8 * 60);
 		Assert.Equal(1, daysWithoutFood.GetRemainingCount());
+
+		// a good meal: the stamina lasts the night, and at the next nightfall the days without food are forgotten
+		Stat("Calories").IncreaseRemainingCountBy(2500);
+		Stat("Stamina").SetRemainingCountTo(15);
 		clock.increaseMinutes(12 * 60);
 		Assert.Equal(1, Stat("Wild_Berries").GetRemainingCount());
 		// a new day costs a point of condition, and one more with energy run low
 		Assert.True(Stat("Energy").IsLow());
 		Assert.Equal(conditionBefore - 2, condition.GetRemainingCount());
-
-		Stat("Calories").IncreaseRemainingCountBy(2500);
-		clock.increaseMinutes(24 * 60);
+		clock.increaseMinutes(12 * 60);
 		Assert.Equal(0, daysWithoutFood.GetRemainingCount());
 	}
 
