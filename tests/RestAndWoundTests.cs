@@ -109,7 +109,7 @@ public class RestAndWoundTests : GameTest
 	}
 
 	[Fact]
-	public void ASnakeBiteWoundsUnlocksItsAchievementAndItsVenomKillsWithinHours()
+	public void WoundsFromTheDarkStopBleedingButASnakesVenomKillsWithinHours()
 	{
 		Messenger.AddListener("UnlockAchievementSnakeBite", () => heard.Add("UnlockAchievementSnakeBite"));
 		Messenger.AddListener("UnlockAchievementOuch", () => heard.Add("UnlockAchievementOuch"));
@@ -118,6 +118,9 @@ public class RestAndWoundTests : GameTest
 		Messenger.Broadcast("CollectingWoodAtNightWithoutLightsourceAndGotWound");
 		Assert.Equal(1, Stat("Open_Wound").GetRemainingCount());
 		Assert.Equal(energy - 400, Stat("Energy").GetRemainingCount());
+		clock.increaseMinutes(60);
+		Assert.Equal(0, Stat("Open_Wound").GetRemainingCount());
+		Assert.Equal("Bleeding stopped", TextOf("failText"));
 
 		Messenger.Broadcast("GotWoundedBySnake");
 		Assert.Equal(new[] { "UnlockAchievementOuch", "UnlockAchievementSnakeBite" }, heard);
