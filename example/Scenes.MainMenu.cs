@@ -69,7 +69,7 @@ public static partial class Scenes
 		Settings(gamestate.debugHandler, continueInfo);
 
 		Text version = Add<Text>("version");
-		version.gameObject.AddComponent<Version>();
+		HighScores(gamestate, version.gameObject.AddComponent<Version>());
 		version.gameObject.AddComponent<DisplayVersionAndFullGameLicenceState>();
 		Store();
 

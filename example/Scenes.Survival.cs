@@ -141,15 +141,6 @@ public static partial class Scenes
 		vibrate.vibrateSettings = vibrate.gameObject.AddComponent<ShowVibrateSettings>();
 		Wounds(rest, actions, vibrate, energy, openWound, legInjury);
 
-		// everything counted is saved: the stats, the items, the tracks and shelters of the locations
-		saveData.saveDataArray = Object.FindObjectsOfType<MultipleRemaining>();
-		foreach (GameObject container in containers) container.SetActive(false);
-		containers.Clear();
-		foreach (MultipleRemaining saved in saveData.saveDataArray) saved.gameObject.AddComponent<UniqueId>().uniqueId = saved.GetUniqueId();
-		SaveDataInitializer saveIds = saveData.gameObject.AddComponent<SaveDataInitializer>();
-		saveIds.saveDataHandler = saveData;
-		saveIds.saveGear = Engine.Find("survivorGear").transform;
-
 		HighscoreHandler highscores = Add<HighscoreHandler>("highscores");
 		highscores.scenarioHandler = scenarios;
 		highscores.currentplayer = gamestate.currentPlayer;
@@ -199,6 +190,17 @@ public static partial class Scenes
 		onlineScore.difficulty = difficulty;
 		onlineScore.googlePlaySetting = onlineScore.gameObject.AddComponent<ToggleGooglePlaySetting>();
 		onlineScore.scenarioScore = onlineScore.gameObject.AddComponent<ScenarioScore>();
+
+		GameOver(fsm, gamestate, actions, vibrate, intro.cutSceneHandler, director, energy, condition, hydration, calories);
+
+		// everything counted is saved: the stats, the items, the tracks and shelters of the locations
+		saveData.saveDataArray = Object.FindObjectsOfType<MultipleRemaining>();
+		foreach (GameObject container in containers) container.SetActive(false);
+		containers.Clear();
+		foreach (MultipleRemaining saved in saveData.saveDataArray) saved.gameObject.AddComponent<UniqueId>().uniqueId = saved.GetUniqueId();
+		SaveDataInitializer saveIds = saveData.gameObject.AddComponent<SaveDataInitializer>();
+		saveIds.saveDataHandler = saveData;
+		saveIds.saveGear = Engine.Find("survivorGear").transform;
 
 		// what the scene's state machine did once the scene was up
 		fsm.started = () =>

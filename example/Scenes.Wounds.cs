@@ -12,7 +12,7 @@ public static partial class Scenes
 		MultipleRemaining bodyheat = Engine.Find("Body_Heat").GetComponent<MultipleRemaining>();
 		MultipleRemaining snakebite = Engine.Find("Snakebite").GetComponent<MultipleRemaining>();
 		MultipleRemaining stamina = Engine.Find("Stamina").GetComponent<MultipleRemaining>();
-		bodyheat.gameObject.AddComponent<ModifyWhenFallAsleep>();
+		energy.gameObject.AddComponent<ModifyWhenFallAsleep>();
 		CheckIfStaminaZero tired = Stat("Hours_On_Zero_Stamina", 0, 99).gameObject.AddComponent<CheckIfStaminaZero>();
 		tired.stamina = stamina;
 		tired.restHandler = rest;

@@ -93,6 +93,9 @@ public class RestAndWoundTests : GameTest
 	{
 		StartPausedGame();
 		Messenger<int>.AddListener("FellAsleep", minutes => heard.Add("FellAsleep " + minutes));
+		int energyAtSleep = 0;
+		Messenger.AddListener("StartedSleeping", () => energyAtSleep = Stat("Energy").GetRemainingCount());
+		Stat("Energy").SetRemainingCountTo(1500);
 		Stat("Stamina").SetRemainingCountTo(0);
 		Stat("Calories").IncreaseRemainingCountBy(500);
 		clock.increaseMinutes(60);
@@ -103,7 +106,7 @@ public class RestAndWoundTests : GameTest
 
 		Assert.Equal(new[] { "FellAsleep 240" }, heard);
 		Assert.Equal("SLEEPING", TextOf("actionTitle"));
-		Assert.Equal(800 - 300, Stat("Body_Heat").GetRemainingCount());
+		Assert.Equal(energyAtSleep - 240 - 300, Stat("Energy").GetRemainingCount());
 		Assert.InRange(Stat("Stamina").GetRemainingCount(), 8 - 4, 15);
 		Assert.Equal(0, Stat("Hours_On_Zero_Stamina").GetRemainingCount());
 	}
@@ -130,7 +133,10 @@ public class RestAndWoundTests : GameTest
 		Engine.Find("venom").GetComponent<SnakeBiteModifier>().oddsOfHealingSnakebite = 0;
 		clock.increaseMinutes(2 * 60);
 		Engine.Step();
-		Assert.True(Engine.Find("perishedByVenom").activeInHierarchy);
+		Assert.True(Engine.Find("perishScreen").activeSelf);
+		Engine.Step();
+		Engine.Step();
+		Assert.Equal("After 0 day and 0 miles of travel, a venomous bite shut down your body.", TextOf("perished5"));
 		Assert.True(Engine.Find("gamestate").GetComponent<GameStateHandler>().GetIsGameOver());
 	}
 }

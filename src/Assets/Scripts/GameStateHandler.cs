@@ -133,6 +133,7 @@ public class GameStateHandler : MonoBehaviour
 		Messenger.AddListener("eventDeathByHydration", OnGameOverDeathByDehydration);
 		Messenger.AddListener("eventDeathByBodyHeat", OnGameOverDeathByHypothermia);
 		Messenger.AddListener("eventDeathByVenom", OnGameOverDeathByVenom);
+		Messenger.AddListener("eventDeathByConditionZero", OnGameOverDeathByConditionZero);
 
 		Messenger.AddListener("EventSurvivedGameByTravelingToSafety", OnTraveledToSafety);
 	}
@@ -144,6 +145,7 @@ public class GameStateHandler : MonoBehaviour
 		Messenger.RemoveListener("eventDeathByHydration", OnGameOverDeathByDehydration);
 		Messenger.RemoveListener("eventDeathByBodyHeat", OnGameOverDeathByHypothermia);
 		Messenger.RemoveListener("eventDeathByVenom", OnGameOverDeathByVenom);
+		Messenger.RemoveListener("eventDeathByConditionZero", OnGameOverDeathByConditionZero);
 
 		Messenger.RemoveListener("EventSurvivedGameByTravelingToSafety", OnTraveledToSafety);
 	}
@@ -152,6 +154,12 @@ public class GameStateHandler : MonoBehaviour
 	{
 		gameoverState = GAMEOVER_LOST_BY_VENOM;
 		analytics.GameOverLostByVenom();
+		HandleGameOver();
+	}
+
+	void OnGameOverDeathByConditionZero()
+	{
+		gameoverState = GAMEOVER_LOST_BY_STARVATION;
 		HandleGameOver();
 	}
 
