@@ -113,9 +113,9 @@ public static partial class Scenes
 		Transform actionsContainer = Screen("locationActions", true).transform;
 		scenarios.scenarios = new[]
 		{
-			Scenario("PIKE LAKE CABIN", "Catch a fish and get back home.", 10, 15, new[] { "Pike Lake Cabin", "Lakeshore", "Pine Forest", "Old Fishing Camp" }, rain, 180),
-			Scenario("CANOE RIVER", "Follow the river to the village.", 20, 25, new[] { "Capsized Canoe", "Riverbank", "Rapids", "Trapper Hut" }, openWound, 1),
-			Scenario("MOUNTAINS", "Climb down to the ranger station.", 30, 35, new[] { "Crash Site", "Scree Slope", "Glacier", "Mountain Hut" }, legInjury, 1),
+			Scenario("PIKE LAKE CABIN", "Catch a fish and get back home.", 10, 15, new[] { "Pike Lake Cabin", "Lakeshore", "Pine Forest", "Old Fishing Camp", "Home Road" }, rain, 180),
+			Scenario("CANOE RIVER", "Follow the river to the village.", 20, 25, new[] { "Capsized Canoe", "Riverbank", "Rapids", "Trapper Hut", "River Village" }, openWound, 1),
+			Scenario("MOUNTAINS", "Climb down to the ranger station.", 30, 35, new[] { "Crash Site", "Scree Slope", "Glacier", "Mountain Hut", "Ranger Station" }, legInjury, 1),
 		};
 		foreach (Scenario scenario in scenarios.scenarios)
 		{
@@ -191,6 +191,7 @@ public static partial class Scenes
 		onlineScore.googlePlaySetting = onlineScore.gameObject.AddComponent<ToggleGooglePlaySetting>();
 		onlineScore.scenarioScore = onlineScore.gameObject.AddComponent<ScenarioScore>();
 
+		Travel(fsm, travel, director, gamestate, intro.cutSceneHandler);
 		GameOver(fsm, gamestate, actions, vibrate, intro.cutSceneHandler, director, energy, condition, hydration, calories);
 
 		// everything counted is saved: the stats, the items, the tracks and shelters of the locations
@@ -233,7 +234,7 @@ public static partial class Scenes
 		return picker;
 	}
 
-	// a scenario: its starting location, two normal ones and a great one, and its own starting condition
+	// a scenario: its starting location, two normal ones, a great one and the final one, and its own starting condition
 	static Scenario Scenario(string name, string objective, int milesOnEasy, int milesOnTough, string[] locations, MultipleRemaining condition, int conditionValue)
 	{
 		Scenario scenario = Add<Scenario>(name);
@@ -256,7 +257,15 @@ public static partial class Scenes
 		scenario.startingLocation = Location(locations[0], start);
 		Location(locations[1], scenario.normalLocationsContainer);
 		Location(locations[2], scenario.normalLocationsContainer);
-		Location(locations[3], scenario.greatLocationsContainer).gameObject.AddComponent<MultipleRemaining>().remainingCount = 1;
+		// a great location is found once: then it leaves the great ones
+		MultipleRemaining great = Location(locations[3], scenario.greatLocationsContainer).gameObject.AddComponent<MultipleRemaining>();
+		great.remainingCount = 1;
+		great.parentAfterIncrease = scenario.greatLocationsContainer;
+		great.parentAfterLastRemainingUsed = new GameObject(name + " found").transform;
+		great.parentAfterLastRemainingUsed.SetParent(scenario.locationsContainer);
+		Transform safety = new GameObject(name + " safety").transform;
+		safety.SetParent(scenario.locationsContainer);
+		Location(locations[4], safety).isFinalLocation = true;
 		return scenario;
 	}
 
@@ -264,6 +273,8 @@ public static partial class Scenes
 	{
 		ScenarioLocation location = Add<ScenarioLocation>(name, container);
 		location.locationName = name;
+		location.description = "The way leads to " + name.ToUpper() + ".";
+		location.hasWaterSource = name.Contains("Lake") || name.Contains("River") || name.Contains("Rapids") || name.Contains("Glacier");
 		location.shelterCanBeBuilt = Add<MultipleRemaining>(name + " shelter spot", location.transform);
 		HuntAnimal deer = Add<MultipleRemaining>(name + " deer tracks", location.transform).gameObject.AddComponent<HuntAnimal>();
 		location.animalsToTrackOrHunt = new[] { deer };

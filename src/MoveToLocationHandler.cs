@@ -14,6 +14,8 @@ public class MoveToLocationHandler : MonoBehaviour
 	public MultipleRemaining walkingStick;
 	public MultipleRemaining almostBrokeMyLeg;
 	
+	public CalculateTravelSpeed travelSpeed;
+	
 	public int energyNeededToTravelFast = 400;
 	public int oddsOfInjuringLegWhileMovingExhausted = 20;
 	public int oddsOfGettingLostAtNight = 50;
@@ -35,6 +37,12 @@ public class MoveToLocationHandler : MonoBehaviour
 	public bool HasCurrentLocation()
 	{
 		return GetCurrentLocation() != null;
+	}
+	
+	// minutes to walk the location's miles at the survivor's speed in miles per hour
+	public int GetWalkTimeEstimate(ScenarioLocation location)
+	{
+		return location.GetCloserToSafetyMiles() * 60 / travelSpeed.GetTravelSpeed();
 	}
 	
 	public void MoveNormalSpeedToNextLocation()

@@ -113,8 +113,39 @@ public class Scenario : MonoBehaviour {
         currentLocation.GenerateShelter();
     }
 
+    // the location where safety is, among the scenario's locations
+    public ScenarioLocation GetFinalLocation() {
+        foreach (Transform t in locationsContainer) {
+            foreach (Transform T in t) {
+                ScenarioLocation location = T.GetComponent<ScenarioLocation>();
+                if (location != null && location.isFinalLocation) {
+                    return location;
+                }
+            }
+        }
+        return null;
+    }
+
+    // a normal location other than the one the survivor is at
+    public ScenarioLocation GetRandomAlternativeLocation() {
+        ScenarioLocation location = GetRandomNormalLocation();
+        for (int i = 0; i < normalLocationsContainer.childCount && location == currentLocation; i++) {
+            location = normalLocationsContainer.GetChild(i).GetComponent<ScenarioLocation>();
+        }
+        return location;
+    }
+
+    public bool GreatLocationsStillExist() {
+        foreach (Transform t in greatLocationsContainer) {
+            if (t.GetComponent<MultipleRemaining>().HasOneOrMoreRemaining()) {
+                return true;
+            }
+        }
+        return false;
+    }
+
     // select random great location
-    private ScenarioLocation GetRandomGreatLocation() {
+    public ScenarioLocation GetRandomGreatLocation() {
         Transform tempBiomeContainerTransform = greatLocationsContainer.transform.GetChild(Random.Range(0, greatLocationsContainer.childCount));
         ScenarioLocation tempRandomBiome = tempBiomeContainerTransform.GetComponent<ScenarioLocation>();
 
@@ -125,7 +156,7 @@ public class Scenario : MonoBehaviour {
         return tempRandomBiome;
     }
 
-    private ScenarioLocation GetRandomNormalLocation() {
+    public ScenarioLocation GetRandomNormalLocation() {
         Transform tempBiomeContainerTransform = normalLocationsContainer.transform.GetChild(Random.Range(0, normalLocationsContainer.childCount));
         ScenarioLocation tempRandomBiome = tempBiomeContainerTransform.GetComponent<ScenarioLocation>();
         return tempRandomBiome;

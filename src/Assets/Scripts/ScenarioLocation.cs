@@ -27,9 +27,34 @@ public class ScenarioLocation : MonoBehaviour {
 	public int travelSpeed = TRAVEL_SPEED_NORMAL;
 	public int travelMilesPerHour = 4;
 
+	[Header("--- Path to it ---")]
+	public string description = string.Empty;
+	public int closerToSafetyMiles = 7;
+	public bool isFinalLocation;
+
 	[Header("--- Animals ---")]
 	public int oddsOfAnimalsToAppear = 100;
 	public string notifyEventNameOnArrival = "notifySomething";
+
+	public string GetLocationName() {
+		return locationName;
+	}
+
+	public int GetCloserToSafetyMiles() {
+		return closerToSafetyMiles;
+	}
+
+	// what the location lacks, for the path's info
+	public string GetWeaknessesText() {
+		string weaknesses = string.Empty;
+		if (!hasWaterSource) {
+			weaknesses += "NO WATER SOURCE. ";
+		}
+		if (!CanFindResourcesWhenForaging()) {
+			weaknesses += "NOTHING TO FORAGE. ";
+		}
+		return weaknesses.Trim();
+	}
 
 	public int GetOddsOfAnimalsToAppear() {
 		return oddsOfAnimalsToAppear;

@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class TravelTests : GameTest
+{
+	readonly List<string> heard = new List<string>();
+	GameTimeTicks clock;
+	MoveToLocationHandler travel;
+
+	static MultipleRemaining Stat(string name)
+	{
+		return Engine.Find(name).GetComponent<MultipleRemaining>();
+	}
+
+	void StartPausedGame(string scenario = "HitMainMenuButtonNewGameCampingTrip")
+	{
+		StartNewGame(scenario: scenario);
+		clock = Engine.Find("gametime").GetComponent<GameTimeTicks>();
+		clock.PauseGame();
+		travel = Engine.Find("travel").GetComponent<MoveToLocationHandler>();
+	}
+
+	[Fact]
+	public void ThePathsAheadShowTheirLocationsInfoAndWalkTimeByDayAndHideItByNight()
+	{
+		StartPausedGame();
+		string title = TextOf("pathATitle");
+		Assert.Contains(title, new[] { "Lakeshore", "Pine Forest" });
+		Assert.Equal("The way leads to " + title.ToUpper() + ".", TextOf("pathADescription"));
+		Assert.Equal(title == "Lakeshore" ? "NOTHING TO FORAGE." : "NO WATER SOURCE. NOTHING TO FORAGE.", TextOf("pathAWeaknesses"));
+		// seven miles at five miles an hour
+		Assert.Equal("7 英里 需要1-2 小时 步行", TextOf("pathAMiles"));
+		Assert.Equal("CHOOSE A PATH AND WALK TOWARDS SAFETY", TextOf("travelHintText"));
+
+		clock.increaseMinutes(10 * 60);
+		Assert.Equal("???", TextOf("pathATitle"));
+		Assert.Equal(string.Empty, TextOf("pathBMiles"));
+	}
+
+	[Fact]
+	public void AGreatPathComesWhenTheDirectorsMilesRunOutAndThePathToSafetyWhenNoMilesAreLeft()
+	{
+		StartPausedGame();
+		NextLocationGenerator generator = Engine.Find("nextPaths").GetComponent<NextLocationGenerator>();
+		Engine.Find("aiDirector").GetComponent<AIDirector>().milesToGreatLocation.SetRemainingCountTo(0);
+		generator.GenerateNextPaths();
+		Assert.Equal("Old Fishing Camp", TextOf("pathATitle"));
+		Assert.False(generator.currentScenario.GreatLocationsStillExist());
+		Assert.Equal(20, Stat("Miles_To_Great_Location").GetRemainingCount());
+
+		Stat("Leg_Injury").SetRemainingCountTo(1);
+		Stat("Miles_From_Safety").SetRemainingCountTo(0);
+		generator.GenerateNextPaths();
+		Assert.Equal("Home Road", TextOf("pathATitle"));
+		Engine.Find("pathA").GetComponent<TravelTimeAndMilesHandler>().UpdateTravelTimeAndMiles();
+		Assert.Equal("Safety is near.", TextOf("pathAMiles"));
+		// an injured leg slows the survivor to two miles an hour
+		Assert.Equal(7 * 60 / 2, travel.GetWalkTimeEstimate(generator.pathB.GetArriveToLocation()));
+	}
+
+	[Fact]
+	public void WalkingMovesTheMilesTheClockAndTheLocationAndWalkingFastNeedsEnergy()
+	{
+		StartPausedGame();
+		int minute = Stat("Minute_Of_Day").GetRemainingCount();
+		Engine.Press("travel", "MoveNormalSpeedToNextLocation");
+		int walked = Stat("Miles_Traveled").GetRemainingCount();
+		Assert.InRange(walked, 6, 8);
+		Assert.Equal(10 - walked, Stat("Miles_From_Safety").GetRemainingCount());
+		Assert.Equal(minute + 240, Stat("Minute_Of_Day").GetRemainingCount());
+		Assert.NotEqual("Pike Lake Cabin", travel.GetCurrentLocation().name);
+		Assert.Equal("After walking for " + walked + " MILES I'm at " + travel.GetCurrentLocation().name.ToUpper() + ". ", TextOf("actionText"));
+		Engine.Step();
+		Assert.False(Engine.Find("travelHintText").activeSelf);
+
+		Stat("Energy").SetRemainingCountTo(399);
+		Engine.Press("travel", "MoveFastToNextLocation");
+		Assert.Equal("I DON'T HAVE THE ENERGY TO TRAVEL FAST. (REQUIRES 400 CAL)", TextOf("notificationText"));
+		Assert.Equal(walked, Stat("Miles_Traveled").GetRemainingCount());
+
+		// fast: two hours, and the energy it takes; with an injured leg only a mile or three
+		Stat("Energy").SetRemainingCountTo(1000);
+		Stat("Leg_Injury").SetRemainingCountTo(1);
+		Engine.Press("travel", "MoveFastToNextLocation");
+		Assert.Equal(1000 - 120 - 200, Stat("Energy").GetRemainingCount());
+		Assert.InRange(Stat("Miles_Traveled").GetRemainingCount() - walked, 1, 3);
+		Assert.Equal("2 H 0 MIN", TextOf("actionTime"));
+	}
+
+	[Fact]
+	public void InTotalDarknessTheSurvivorMayGetLostAndGainNoMiles()
+	{
+		StartPausedGame();
+		clock.increaseMinutes(15 * 60);
+		travel.oddsOfGettingLostAtNight = 100;
+		int miles = Stat("Miles_From_Safety").GetRemainingCount();
+		Engine.Press("travel", "MoveNormalSpeedToNextLocation");
+		Assert.Equal(miles, Stat("Miles_From_Safety").GetRemainingCount());
+		Assert.StartsWith("Uh... in this darkness I'm not sure about directions any more.", TextOf("actionText"));
+	}
+
+	[Fact]
+	public void WalkingTheLastMilesReachesSafetyWinsTheGameAndUnlocksItsAchievements()
+	{
+		Messenger.AddListener("WonGameOnCamperDifficulty", () => heard.Add("WonGameOnCamperDifficulty"));
+		Messenger.AddListener("AchievementWonGameOnNormalDifficulty", () => heard.Add("AchievementWonGameOnNormalDifficulty"));
+		StartPausedGame();
+		Stat("Miles_From_Safety").SetRemainingCountTo(1);
+		Engine.Press("travel", "MoveNormalSpeedToNextLocation");
+
+		Assert.True(Engine.Find("victory").activeSelf);
+		Assert.True(Engine.Find("gamestate").GetComponent<GameStateHandler>().WonByReachingSafety());
+		Assert.Equal(new[] { "AchievementWonGameOnNormalDifficulty", "WonGameOnCamperDifficulty" }, heard);
+		Assert.Contains(Analytics.Events, e => e.Item1 == "GameOverWonByReachingSafety");
+		Engine.RunSeconds(2.1f);
+		Assert.Equal("ALRIGHT... IT'S TIME TO HEAD HOME.", TextOf("dialogue"));
+	}
+}
