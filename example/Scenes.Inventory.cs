@@ -85,7 +85,7 @@ public static partial class Scenes
 		InventoryItemPoolHandler pool = Add<InventoryItemPoolHandler>("inventoryPool");
 		pool.hiddenInventory = Screen("hiddenItems").transform;
 		pool.visibleInventory = inventory.transform;
-		pool.inventoryItems = new InventoryItem[12];
+		pool.inventoryItems = new InventoryItem[20];
 		for (int i = 0; i < pool.inventoryItems.Length; i++)
 		{
 			InventoryItem item = Add<InventoryItem>("inventoryItem" + (i + 1), pool.hiddenInventory);

@@ -1,6 +1,7 @@
 // The survival scene: the game state and its scenarios, the clock and the action screens, the survivor's
-// stats and their condition (Scenes.Condition.cs), wounds and rest (Scenes.Wounds.cs), the inventory, the intro, the pause screen with the
-// survivor's portrait, and the settings it reads.
+// stats and their condition (Scenes.Condition.cs), wounds and rest (Scenes.Wounds.cs), crafting and fire
+// (Scenes.Crafting.cs), travel (Scenes.Travel.cs), the ends of a game (Scenes.GameOver.cs), the inventory,
+// the intro, the pause screen with the survivor's portrait, and the settings it reads.
 using StandIn;
 using SurviveGame;
 using UnityEngine;
@@ -192,6 +193,7 @@ public static partial class Scenes
 		onlineScore.scenarioScore = onlineScore.gameObject.AddComponent<ScenarioScore>();
 
 		Travel(fsm, travel, director, gamestate, intro.cutSceneHandler);
+		Crafting(fsm, actions, Engine.Find("knives").GetComponent<KnifeHandler>(), difficulty, energy);
 		GameOver(fsm, gamestate, actions, vibrate, intro.cutSceneHandler, director, energy, condition, hydration, calories);
 
 		// everything counted is saved: the stats, the items, the tracks and shelters of the locations

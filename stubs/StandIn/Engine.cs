@@ -256,6 +256,7 @@ namespace StandIn
 			if (c is Transform t)
 			{
 				Transform old = go.transform;
+				if (!ReferenceEquals(old.parent, null)) old.parent.children.Remove(old);
 				t.owner = go;
 				go.components[0] = t;
 				t.SetParent(old.parent);
