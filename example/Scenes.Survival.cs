@@ -1,7 +1,8 @@
 // The survival scene: the game state and its scenarios, the clock and the action screens, the survivor's
 // stats and their condition (Scenes.Condition.cs), wounds and rest (Scenes.Wounds.cs), crafting and fire
-// (Scenes.Crafting.cs), travel (Scenes.Travel.cs), the ends of a game (Scenes.GameOver.cs), the inventory,
-// the intro, the pause screen with the survivor's portrait, and the settings it reads.
+// (Scenes.Crafting.cs), camp actions (Scenes.Camp.cs), travel (Scenes.Travel.cs), the ends of a game
+// (Scenes.GameOver.cs), the inventory, the intro, the pause screen with the survivor's portrait, and the
+// settings it reads.
 using StandIn;
 using SurviveGame;
 using UnityEngine;
@@ -112,6 +113,7 @@ public static partial class Scenes
 		scenarios.milesFromSafety = milesFromSafety;
 		scenarios.scenarioObjectiveUI = Add<Text>("objective");
 		Transform actionsContainer = Screen("locationActions", true).transform;
+		shelterSpot = Stat("Shelter_Spot", 0, 1, " SHELTER SPOT");
 		scenarios.scenarios = new[]
 		{
 			Scenario("PIKE LAKE CABIN", "Catch a fish and get back home.", 10, 15, new[] { "Pike Lake Cabin", "Lakeshore", "Pine Forest", "Old Fishing Camp", "Home Road" }, rain, 180),
@@ -194,6 +196,7 @@ public static partial class Scenes
 
 		Travel(fsm, travel, director, gamestate, intro.cutSceneHandler);
 		Crafting(fsm, actions, Engine.Find("knives").GetComponent<KnifeHandler>(), difficulty, energy);
+		Camp(actions, travel, gamestate, energy);
 		GameOver(fsm, gamestate, actions, vibrate, intro.cutSceneHandler, director, energy, condition, hydration, calories);
 
 		// everything counted is saved: the stats, the items, the tracks and shelters of the locations
@@ -271,13 +274,16 @@ public static partial class Scenes
 		return scenario;
 	}
 
+	// the spot for a shelter that each location the survivor arrives at offers
+	static MultipleRemaining shelterSpot;
+
 	static ScenarioLocation Location(string name, Transform container)
 	{
 		ScenarioLocation location = Add<ScenarioLocation>(name, container);
 		location.locationName = name;
 		location.description = "The way leads to " + name.ToUpper() + ".";
 		location.hasWaterSource = name.Contains("Lake") || name.Contains("River") || name.Contains("Rapids") || name.Contains("Glacier");
-		location.shelterCanBeBuilt = Add<MultipleRemaining>(name + " shelter spot", location.transform);
+		location.shelterCanBeBuilt = shelterSpot;
 		HuntAnimal deer = Add<MultipleRemaining>(name + " deer tracks", location.transform).gameObject.AddComponent<HuntAnimal>();
 		location.animalsToTrackOrHunt = new[] { deer };
 		return location;

@@ -48,12 +48,19 @@ public static partial class Scenes
 			generator.GenerateNewPathsIfNeeded();
 			showPaths();
 		});
+		// a walk has arrived once its first hour passes: new paths, and the new location is populated
+		bool walking = false;
 		fsm.On("StartedWalking", () =>
 		{
 			walksound.PlayWalkSound();
-			generator.SetCurrentScenario(travel.scenarioHandler.GetCurrentScenario());
+			walking = true;
+		});
+		fsm.On("HourPassed", () =>
+		{
+			if (!walking) return;
+			walking = false;
 			generator.GenerateNextPaths();
-			showPaths();
+			Messenger.Broadcast("CompletedPopulatingCurrentLocation", MessengerMode.DONT_REQUIRE_LISTENER);
 		});
 		fsm.On("DayBegins", showPaths);
 		fsm.On("NightBegins", showPaths);

@@ -38,6 +38,16 @@ public class MoveToLocationHandler : MonoBehaviour
 	{
 		return GetCurrentLocation() != null;
 	}
+
+	public bool GetCurrentLocationHasDryGround()
+	{
+		return HasCurrentLocation() && GetCurrentLocation().hasDryGround;
+	}
+
+	public bool GetCurrentLocationHasWood()
+	{
+		return HasCurrentLocation() && GetCurrentLocation().hasWood;
+	}
 	
 	// minutes to walk the location's miles at the survivor's speed in miles per hour
 	public int GetWalkTimeEstimate(ScenarioLocation location)

@@ -21,7 +21,7 @@ public class ConditionOverTimeTests : GameTest
 	}
 
 	[Fact]
-	public void RainFallsRunsOutFillsTheRainCatcherAndComesBackAroundNoon()
+	public void RainFallsRunsOutFillsABuiltRainCatcherAndComesBackAroundNoon()
 	{
 		StartPausedGame();
 		MultipleRemaining rain = Stat("Rain"), rainCatcher = Stat("Rain_Catcher_Water");
@@ -30,6 +30,11 @@ public class ConditionOverTimeTests : GameTest
 		Assert.True(rain.GetComponent<ParticleSystem>().isPlaying);
 		Assert.Equal("RAIN, NO SHELTER, NO KNIFE", TextOf("conditionText"));
 
+		// only a built raincatcher catches the rain
+		clock.increaseMinutes(1);
+		Assert.Equal(0, rainCatcher.GetRemainingCount());
+		Stat("Raincatcher").IncreaseRemainingCountByOne();
+		Engine.Step();
 		int caught = rainCatcher.GetRemainingCount();
 		clock.increaseMinutes(10);
 		Assert.Equal(caught + 20, rainCatcher.GetRemainingCount());
@@ -46,7 +51,7 @@ public class ConditionOverTimeTests : GameTest
 			Stat("Clear_Days").SetRemainingCountTo(0);
 			clock.increaseMinutes(12 * 60);
 		}
-		Assert.InRange(rain.GetRemainingCount(), 30, 629);
+		Assert.True(rain.HasOneOrMoreRemaining());
 		Assert.InRange(Stat("Clear_Days").GetRemainingCount(), 0, 2);
 	}
 

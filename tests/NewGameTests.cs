@@ -83,7 +83,7 @@ public class NewGameTests : GameTest
 		Assert.True(Engine.Find("CANOE RIVER background").activeSelf);
 		Assert.Equal("Capsized Canoe", gamestate.scenarioHandler.GetCurrentLocationName());
 		Assert.Equal(1, Count("Capsized Canoe deer tracks").GetRemainingCount());
-		Assert.Equal(1, Count("Capsized Canoe shelter spot").GetRemainingCount());
+		Assert.Equal(1, Count("Shelter_Spot").GetRemainingCount());
 		Assert.Equal(1, Count("Open_Wound").GetRemainingCount());
 		Assert.Equal(20, Count("Miles_From_Safety").GetRemainingCount());
 		Assert.Equal(20, Count("Next_Great_Location_Miles").GetRemainingCount());

@@ -29,7 +29,7 @@ public class TravelTests : GameTest
 		string title = TextOf("pathATitle");
 		Assert.Contains(title, new[] { "Lakeshore", "Pine Forest" });
 		Assert.Equal("The way leads to " + title.ToUpper() + ".", TextOf("pathADescription"));
-		Assert.Equal(title == "Lakeshore" ? "NOTHING TO FORAGE." : "NO WATER SOURCE. NOTHING TO FORAGE.", TextOf("pathAWeaknesses"));
+		Assert.Equal(title == "Lakeshore" ? "NOTHING TO FORAGE." : "NO WATER SOURCE.", TextOf("pathAWeaknesses"));
 		// seven miles at five miles an hour
 		Assert.Equal("7 英里 需要1-2 小时 步行", TextOf("pathAMiles"));
 		Assert.Equal("CHOOSE A PATH AND WALK TOWARDS SAFETY", TextOf("travelHintText"));

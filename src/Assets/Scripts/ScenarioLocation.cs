@@ -22,6 +22,10 @@ public class ScenarioLocation : MonoBehaviour {
 	public bool hasWaterSource;
 	public bool moreFishAppearsOnMorning;
 
+	[Header("--- wood and dry ground ---")]
+	public bool hasWood = true;
+	public bool hasDryGround = true;
+
 	public string locationName = "Riverside";
 	public bool notifyOnArrival;
 	public int travelSpeed = TRAVEL_SPEED_NORMAL;
