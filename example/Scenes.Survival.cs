@@ -1,8 +1,8 @@
 // The survival scene: the game state and its scenarios, the clock and the action screens, the survivor's
 // stats and their condition (Scenes.Condition.cs), wounds and rest (Scenes.Wounds.cs), crafting and fire
-// (Scenes.Crafting.cs), camp actions (Scenes.Camp.cs), travel (Scenes.Travel.cs), the ends of a game
-// (Scenes.GameOver.cs), the inventory, the intro, the pause screen with the survivor's portrait, and the
-// settings it reads.
+// (Scenes.Crafting.cs), camp actions (Scenes.Camp.cs), hunting and fishing (Scenes.Hunting.cs), travel
+// (Scenes.Travel.cs), the ends of a game (Scenes.GameOver.cs), the inventory, the intro, the pause screen
+// with the survivor's portrait, and the settings it reads.
 using StandIn;
 using SurviveGame;
 using UnityEngine;
@@ -114,6 +114,7 @@ public static partial class Scenes
 		scenarios.scenarioObjectiveUI = Add<Text>("objective");
 		Transform actionsContainer = Screen("locationActions", true).transform;
 		shelterSpot = Stat("Shelter_Spot", 0, 1, " SHELTER SPOT");
+		animals = Animals();
 		scenarios.scenarios = new[]
 		{
 			Scenario("PIKE LAKE CABIN", "Catch a fish and get back home.", 10, 15, new[] { "Pike Lake Cabin", "Lakeshore", "Pine Forest", "Old Fishing Camp", "Home Road" }, rain, 180),
@@ -197,6 +198,7 @@ public static partial class Scenes
 		Travel(fsm, travel, director, gamestate, intro.cutSceneHandler);
 		Crafting(fsm, actions, Engine.Find("knives").GetComponent<KnifeHandler>(), difficulty, energy);
 		Camp(actions, travel, gamestate, energy);
+		Hunting(fsm, actions, travel, director, intro.cutSceneHandler, gamestate, vibrate, energy);
 		GameOver(fsm, gamestate, actions, vibrate, intro.cutSceneHandler, director, energy, condition, hydration, calories);
 
 		// everything counted is saved: the stats, the items, the tracks and shelters of the locations
@@ -214,7 +216,7 @@ public static partial class Scenes
 			bool newGame = PlayerPrefs.GetInt(GameStateHandler.PLAYERPREFS_ISNEWGAMESELECTED) == 1;
 			Engine.Press(gamestate.gameObject, "CheckIfNewGame");
 			Messenger.Broadcast("CompletedScenarioSetup", MessengerMode.DONT_REQUIRE_LISTENER);
-			Messenger.Broadcast("CompletedPopulatingCurrentLocation", MessengerMode.DONT_REQUIRE_LISTENER);
+			if (travel.HasCurrentLocation()) Messenger.Broadcast("CompletedPopulatingCurrentLocation", MessengerMode.DONT_REQUIRE_LISTENER);
 			validator.Validate();
 			if (newGame && scenarios.GetCurrentScenario() != null) intro.PlayIntro(scenarios.GetCurrentScenario());
 		};
@@ -284,8 +286,8 @@ public static partial class Scenes
 		location.description = "The way leads to " + name.ToUpper() + ".";
 		location.hasWaterSource = name.Contains("Lake") || name.Contains("River") || name.Contains("Rapids") || name.Contains("Glacier");
 		location.shelterCanBeBuilt = shelterSpot;
-		HuntAnimal deer = Add<MultipleRemaining>(name + " deer tracks", location.transform).gameObject.AddComponent<HuntAnimal>();
-		location.animalsToTrackOrHunt = new[] { deer };
+		location.animalsToTrackOrHunt = animals;
+		location.moreFishAppearsOnMorning = name.Contains("Lake");
 		return location;
 	}
 }

@@ -14,6 +14,73 @@ public class HuntingHandler : MonoBehaviour
 	public string[] cheering;
 	public int oddsOfLosingBait=80;
 	public int oddsOfBreakingRod=10;
+	public Weapon[] weapons;
+	
+	// the carried weapon of the kind that does the most damage, the more accurate of equals
+	Weapon GetBestWeapon(bool ranged)
+	{
+		Weapon best = null;
+		foreach(Weapon weapon in weapons)
+		{
+			if(weapon.isRanged != ranged || !weapon.IsCarried())
+			{
+				continue;
+			}
+			if(best == null || weapon.GetDamageClass() > best.GetDamageClass() || (weapon.GetDamageClass() == best.GetDamageClass() && weapon.GetAccuracy() > best.GetAccuracy()))
+			{
+				best = weapon;
+			}
+		}
+		return best;
+	}
+	
+	public Weapon GetBestMeleeWeapon()
+	{
+		return GetBestWeapon(false);
+	}
+	
+	public Weapon GetBestRangedWeapon()
+	{
+		return GetBestWeapon(true);
+	}
+	
+	public bool HasMeleeWeapon()
+	{
+		return GetBestMeleeWeapon() != null;
+	}
+	
+	public bool HasRangedWeapon()
+	{
+		return GetBestRangedWeapon() != null;
+	}
+	
+	public int GetRangedWeaponDamageClass()
+	{
+		if(!HasRangedWeapon())
+		{
+			return 0;
+		}
+		return GetBestRangedWeapon().GetDamageClass();
+	}
+	
+	string GetWeaponNameOrNone(Weapon weapon)
+	{
+		if(weapon == null)
+		{
+			return "NONE";
+		}
+		return weapon.GetWeaponName().ToUpper();
+	}
+	
+	public string GetWeaponsInUseText()
+	{
+		return GetWeaponNameOrNone(GetBestMeleeWeapon())+" / "+GetWeaponNameOrNone(GetBestRangedWeapon());
+	}
+	
+	public string GetBestMeleeAndRangedWeaponsText()
+	{
+		return "I have "+GetWeaponNameOrNone(GetBestMeleeWeapon())+" to strike and "+GetWeaponNameOrNone(GetBestRangedWeapon())+" to shoot.";
+	}
 	
 	string GetRandomCheeringText()
 	{

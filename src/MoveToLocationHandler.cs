@@ -25,6 +25,11 @@ public class MoveToLocationHandler : MonoBehaviour
 		return scenarioHandler.GetCurrentScenario();
 	}
 
+	public ScenarioLocation currentLocation
+	{
+		get { return GetCurrentLocation(); }
+	}
+
 	public ScenarioLocation GetCurrentLocation()
 	{
 		if (GetCurrentScenario() == null)

@@ -151,6 +151,8 @@ public class CampTests : GameTest
 	public void ExploringFindsWhatTheLocationOffersUntilItIsExploredAndEncountersHappenOnceADay()
 	{
 		StartPausedGame();
+		// no encounter today, that might take what was found
+		Stat("Encounters_Today").SetRemainingCountTo(1);
 		// nothing to forage at the cabin: the area is explored at once
 		Engine.Press("explore", "Explore");
 		Assert.Equal(" I couldn't find anything useful.", TextOf("actionText"));
@@ -169,6 +171,7 @@ public class CampTests : GameTest
 		Assert.Equal(2, Stat("Explore_Attempts").GetRemainingCount());
 
 		// far along the way encounters happen more often, at most one a day
+		Stat("Encounters_Today").SetRemainingCountTo(0);
 		Stat("Miles_Traveled").SetRemainingCountTo(50);
 		for (int i = 0; i < 60 && !Shown("encounterScreen"); i++) Messenger.Broadcast("StartedExploringTheArea");
 		Assert.True(Shown("encounterScreen"));

@@ -152,27 +152,4 @@ public class ConditionOverTimeTests : GameTest
 		Assert.Equal(before + 3, playTime.GetRemainingCount());
 		Assert.Equal("Playing scenario PIKE LAKE CABIN on CAMPER difficulty. Surviving as SURVIVOR", TextOf("extraInfoText"));
 	}
-
-	[Fact]
-	public void MoreFishAppearAtDawnWhereTheCurrentLocationSaysSo()
-	{
-		StartNewGame();
-		MoveToLocationHandler travel = Engine.Find("travel").GetComponent<MoveToLocationHandler>();
-		GameTimeTicks gametime = Engine.Find("gametime").GetComponent<GameTimeTicks>();
-		MultipleRemaining fish = Make<MultipleRemaining>("Fish_In_Lake");
-		fish.remainingMax = 100;
-		MoreFishAppears moreFish = Make<MoreFishAppears>("more fish");
-		moreFish.locationHandler = travel;
-		moreFish.remaining = fish;
-
-		gametime.increaseMinutes(24 * 60);
-		Assert.Equal(0, fish.GetRemainingCount());
-
-		travel.GetCurrentLocation().moreFishAppearsOnMorning = true;
-		for (int day = 0; day < 20 && fish.HasNothingRemaining(); day++) gametime.increaseMinutes(24 * 60);
-		Assert.InRange(fish.GetRemainingCount(), 1, 2 * 20);
-
-		travel.scenarioHandler.GetCurrentScenario().currentLocation = null;
-		Assert.Throws<UnityException>(() => gametime.increaseMinutes(24 * 60));
-	}
 }

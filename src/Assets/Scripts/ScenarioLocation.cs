@@ -60,6 +60,28 @@ public class ScenarioLocation : MonoBehaviour {
 		return weaknesses.Trim();
 	}
 
+	public bool GetCanFishInThisLocation() {
+		return hasWaterSource;
+	}
+
+	// the animals that left tracks here
+	public bool HasAnimalsToHunt() {
+		return GetRandomAnimalToHunt() != null;
+	}
+
+	public HuntAnimal GetRandomAnimalToHunt() {
+		System.Collections.Generic.List<HuntAnimal> tracked = new System.Collections.Generic.List<HuntAnimal>();
+		foreach (HuntAnimal animal in animalsToTrackOrHunt) {
+			if (animal.GetComponent<MultipleRemaining>().HasOneOrMoreRemaining()) {
+				tracked.Add(animal);
+			}
+		}
+		if (tracked.Count == 0) {
+			return null;
+		}
+		return tracked[UnityEngine.Random.Range(0, tracked.Count)];
+	}
+
 	public int GetOddsOfAnimalsToAppear() {
 		return oddsOfAnimalsToAppear;
 	}

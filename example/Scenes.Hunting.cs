@@ -1,0 +1,205 @@
+// The survival scene's hunting, fishing and traps: the animals near the camp whose tracks the locations
+// hold, the weapons the survivor may carry, the encounter screens, the fish in the water and the snare.
+using System.Collections;
+using StandIn;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+	// the animals near the camp, each counting its tracks; every land location may hold their tracks
+	static HuntAnimal[] animals;
+
+	static HuntAnimal[] Animals()
+	{
+		Transform gear = Engine.Find("survivorGear").transform;
+		MultipleRemaining meat = Item("Raw Meat", 0, 1, gear, "Fresh meat. Better cooked.");
+		meat.foodTab = true;
+		meat.gameObject.AddComponent<CanBeEaten>().receiveCalories = 400;
+		MultipleRemaining bones = Item("Animal Bones", 0, 1, gear, "What is left of a rotten animal.");
+		Transform near = Screen("animalsNearTheCampsite", true).transform;
+		HuntAnimal rabbit = Animal("Rabbit", 1, 40, 0, 50, 30, "The RABBIT hopped away.", near, meat, bones);
+		rabbit.produceAmount = 1;
+		HuntAnimal deer = Animal("Deer", 2, 30, 10, 30, 40, "The DEER ran off into the woods.", near, meat, bones);
+		deer.produceAmount = 3;
+		HuntAnimal moose = Animal("Moose", 3, 10, 30, 20, 30, "The MOOSE walked away, slowly.", near, meat, bones);
+		moose.produceAmount = 5;
+		moose.oddsOfAttackingHuman = 30;
+		moose.broadcastTrackingEvent = true;
+		moose.foundTracksEventName = "FoundMooseTracks";
+		return new[] { rabbit, deer, moose };
+	}
+
+	static HuntAnimal Animal(string name, int size, int oddsOfKilling, int oddsOfWounding, int oddsClose, int oddsRanged, string escapes, Transform near, MultipleRemaining meat, MultipleRemaining bones)
+	{
+		MultipleRemaining tracks = Add<MultipleRemaining>(name, near);
+		tracks.remainingMax = 3;
+		HuntAnimal animal = tracks.gameObject.AddComponent<HuntAnimal>();
+		animal.animalName = name.ToUpper();
+		animal.animalSizeClass = size;
+		animal.oddsOfKillingAnimal = oddsOfKilling;
+		animal.oddsOfWoundingYou = oddsOfWounding;
+		animal.oddsToHitAtCloseDistance = oddsClose;
+		animal.oddsToHitAtRangedDistance = oddsRanged;
+		animal.escapesText = escapes;
+		animal.produceAfterKill = meat;
+		animal.produceWhenHarvestingRottenAnimal = bones;
+		TrackAnimal track = tracks.gameObject.AddComponent<TrackAnimal>();
+		track.animalTrackGO = Button(name + "TrackImage", "[" + name.ToUpper() + " TRACKS]", tracks.transform);
+		track.animalTrackGO.SetActive(false);
+		return animal;
+	}
+
+	static void Hunting(SceneFsm fsm, GenericActionHandler actions, MoveToLocationHandler travel, AIDirector director, CutSceneHandler cutscenes, GameStateHandler gamestate, ToggleVibrateSettings vibrate, MultipleRemaining energy)
+	{
+		Transform gear = Engine.Find("survivorGear").transform;
+		string[] cheering = { "Yes!", "Got it!", "Finally!" };
+		MultipleRemaining spear = Engine.Find("Spear").GetComponent<MultipleRemaining>();
+		MultipleRemaining rod = Engine.Find("Fishing Rod").GetComponent<MultipleRemaining>();
+		MultipleRemaining rawFish = Engine.Find("Raw Fish").GetComponent<MultipleRemaining>();
+		MultipleRemaining bait = Item("Bait", 2, 0, gear, "Worms for the hook.");
+
+		HuntingHandler hunting = Add<HuntingHandler>("hunting");
+		hunting.genericActionHandler = actions;
+		hunting.bait = bait;
+		hunting.fishingRod = rod;
+		hunting.wood = Engine.Find("Wood").GetComponent<MultipleRemaining>();
+		hunting.rope = Engine.Find("Rope").GetComponent<MultipleRemaining>();
+		hunting.fishingHook = Engine.Find("Fishing Line").GetComponent<MultipleRemaining>();
+		hunting.armInjury = Engine.Find("Arm_Injury").GetComponent<MultipleRemaining>();
+		hunting.legInjury = travel.legInjury;
+		hunting.energy = energy;
+		hunting.cheering = cheering;
+		hunting.weapons = new[]
+		{
+			Weapon("Outdoor Knife", false, 10, 1), Weapon("Axe", false, 0, 2), Weapon("Spear", false, 20, 2), Weapon("Bow", true, 30, 2),
+		};
+		ShowWeapon weapons = Add<ShowWeapon>("weapons");
+		weapons.weaponHandler = hunting;
+		weapons.description = weapons.gameObject.AddComponent<Text>();
+
+		// tracking and the animal encounter
+		AnimalEncounterHandler encounter = Add<AnimalEncounterHandler>("animalEncounter");
+		encounter.locationHandler = travel;
+		encounter.cutsceneHandler = cutscenes;
+		encounter.gametime = travel.gametime;
+		encounter.genericActionHandler = actions;
+		encounter.aiDirector = director;
+		encounter.huntingHandler = hunting;
+		encounter.cheering = cheering;
+		encounter.movementClip = new AudioClip();
+		encounter.trackingAttemptsRemaining = Stat("Tracking_Attempts", 3, 3, " TRACKING ATTEMPTS LEFT");
+		ResetOnTravel newTracks = encounter.trackingAttemptsRemaining.gameObject.AddComponent<ResetOnTravel>();
+		newTracks.difficulty = gamestate.gameDifficulty;
+		newTracks.setValueToMin = newTracks.setValueToMax = 3;
+		encounter.animalsNearTheCampsiteContainer = Engine.Find("animalsNearTheCampsite").transform;
+		encounter.rain = Engine.Find("Rain").GetComponent<MultipleRemaining>();
+		encounter.scentMaskHandler = Add<ScentMaskHandler>("scentMask");
+		encounter.scentMaskHandler.scentMaskItem = Item("Scent Mask", 0, 0, gear, "Hides my smell from the animals.");
+		encounter.lightSourceHandler = Engine.Find("lightsources").GetComponent<LightsourceHandler>();
+		encounter.mainContainerGO = Screen("huntingScreen");
+		encounter.tracksOnGroundScreenGO = Screen("tracksScreen");
+		encounter.tracksOnGroundScreenGO.transform.SetParent(encounter.mainContainerGO.transform);
+		encounter.tracksInformation = Add<Text>("tracksText", encounter.tracksOnGroundScreenGO.transform);
+		encounter.animalCloseScreenGO = Screen("animalCloseScreen");
+		encounter.animalCloseScreenGO.transform.SetParent(encounter.mainContainerGO.transform);
+		encounter.combatScreenText = Add<Text>("animalText", encounter.animalCloseScreenGO.transform);
+		encounter.GetCloserGO = Button("getCloserButton", "GET CLOSER", encounter.animalCloseScreenGO.transform);
+		encounter.HarvestGO = Button("harvestButton", "HARVEST", encounter.animalCloseScreenGO.transform);
+		encounter.StrikeAttackGO = Button("strikeButton", "STRIKE", encounter.animalCloseScreenGO.transform);
+		encounter.RangedAttackGO = Button("shootButton", "SHOOT", encounter.animalCloseScreenGO.transform);
+		// the scene's state machine gave the survivor a few seconds to react to an animal close by
+		int[] encounters = { 0 };
+		Callback reactNow = () => fsm.StartCoroutine(ReactionTime(encounters, ++encounters[0]));
+		fsm.On("EncounteredAnimal", reactNow);
+		fsm.On("NeedsToReact", reactNow);
+		fsm.On("ReactedOnTime", () => encounters[0]++);
+
+		// fishing, where the location has water
+		MultipleRemaining fish = Add<MultipleRemaining>("Fish_In_Lake", Screen("fishInTheWater", true).transform);
+		fish.remainingMax = 10;
+		fish.remainingCount = 2;
+		HuntAnimal trout = Fish(fish, "Trout", rod, rawFish, true);
+		MultipleRemaining pike = Add<MultipleRemaining>("Pike_In_Lake", fish.transform.parent);
+		pike.remainingMax = 3;
+		pike.remainingCount = 1;
+		pike.gameObject.AddComponent<IncreaseOnNewDay>();
+		Fish(pike, "Pike", spear, rawFish, false);
+		MoreFishAppears moreFish = fish.gameObject.AddComponent<MoreFishAppears>();
+		moreFish.locationHandler = travel;
+		moreFish.remaining = fish;
+		MultipleRemaining eel = Add<MultipleRemaining>("Eel_In_River", fish.transform.parent);
+		eel.remainingMax = 1;
+		SpearFishing spearFishing = Add<SpearFishing>("spearFishing");
+		spearFishing.genericActionHandler = actions;
+		spearFishing.woodenSpear = spearFishing.huntingSpear = spear;
+		spearFishing.fishingRod = rod;
+		spearFishing.bait = bait;
+		spearFishing.energy = energy;
+		spearFishing.gametime = travel.gametime;
+		spearFishing.cheering = cheering;
+		spearFishing.splashClip = spearFishing.subtleSplashClip = new AudioClip();
+		spearFishing.catchSmallFish = new CatchMultipleRemaining { availableInThisLocation = fish, catchingProduces = rawFish };
+		spearFishing.catchBigFish = new CatchMultipleRemaining { availableInThisLocation = pike, catchingProduces = rawFish };
+		spearFishing.catchEel = new CatchMultipleRemaining { availableInThisLocation = eel, catchingProduces = rawFish };
+		ShowFishingActions fishingActions = Add<ShowFishingActions>("fishingActions");
+		fishingActions.locationHandler = travel;
+		fishingActions.fishingActionsContainer = Screen("fishingButtons");
+		Button("fishButton", "FISH", fishingActions.fishingActionsContainer.transform);
+		Button("spearFishButton", "SPEARFISH", fishingActions.fishingActionsContainer.transform);
+		fsm.On("CompletedPopulatingCurrentLocation", fishingActions.UpdateFishingActionsUI);
+		Add<FishingHandler>("fishing").genericActionHandler = actions;
+
+		// the snare: once set it catches a rabbit by the day, which collecting brings in; it may break
+		MultipleRemaining snare = Engine.Find("Snare").GetComponent<MultipleRemaining>();
+		snare.parentAfterLastRemainingUsed = Container("noSnare");
+		snare.transform.SetParent(snare.parentAfterLastRemainingUsed);
+		CanBeUsed collect = snare.gameObject.AddComponent<CanBeUsed>();
+		collect.useVerb = "COLLECT";
+		collect.eventToBroadcast = "CollectTrap";
+		MultipleRemaining caught = Add<MultipleRemaining>("Snare_Catch", snare.transform);
+		caught.remainingMax = 3;
+		caught.parentAfterIncrease = caught.parentAfterLastRemainingUsed = snare.transform;
+		caught.NotifyAfterIncreaseFromZeroToMore = true;
+		caught.NotifyAfterIncreaseFromZeroToMoreEvent = "TrapWasTriggered";
+		caught.gameObject.AddComponent<IncreaseOnNewDay>();
+		caught.gameObject.AddComponent<CollectTrapListener>().collectingTrapGetsYou = new[] { Engine.Find("Raw Meat").GetComponent<MultipleRemaining>() };
+		TrapTriggeredHandler triggered = Add<TrapTriggeredHandler>("trapTriggered");
+		triggered.vibrateHandler = vibrate;
+		triggered.showGO = Button("trapCaughtSomething", "THE SNARE CAUGHT SOMETHING", triggered.transform);
+		triggered.showGO.SetActive(false);
+		PlayAudioWhenTrapTriggers trapSound = Add<PlayAudioWhenTrapTriggers>("trapSound");
+		trapSound.source = trapSound.gameObject.AddComponent<AudioSource>();
+		trapSound.successGO = Screen("trapSuccessSound");
+	}
+
+	static IEnumerator ReactionTime(int[] encounters, int encounter)
+	{
+		yield return new WaitForSeconds(5f);
+		if (encounters[0] == encounter) Messenger.Broadcast("AnimalEncounterReactionTimeOver");
+	}
+
+	static Weapon Weapon(string item, bool ranged, int accuracy, int damage)
+	{
+		Weapon weapon = Engine.Find(item).AddComponent<Weapon>();
+		weapon.weaponName = item;
+		weapon.isRanged = ranged;
+		weapon.accuracy = accuracy;
+		weapon.damageClass = damage;
+		return weapon;
+	}
+
+	static HuntAnimal Fish(MultipleRemaining inTheWater, string name, MultipleRemaining weapon, MultipleRemaining produces, bool bait)
+	{
+		HuntAnimal fish = inTheWater.gameObject.AddComponent<HuntAnimal>();
+		fish.animalName = name.ToUpper();
+		fish.animalSizeClass = 1;
+		fish.requiredWeapon = weapon;
+		fish.requiresBait = bait;
+		fish.oddsOfKillingAnimal = 50;
+		fish.oddsOfLosingTrack = 20;
+		fish.produceAfterKill = produces;
+		fish.produceAmount = 1;
+		return fish;
+	}
+}

@@ -1,0 +1,207 @@
+using System.Collections.Generic;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class HuntingAndFishingTests : GameTest
+{
+	readonly List<string> heard = new List<string>();
+	GameTimeTicks clock;
+	HuntAnimal deer;
+
+	static MultipleRemaining Stat(string name)
+	{
+		return Engine.Find(name).GetComponent<MultipleRemaining>();
+	}
+
+	static bool Shown(string name)
+	{
+		return Engine.Find(name).activeInHierarchy;
+	}
+
+	// a new game whose only tracks are a healthy adult deer's
+	void StartPausedGame()
+	{
+		StartNewGame();
+		clock = Engine.Find("gametime").GetComponent<GameTimeTicks>();
+		clock.PauseGame();
+		foreach (string animal in new[] { "Rabbit", "Deer", "Moose" }) Stat(animal).SetRemainingCountTo(0);
+		Stat("Deer").SetRemainingCountTo(1);
+		deer = Engine.Find("Deer").GetComponent<HuntAnimal>();
+		deer.oddsOfBeingBaby = deer.oddsOfBeingWounded = deer.oddsOfBeingDead = deer.oddsOfBeingRotten = 0;
+	}
+
+	// looks for tracks by day until they are found, as often as the odds take
+	void FindTracks()
+	{
+		for (int i = 0; i < 200 && !Shown("tracksScreen"); i++)
+		{
+			Stat("Minute_Of_Day").SetRemainingCountTo(10 * 60);
+			Stat("Tracking_Attempts").SetRemainingCountTo(3);
+			Engine.Press("animalEncounter", "LookForTracks");
+		}
+		Assert.True(Shown("tracksScreen"));
+	}
+
+	[Fact]
+	public void TracksFollowedToAnAnimalThatIsShotGetCloserToAndHarvested()
+	{
+		StartPausedGame();
+		Stat("Bow").SetRemainingCountTo(1);
+		deer.oddsToHitAtRangedDistance = 100;
+		FindTracks();
+		Assert.Equal("地上有动物足迹。", TextOf("tracksText"));
+		Assert.True(Shown("DeerTrackImage"));
+		Engine.Press("animalEncounter", "FollowTracks");
+		Engine.Step();
+		Assert.True(Shown("animalCloseScreen"));
+		Assert.StartsWith("有ADULT DEER far away. It looks healthy. ", TextOf("animalText"));
+		Assert.EndsWith("I have NONE to strike and BOW to shoot.", TextOf("animalText"));
+		Assert.True(Shown("shootButton"));
+		Assert.False(Shown("strikeButton"));
+
+		Engine.Press("animalEncounter", "RangedAttackOnCloseAnimal");
+		Assert.EndsWith(" ADULT DEER IS DEAD.", TextOf("notificationText"));
+		Assert.False(Shown("huntingScreen"));
+		// the deer lies where it fell: its blood leads the way
+		FindTracks();
+		Assert.Equal("地上有动物足迹。 There's BLOOD on the tracks: the animal is wounded.", TextOf("tracksText"));
+		Engine.Press("animalEncounter", "FollowTracks");
+		Engine.Press("animalEncounter", "GetCloserToAnimal");
+		Engine.Step();
+		Assert.True(Shown("harvestButton"));
+		Engine.Press("animalEncounter", "Harvest");
+		Assert.Equal(3, Stat("Raw Meat").GetRemainingCount());
+		Assert.Equal(0, Stat("Deer").GetRemainingCount());
+		Assert.False(Shown("huntingScreen"));
+	}
+
+	[Fact]
+	public void AHealthyAnimalEscapesWhenTheReactionTimeRunsOutOrItNoticesTheSurvivor()
+	{
+		StartPausedGame();
+		FindTracks();
+		Engine.Press("animalEncounter", "FollowTracks");
+		Engine.RunSeconds(8f);
+		Assert.Equal("The DEER ran off into the woods.", TextOf("actionTitle"));
+		Assert.False(Shown("huntingScreen"));
+
+		// only a wounded animal does not notice the survivor coming closer; a knife does not kill a deer
+		Stat("Outdoor Knife").SetRemainingCountTo(1);
+		deer.oddsOfBeingWounded = 100;
+		deer.oddsToHitAtCloseDistance = 100;
+		Engine.Find("tracksScreen").SetActive(false);
+		FindTracks();
+		Assert.Contains("BLOOD", TextOf("tracksText"));
+		Engine.Press("animalEncounter", "FollowTracks");
+		Engine.Press("animalEncounter", "GetCloserToAnimal");
+		Engine.Step();
+		Assert.True(Shown("strikeButton"));
+		Engine.Press("animalEncounter", "StrikeCloseAnimal");
+		Assert.Equal("我想我成功了，但是 ADULT DEER 逃跑了。我不认为我能赶上 OUTDOOR KNIFE", TextOf("actionText"));
+		Assert.Equal(1, Stat("Deer").GetRemainingCount());
+	}
+
+	[Fact]
+	public void HuntingByTheTracksKillsByTheOddsOrTheAnimalWoundsTheSurvivor()
+	{
+		StartPausedGame();
+		Assert.Equal("武器: NONE / NONE", TextOf("weapons"));
+		HuntingHandler hunting = Engine.Find("hunting").GetComponent<HuntingHandler>();
+		deer.oddsOfLosingTrack = -1;
+		deer.oddsOfKillingAnimal = 100;
+		hunting.HuntAnimal(deer);
+		Assert.EndsWith(" I got it! RAW MEAT is in my INVENTORY.", TextOf("actionText"));
+		Assert.Equal(3, Stat("Raw Meat").GetRemainingCount());
+		Assert.Equal(0, Stat("Deer").GetRemainingCount());
+
+		Stat("Deer").SetRemainingCountTo(1);
+		deer.oddsOfKillingAnimal = 0;
+		deer.oddsOfWoundingYou = 100;
+		hunting.HuntAnimal(deer);
+		Assert.Equal("Argh!", TextOf("actionText"));
+		Assert.InRange(Stat("Deep_Cut").GetRemainingCount(), 6, 11);
+	}
+
+	[Fact]
+	public void FishingNeedsTheRodAndBaitOrTheSpearAndGoesByTheOddsWhereThereIsWater()
+	{
+		Messenger.AddListener("CaughtFish", () => heard.Add("CaughtFish"));
+		StartPausedGame();
+		Assert.True(Shown("fishButton"));
+		HuntingHandler hunting = Engine.Find("hunting").GetComponent<HuntingHandler>();
+		HuntAnimal trout = Engine.Find("Fish_In_Lake").GetComponent<HuntAnimal>();
+		hunting.FishAnimal(trout);
+		Assert.Equal("I NEED FISHING ROD TO FISH.", TextOf("notificationText"));
+		Stat("Fishing Rod").SetRemainingCountTo(1);
+		Stat("Bait").SetRemainingCountTo(0);
+		hunting.FishAnimal(trout);
+		Assert.Equal("I NEED A BAIT TO FISH.", TextOf("notificationText"));
+		Stat("Bait").SetRemainingCountTo(2);
+		trout.oddsOfKillingAnimal = 100;
+		int fish = Stat("Raw Fish").GetRemainingCount();
+		hunting.FishAnimal(trout);
+		Assert.EndsWith("! I have 1 BAIT remaining.", TextOf("actionText"));
+		Assert.Equal(fish + 1, Stat("Raw Fish").GetRemainingCount());
+
+		HuntAnimal pike = Engine.Find("Pike_In_Lake").GetComponent<HuntAnimal>();
+		hunting.SpearFish(pike);
+		Assert.Equal("I NEED SPEAR TO SPEARFISH.", TextOf("notificationText"));
+		Stat("Spear").SetRemainingCountTo(1);
+		pike.oddsOfKillingAnimal = 100;
+		hunting.SpearFish(pike);
+		Assert.Equal(new[] { "CaughtFish", "CaughtFish" }, heard);
+		Assert.Equal(fish + 2, Stat("Raw Fish").GetRemainingCount());
+
+		// the other way to fish: the rod or the spear by their own odds, what is in the water caught first
+		SpearFishing spearFishing = Engine.Find("spearFishing").GetComponent<SpearFishing>();
+		spearFishing.oddsOfSuccessWithSpearFish = 100;
+		Stat("Fish_In_Lake").SetRemainingCountTo(1);
+		Stat("Pike_In_Lake").SetRemainingCountTo(1);
+		Engine.Press("spearFishing", "SpearFish");
+		Assert.Equal(0, Stat("Pike_In_Lake").GetRemainingCount());
+		spearFishing.oddsOfSuccessWithFishingRod = 100;
+		Engine.Press("spearFishing", "TryFishingRod");
+		Assert.Equal(0, Stat("Fish_In_Lake").GetRemainingCount());
+		Assert.Equal(fish + 4, Stat("Raw Fish").GetRemainingCount());
+		Engine.Press("spearFishing", "SpearFish");
+		Assert.Equal("这附近没有鱼。 ", TextOf("notificationText"));
+
+		// more fish by the lake at dawn; none to fish away from the water
+		for (int day = 0; day < 10 && Stat("Fish_In_Lake").HasNothingRemaining(); day++) clock.increaseMinutes(24 * 60);
+		Assert.True(Stat("Fish_In_Lake").HasOneOrMoreRemaining());
+		Scenario scenario = Engine.Find("travel").GetComponent<MoveToLocationHandler>().scenarioHandler.GetCurrentScenario();
+		scenario.MoveToNewLocation(Engine.Find("Pine Forest").GetComponent<ScenarioLocation>());
+		clock.increaseMinutes(60);
+		Assert.False(Shown("fishButton"));
+	}
+
+	[Fact]
+	public void ASetSnareCatchesByTheDayAndTheCatchIsCollectedUnlessTheSnareBreaks()
+	{
+		StartPausedGame();
+		clock.increaseMinutes(24 * 60);
+		Assert.Equal(0, Stat("Snare_Catch").GetRemainingCount());
+		Stat("Minute_Of_Day").SetRemainingCountTo(5 * 60);
+		Stat("Snare").SetRemainingCountTo(1);
+		Stat("Stamina").SetRemainingCountTo(15);
+		Engine.Step();
+		int vibrations = Engine.Vibrations;
+		clock.increaseMinutes(2 * 60);
+		Assert.Equal(1, Stat("Snare_Catch").GetRemainingCount());
+		Assert.True(Shown("trapCaughtSomething"));
+		Assert.True(Engine.Find("trapSuccessSound").activeSelf);
+		Assert.Equal(vibrations + 1, Engine.Vibrations);
+		int meat = Stat("Raw Meat").GetRemainingCount();
+		// the snare's use button
+		Engine.Press("Snare", "Use");
+		Assert.Equal(meat + 1, Stat("Raw Meat").GetRemainingCount());
+		Assert.Equal(0, Stat("Snare_Catch").GetRemainingCount());
+
+		clock.increaseMinutes(24 * 60);
+		Messenger.Broadcast("TrapBreaks");
+		Assert.Equal(0, Stat("Snare_Catch").GetRemainingCount());
+		Messenger.Broadcast("StartedWalking");
+		Assert.False(Shown("trapCaughtSomething"));
+	}
+}
