@@ -3,6 +3,7 @@
 //   <object> <method> [argument]   presses that button (calls the method on the object's components)
 //   wait <seconds>                 runs frames
 //   show                           prints the text of every active Text
+//   seed <n>                       seeds the engine's Random, so that what follows plays the same each time
 //   quit                           quits as the program does
 using System;
 using System.Globalization;
@@ -30,6 +31,7 @@ static class Program
 			{
 				if (words[0] == "wait") Engine.RunSeconds(float.Parse(words[1], CultureInfo.InvariantCulture));
 				else if (words[0] == "show") Show();
+				else if (words[0] == "seed") UnityEngine.Random.seed = int.Parse(words[1]);
 				else if (words[0] == "quit")
 				{
 					Engine.Quit();

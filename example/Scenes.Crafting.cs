@@ -34,10 +34,11 @@ public static partial class Scenes
 		Recipe("Spear", craftable, Item("Spear", 0, 1, gear, "A sharpened stick for hunting and fishing."), 60, new[] { wood, rope }, new[] { 2, 1 });
 		// shaving needs a knife or an axe, which ShaveWood checks
 		Recipe("Tinder", craftable, tinder, 15, new[] { wood }, new[] { 1 }).noKnifePreventsCrafting = false;
-		Recipe("Snare", survivorOnly, Item("Snare", 0, 1, gear, "A loop of rope to catch small game."), 30, new[] { rope }, new[] { 1 });
+		Recipe("Snare", craftable, Item("Snare", 0, 1, gear, "A spring snare of bent branches: set, it catches small game."), 30, new[] { wood }, new[] { 2 });
+		Recipe("Fish Trap", survivorOnly, Item("Fish Trap", 0, 2, gear, "A basket of sticks and rope that fish swim into."), 60, new[] { wood, rope }, new[] { 2, 1 });
 		Recipe("Bow", fullGame, Item("Bow", 0, 2, gear, "Hunts from a distance."), 120, new[] { wood, rope }, new[] { 2, 1 });
 		MultipleRemaining fishingLine = Engine.Find("Fishing Line").GetComponent<MultipleRemaining>();
-		CraftingRecipe rod = Recipe("Fishing Rod", notAvailable, Item("Fishing Rod", 0, 1, gear, "Line, hook and a stick."), 30, new[] { wood, fishingLine }, new[] { 1, 1 });
+		CraftingRecipe rod = Recipe("Fishing Rod", notAvailable, Item("Fishing Rod", 0, 0, gear, "Line, hook and a stick."), 30, new[] { wood, fishingLine }, new[] { 1, 1 });
 		SpecialCraftingRecipes special = Add<SpecialCraftingRecipes>("specialRecipes");
 		special.gamedifficulty = difficulty;
 		special.canBeCraftedParentTransform = craftable;
@@ -52,7 +53,7 @@ public static partial class Scenes
 		selected.craftingRecipeHandler = crafting;
 		selected.craftingContentScroller = Add<CraftingContentScroller>("recipeScroller", craftingScreen.transform);
 		selected.craftingContentScroller.contentToScroll = (RectTransform)craftable;
-		((RectTransform)craftable).sizeDelta = new Vector2(5 * 1250, 0);
+		((RectTransform)craftable).sizeDelta = new Vector2(6 * 1250, 0);
 		selected.buttonScrollLeft = Button("previousRecipe", "<", craftingScreen.transform);
 		selected.buttonScrollRight = Button("nextRecipe", ">", craftingScreen.transform);
 		selected.craftingDisabled = Button("cannotCraft", "MISSING MATERIALS", craftingScreen.transform);

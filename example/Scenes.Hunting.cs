@@ -18,8 +18,9 @@ public static partial class Scenes
 		meat.gameObject.AddComponent<CanBeEaten>().receiveCalories = 400;
 		MultipleRemaining bones = Item("Animal Bones", 0, 1, gear, "What is left of a rotten animal.");
 		Transform near = Screen("animalsNearTheCampsite", true).transform;
-		HuntAnimal rabbit = Animal("Rabbit", 1, 40, 0, 50, 30, "The RABBIT hopped away.", near, meat, bones);
+		HuntAnimal rabbit = Animal("Rabbit", 1, 40, 0, 60, 30, "The RABBIT hopped away.", near, meat, bones);
 		rabbit.produceAmount = 1;
+		rabbit.oddsOfBeingWounded = 30;
 		HuntAnimal deer = Animal("Deer", 2, 30, 10, 30, 40, "The DEER ran off into the woods.", near, meat, bones);
 		deer.produceAmount = 3;
 		HuntAnimal moose = Animal("Moose", 3, 10, 30, 20, 30, "The MOOSE walked away, slowly.", near, meat, bones);
@@ -58,6 +59,9 @@ public static partial class Scenes
 		MultipleRemaining rod = Engine.Find("Fishing Rod").GetComponent<MultipleRemaining>();
 		MultipleRemaining rawFish = Engine.Find("Raw Fish").GetComponent<MultipleRemaining>();
 		MultipleRemaining bait = Item("Bait", 2, 0, gear, "Worms for the hook.");
+		// a fishing trip to Pike Lake starts with the rod
+		rod.transform.SetParent(Engine.Find("PIKE LAKE CABIN").GetComponent<Scenario>().scenarioSpecificStartingConditions);
+		rod.gameObject.AddComponent<InitRemainingOnNewGame>().value = 1;
 
 		HuntingHandler hunting = Add<HuntingHandler>("hunting");
 		hunting.genericActionHandler = actions;
@@ -88,10 +92,10 @@ public static partial class Scenes
 		encounter.huntingHandler = hunting;
 		encounter.cheering = cheering;
 		encounter.movementClip = new AudioClip();
-		encounter.trackingAttemptsRemaining = Stat("Tracking_Attempts", 3, 3, " TRACKING ATTEMPTS LEFT");
+		encounter.trackingAttemptsRemaining = Stat("Tracking_Attempts", 6, 6, " TRACKING ATTEMPTS LEFT");
 		ResetOnTravel newTracks = encounter.trackingAttemptsRemaining.gameObject.AddComponent<ResetOnTravel>();
 		newTracks.difficulty = gamestate.gameDifficulty;
-		newTracks.setValueToMin = newTracks.setValueToMax = 3;
+		newTracks.setValueToMin = newTracks.setValueToMax = 6;
 		encounter.animalsNearTheCampsiteContainer = Engine.Find("animalsNearTheCampsite").transform;
 		encounter.rain = Engine.Find("Rain").GetComponent<MultipleRemaining>();
 		encounter.scentMaskHandler = Add<ScentMaskHandler>("scentMask");

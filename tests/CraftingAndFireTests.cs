@@ -53,7 +53,7 @@ public class CraftingAndFireTests : GameTest
 
 		Engine.Press("selectedRecipe", "SelectNext");
 		Assert.False(Engine.Find("cannotCraft").activeSelf);
-		Assert.False(Engine.Find("nextRecipe").activeSelf);
+		Assert.True(Engine.Find("previousRecipe").activeSelf);
 		Engine.Press("crafting", "CraftRecipe");
 		Assert.Equal(1, Stat("Tinder").GetRemainingCount());
 		Assert.Equal(0, Stat("Wood").GetRemainingCount());
@@ -121,7 +121,7 @@ public class CraftingAndFireTests : GameTest
 		StartPausedGame();
 		Assert.True(Craftable("recipeSpear"));
 		Assert.False(Craftable("recipeFishingRod"));
-		Assert.False(Craftable("recipeSnare"));
+		Assert.False(Craftable("recipeFishTrap"));
 		Assert.False(Craftable("recipeBow"));
 
 		Engine.Press("currentPlayer", "TempReloadScene");
@@ -141,7 +141,7 @@ public class CraftingAndFireTests : GameTest
 		Engine.Press("play", "NewGameGoToSurvivalScene");
 		Engine.RunSeconds(1f);
 		Assert.True(Craftable("recipeFishingRod"));
-		Assert.True(Craftable("recipeSnare"));
+		Assert.True(Craftable("recipeFishTrap"));
 		Assert.True(Craftable("recipeBow"));
 	}
 }

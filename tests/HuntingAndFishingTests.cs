@@ -37,7 +37,7 @@ public class HuntingAndFishingTests : GameTest
 		for (int i = 0; i < 200 && !Shown("tracksScreen"); i++)
 		{
 			Stat("Minute_Of_Day").SetRemainingCountTo(10 * 60);
-			Stat("Tracking_Attempts").SetRemainingCountTo(3);
+			Stat("Tracking_Attempts").SetRemainingCountTo(6);
 			Engine.Press("animalEncounter", "LookForTracks");
 		}
 		Assert.True(Shown("tracksScreen"));
@@ -131,6 +131,9 @@ public class HuntingAndFishingTests : GameTest
 		Assert.True(Shown("fishButton"));
 		HuntingHandler hunting = Engine.Find("hunting").GetComponent<HuntingHandler>();
 		HuntAnimal trout = Engine.Find("Fish_In_Lake").GetComponent<HuntAnimal>();
+		// a trip to Pike Lake starts with the rod
+		Assert.Equal(1, Stat("Fishing Rod").GetRemainingCount());
+		Stat("Fishing Rod").SetRemainingCountTo(0);
 		hunting.FishAnimal(trout);
 		Assert.Equal("I NEED FISHING ROD TO FISH.", TextOf("notificationText"));
 		Stat("Fishing Rod").SetRemainingCountTo(1);

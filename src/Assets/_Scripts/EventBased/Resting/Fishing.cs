@@ -7,7 +7,7 @@ public class Fishing : MonoBehaviour {
     private Text gotFishText;
 
     public float gotFishTimer;
-    public Item gotFish;
+    public MultipleRemaining gotFish;
     private AudioSource audiosource;
     public int fishNextLocationDistance;
     public int fishLeftInThisLocation = 3;
@@ -37,7 +37,7 @@ public class Fishing : MonoBehaviour {
             gotFishGO.SetActive(true);
             if (fishLeftInThisLocation > 0) {
                 StartCoroutine("hideText");
-                gotFish.IncreaseRemainingCount();
+                gotFish.IncreaseRemainingCountByOne();
                 gotFishText.text = "CATCHED A FISH";
 
                 fishLeftInThisLocation--;
