@@ -120,11 +120,11 @@ public static partial class Scenes
 		fsm.On("ReactedOnTime", () => encounters[0]++);
 
 		// fishing, where the location has water
-		MultipleRemaining fish = Add<MultipleRemaining>("Fish_In_Lake", Screen("fishInTheWater", true).transform);
+		MultipleRemaining fish = Add<MultipleRemaining>("Trout", Screen("fishInTheWater", true).transform);
 		fish.remainingMax = 10;
 		fish.remainingCount = 2;
 		HuntAnimal trout = Fish(fish, "Trout", rod, rawFish, true);
-		MultipleRemaining pike = Add<MultipleRemaining>("Pike_In_Lake", fish.transform.parent);
+		MultipleRemaining pike = Add<MultipleRemaining>("Pike", fish.transform.parent);
 		pike.remainingMax = 3;
 		pike.remainingCount = 1;
 		pike.gameObject.AddComponent<IncreaseOnNewDay>();
@@ -132,7 +132,7 @@ public static partial class Scenes
 		MoreFishAppears moreFish = fish.gameObject.AddComponent<MoreFishAppears>();
 		moreFish.locationHandler = travel;
 		moreFish.remaining = fish;
-		MultipleRemaining eel = Add<MultipleRemaining>("Eel_In_River", fish.transform.parent);
+		MultipleRemaining eel = Add<MultipleRemaining>("Eel", fish.transform.parent);
 		eel.remainingMax = 1;
 		SpearFishing spearFishing = Add<SpearFishing>("spearFishing");
 		spearFishing.genericActionHandler = actions;

@@ -130,7 +130,7 @@ public class HuntingAndFishingTests : GameTest
 		StartPausedGame();
 		Assert.True(Shown("fishButton"));
 		HuntingHandler hunting = Engine.Find("hunting").GetComponent<HuntingHandler>();
-		HuntAnimal trout = Engine.Find("Fish_In_Lake").GetComponent<HuntAnimal>();
+		HuntAnimal trout = Engine.Find("Trout").GetComponent<HuntAnimal>();
 		// a trip to Pike Lake starts with the rod
 		Assert.Equal(1, Stat("Fishing Rod").GetRemainingCount());
 		Stat("Fishing Rod").SetRemainingCountTo(0);
@@ -147,7 +147,7 @@ public class HuntingAndFishingTests : GameTest
 		Assert.EndsWith("! I have 1 BAIT remaining.", TextOf("actionText"));
 		Assert.Equal(fish + 1, Stat("Raw Fish").GetRemainingCount());
 
-		HuntAnimal pike = Engine.Find("Pike_In_Lake").GetComponent<HuntAnimal>();
+		HuntAnimal pike = Engine.Find("Pike").GetComponent<HuntAnimal>();
 		hunting.SpearFish(pike);
 		Assert.Equal("I NEED SPEAR TO SPEARFISH.", TextOf("notificationText"));
 		Stat("Spear").SetRemainingCountTo(1);
@@ -159,20 +159,20 @@ public class HuntingAndFishingTests : GameTest
 		// the other way to fish: the rod or the spear by their own odds, what is in the water caught first
 		SpearFishing spearFishing = Engine.Find("spearFishing").GetComponent<SpearFishing>();
 		spearFishing.oddsOfSuccessWithSpearFish = 100;
-		Stat("Fish_In_Lake").SetRemainingCountTo(1);
-		Stat("Pike_In_Lake").SetRemainingCountTo(1);
+		Stat("Trout").SetRemainingCountTo(1);
+		Stat("Pike").SetRemainingCountTo(1);
 		Engine.Press("spearFishing", "SpearFish");
-		Assert.Equal(0, Stat("Pike_In_Lake").GetRemainingCount());
+		Assert.Equal(0, Stat("Pike").GetRemainingCount());
 		spearFishing.oddsOfSuccessWithFishingRod = 100;
 		Engine.Press("spearFishing", "TryFishingRod");
-		Assert.Equal(0, Stat("Fish_In_Lake").GetRemainingCount());
+		Assert.Equal(0, Stat("Trout").GetRemainingCount());
 		Assert.Equal(fish + 4, Stat("Raw Fish").GetRemainingCount());
 		Engine.Press("spearFishing", "SpearFish");
 		Assert.Equal("这附近没有鱼。 ", TextOf("notificationText"));
 
 		// more fish by the lake at dawn; none to fish away from the water
-		for (int day = 0; day < 10 && Stat("Fish_In_Lake").HasNothingRemaining(); day++) clock.increaseMinutes(24 * 60);
-		Assert.True(Stat("Fish_In_Lake").HasOneOrMoreRemaining());
+		for (int day = 0; day < 10 && Stat("Trout").HasNothingRemaining(); day++) clock.increaseMinutes(24 * 60);
+		Assert.True(Stat("Trout").HasOneOrMoreRemaining());
 		Scenario scenario = Engine.Find("travel").GetComponent<MoveToLocationHandler>().scenarioHandler.GetCurrentScenario();
 		scenario.MoveToNewLocation(Engine.Find("Pine Forest").GetComponent<ScenarioLocation>());
 		clock.increaseMinutes(60);
