@@ -4,6 +4,7 @@
 //   wait <seconds>                 runs frames
 //   show                           prints the text of every active Text
 //   seed <n>                       seeds the engine's Random, so that what follows plays the same each time
+//   key <name>                     presses a key (a KeyCode name) or a mouse button (mouse0) in the next frame
 //   quit                           quits as the program does
 using System;
 using System.Globalization;
@@ -32,6 +33,11 @@ static class Program
 				if (words[0] == "wait") Engine.RunSeconds(float.Parse(words[1], CultureInfo.InvariantCulture));
 				else if (words[0] == "show") Show();
 				else if (words[0] == "seed") UnityEngine.Random.seed = int.Parse(words[1]);
+				else if (words[0] == "key")
+				{
+					Engine.QueuePress(words[1]);
+					Engine.Step();
+				}
 				else if (words[0] == "quit")
 				{
 					Engine.Quit();
@@ -39,8 +45,11 @@ static class Program
 				}
 				else
 				{
+					int urls = Engine.OpenedUrls.Count;
 					Engine.Press(words[0], words.Length > 1 ? words[1] : string.Empty, words.Length > 2 ? words[2] : null);
 					Engine.Step();
+					// what the device opens, as the engine stand-in records it
+					for (int i = urls; i < Engine.OpenedUrls.Count; i++) Console.WriteLine("  opened " + Engine.OpenedUrls[i]);
 				}
 			}
 			catch (Exception e)

@@ -8,6 +8,7 @@ public static partial class Scenes
 	static void Boot()
 	{
 		GameObject services = new GameObject("services");
+		services.AddComponent<Randomizer>();
 		PlayerProfile profile = services.AddComponent<PlayerProfile>();
 		SaveFileMerger merger = services.AddComponent<SaveFileMerger>();
 		UnityAdsInitializer ads = services.AddComponent<UnityAdsInitializer>();

@@ -1,6 +1,6 @@
 // The main menu scene: the current player profile and its save slots, the achievements with the survival
-// rating, the starting-gear ad buttons, the settings and Google Play (Scenes.Settings.cs), and the way into the
-// survival scene.
+// rating, the starting-gear ad buttons, the settings and Google Play (Scenes.Settings.cs), the menu's extras
+// (Scenes.Menu.cs), and the way into the survival scene.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -77,6 +77,7 @@ public static partial class Scenes
 		play.loadingScreen = Screen("loading");
 		Add<Text>("loadingText", play.loadingScreen.transform).text = "LOADING...";
 		play.ads = ads.adsFrequencyHandler;
+		MenuExtras(play.loadingScreen);
 	}
 
 	// the store screen: opening state, prices, buying and its outcome screens, and what buying unlocks

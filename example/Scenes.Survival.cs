@@ -228,6 +228,9 @@ public static partial class Scenes
 		debug.container = Screen("debugPanel");
 		debug.container.transform.SetParent(Screen("developerScreen").transform);
 		debug.textUI = debug.container.AddComponent<Text>();
+		Text line = Add<Text>("debugLine");
+		line.gameObject.tag = "Debug";
+		line.gameObject.AddComponent<GameDebug>();
 		return debug;
 	}
 
