@@ -76,6 +76,7 @@ public static partial class Scenes
 		GameObject fireScreen = Screen("fireScreen");
 		Transform fireRecipes = Screen("fireRecipes", true).transform;
 		fireRecipes.SetParent(fireScreen.transform);
+		Add<Debugger>("fireToolsCheck");
 		MultipleRemaining lighter = FireTool("Lighter", 1, 60, 15, gear);
 		MultipleRemaining handDrill = FireTool("Hand Drill", 0, 20, 60, gear);
 		Recipe("Start Fire With Lighter", fireRecipes, fire.campfire, 15, new[] { tinder, wood }, new[] { 1, 1 }, 60).RequiresGear = new[] { new RequiredGear { gear = lighter } };

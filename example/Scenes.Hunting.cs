@@ -119,6 +119,21 @@ public static partial class Scenes
 		fsm.On("NeedsToReact", reactNow);
 		fsm.On("ReactedOnTime", () => encounters[0]++);
 
+		// looking for tracks the older way: a track of an animal in the area, else the rabbit's
+		LookForAnimalTracksHandler lookForTracks = Add<LookForAnimalTracksHandler>("lookForTracks");
+		lookForTracks.gametime = travel.gametime;
+		lookForTracks.trackingAudioClip = new AudioClip();
+		lookForTracks.trackingAttemptsAvailableInThisLocation = encounter.trackingAttemptsRemaining;
+		lookForTracks.huntingIsOnGO = Button("huntingIsOn", "THERE ARE TRACKS TO FOLLOW", lookForTracks.transform);
+		lookForTracks.huntingIsOnGO.SetActive(false);
+		lookForTracks.animalsInTheArea = new MultipleRemaining[animals.Length];
+		for (int i = 0; i < animals.Length; i++)
+		{
+			lookForTracks.animalsInTheArea[i] = animals[i].GetComponent<MultipleRemaining>();
+			animals[i].gameObject.AddComponent<ProduceAnimalTrack>().trackToProduce = lookForTracks.animalsInTheArea[i];
+		}
+		lookForTracks.defaultTrackToGenerateIfNoOtherMatch = animals[0].GetComponent<ProduceAnimalTrack>();
+
 		// fishing, where the location has water
 		MultipleRemaining fish = Add<MultipleRemaining>("Trout", Screen("fishInTheWater", true).transform);
 		fish.remainingMax = 10;
@@ -156,8 +171,12 @@ public static partial class Scenes
 
 		// the snare: once set it catches a rabbit by the day, which collecting brings in; it may break
 		MultipleRemaining snare = Engine.Find("Snare").GetComponent<MultipleRemaining>();
+		snare.parentAfterIncrease = Screen("trapsInUse", true).transform;
 		snare.parentAfterLastRemainingUsed = Container("noSnare");
 		snare.transform.SetParent(snare.parentAfterLastRemainingUsed);
+		ListCurrentlyActiveTraps traps = Add<ListCurrentlyActiveTraps>("activeTraps");
+		traps.trapsInUseContainer = snare.parentAfterIncrease;
+		traps.currentListOfTraps = traps.gameObject.AddComponent<Text>();
 		CanBeUsed collect = snare.gameObject.AddComponent<CanBeUsed>();
 		collect.useVerb = "COLLECT";
 		collect.eventToBroadcast = "CollectTrap";

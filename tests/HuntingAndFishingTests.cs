@@ -103,6 +103,25 @@ public class HuntingAndFishingTests : GameTest
 	}
 
 	[Fact]
+	public void LookingForTracksTheOlderWayFindsThemByDayOnTheirOddsUntilTheAttemptsRunOut()
+	{
+		StartPausedGame();
+		LookForAnimalTracksHandler look = Engine.Find("lookForTracks").GetComponent<LookForAnimalTracksHandler>();
+		look.chancesOfFindingAnimalTrack = 100;
+		Engine.Press("lookForTracks", "FindTracks");
+		Assert.Equal("There's something on the ground...", TextOf("actionText"));
+		Assert.True(Shown("huntingIsOn"));
+		Assert.Equal(2, Stat("Rabbit").GetRemainingCount() + Stat("Deer").GetRemainingCount());
+		Stat("Tracking_Attempts").SetRemainingCountTo(0);
+		Engine.Press("lookForTracks", "FindTracks");
+		Assert.Equal("FOUND NOTHING. I THINK THERE'S NO ANIMALS TO HUNT IN THIS AREA.", TextOf("notificationText"));
+		Stat("Tracking_Attempts").SetRemainingCountTo(1);
+		clock.increaseMinutes(12 * 60);
+		Engine.Press("lookForTracks", "FindTracks");
+		Assert.Equal("Too dark to find any tracks", TextOf("actionTitle"));
+	}
+
+	[Fact]
 	public void HuntingByTheTracksKillsByTheOddsOrTheAnimalWoundsTheSurvivor()
 	{
 		StartPausedGame();
@@ -186,7 +205,11 @@ public class HuntingAndFishingTests : GameTest
 		clock.increaseMinutes(24 * 60);
 		Assert.Equal(0, Stat("Snare_Catch").GetRemainingCount());
 		Stat("Minute_Of_Day").SetRemainingCountTo(5 * 60);
+		Engine.Press("activeTraps", "UpdateCurrentlyAvailableTrapsUI");
+		Assert.Equal("(none)", TextOf("activeTraps"));
 		Stat("Snare").SetRemainingCountTo(1);
+		Engine.Press("activeTraps", "UpdateCurrentlyAvailableTrapsUI");
+		Assert.Equal("Snare", TextOf("activeTraps"));
 		Stat("Stamina").SetRemainingCountTo(15);
 		Engine.Step();
 		int vibrations = Engine.Vibrations;
