@@ -6,24 +6,6 @@ using Xunit;
 public class CampTests : GameTest
 {
 	readonly List<string> heard = new List<string>();
-	GameTimeTicks clock;
-
-	static MultipleRemaining Stat(string name)
-	{
-		return Engine.Find(name).GetComponent<MultipleRemaining>();
-	}
-
-	static bool Shown(string name)
-	{
-		return Engine.Find(name).activeInHierarchy;
-	}
-
-	void StartPausedGame()
-	{
-		StartNewGame();
-		clock = Engine.Find("gametime").GetComponent<GameTimeTicks>();
-		clock.PauseGame();
-	}
 
 	void Hear(params string[] events)
 	{

@@ -5,20 +5,6 @@ using Xunit;
 
 public class ConditionOverTimeTests : GameTest
 {
-	GameTimeTicks clock;
-
-	static MultipleRemaining Stat(string name)
-	{
-		return Engine.Find(name).GetComponent<MultipleRemaining>();
-	}
-
-	// a new game in the survival scene, its clock stopped so that only the minutes a test passes count
-	void StartPausedGame(string scenario = "HitMainMenuButtonNewGameCampingTrip")
-	{
-		StartNewGame(scenario: scenario);
-		clock = Engine.Find("gametime").GetComponent<GameTimeTicks>();
-		clock.PauseGame();
-	}
 
 	[Fact]
 	public void RainFallsRunsOutFillsABuiltRainCatcherAndComesBackAroundNoon()

@@ -6,19 +6,6 @@ using Xunit;
 public class CraftingAndFireTests : GameTest
 {
 	readonly List<string> heard = new List<string>();
-	GameTimeTicks clock;
-
-	static MultipleRemaining Stat(string name)
-	{
-		return Engine.Find(name).GetComponent<MultipleRemaining>();
-	}
-
-	void StartPausedGame(string difficulty = "SelectDifficultyEasy")
-	{
-		StartNewGame(difficulty);
-		clock = Engine.Find("gametime").GetComponent<GameTimeTicks>();
-		clock.PauseGame();
-	}
 
 	static bool Craftable(string recipe)
 	{

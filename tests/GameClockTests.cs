@@ -7,7 +7,6 @@ using Xunit;
 public class GameClockTests : GameTest
 {
 	readonly List<string> heard = new List<string>();
-	GameTimeTicks clock;
 	GenericActionHandler actions;
 
 	void Listen(params string[] events)

@@ -6,19 +6,6 @@ using Xunit;
 public class GameOverTests : GameTest
 {
 	readonly List<string> heard = new List<string>();
-	GameTimeTicks clock;
-
-	static MultipleRemaining Stat(string name)
-	{
-		return Engine.Find(name).GetComponent<MultipleRemaining>();
-	}
-
-	void StartPausedGame(string scenario = "HitMainMenuButtonNewGameCampingTrip")
-	{
-		StartNewGame(scenario: scenario);
-		clock = Engine.Find("gametime").GetComponent<GameTimeTicks>();
-		clock.PauseGame();
-	}
 
 	[Fact]
 	public void StarvingThreeDaysPassesTheSurvivorOutUntilTheThirdTimeEndsTheGame()

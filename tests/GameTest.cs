@@ -9,6 +9,8 @@ using Xunit;
 // every test starts on an empty engine with its own data folder
 public abstract class GameTest : IDisposable
 {
+	protected GameTimeTicks clock;
+
 	protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "survive-test-" + Guid.NewGuid().ToString("N"));
 
 	protected GameTest()
@@ -67,6 +69,24 @@ public abstract class GameTest : IDisposable
 		Engine.Step();
 		Engine.Step();
 		Engine.Step();
+	}
+
+	// a new game in the survival scene, its clock stopped so that only the minutes a test passes count
+	protected void StartPausedGame(string scenario = "HitMainMenuButtonNewGameCampingTrip", string difficulty = "SelectDifficultyEasy")
+	{
+		StartNewGame(difficulty, scenario);
+		clock = Engine.Find("gametime").GetComponent<GameTimeTicks>();
+		clock.PauseGame();
+	}
+
+	protected static MultipleRemaining Stat(string name)
+	{
+		return Engine.Find(name).GetComponent<MultipleRemaining>();
+	}
+
+	protected static bool Shown(string name)
+	{
+		return Engine.Find(name).activeInHierarchy;
 	}
 
 	// quits as the program does and starts it again on the same data folder

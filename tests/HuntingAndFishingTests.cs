@@ -6,25 +6,12 @@ using Xunit;
 public class HuntingAndFishingTests : GameTest
 {
 	readonly List<string> heard = new List<string>();
-	GameTimeTicks clock;
 	HuntAnimal deer;
 
-	static MultipleRemaining Stat(string name)
-	{
-		return Engine.Find(name).GetComponent<MultipleRemaining>();
-	}
-
-	static bool Shown(string name)
-	{
-		return Engine.Find(name).activeInHierarchy;
-	}
-
 	// a new game whose only tracks are a healthy adult deer's
-	void StartPausedGame()
+	void StartHunt()
 	{
-		StartNewGame();
-		clock = Engine.Find("gametime").GetComponent<GameTimeTicks>();
-		clock.PauseGame();
+		StartPausedGame();
 		foreach (string animal in new[] { "Rabbit", "Deer", "Moose" }) Stat(animal).SetRemainingCountTo(0);
 		Stat("Deer").SetRemainingCountTo(1);
 		deer = Engine.Find("Deer").GetComponent<HuntAnimal>();
@@ -46,7 +33,7 @@ public class HuntingAndFishingTests : GameTest
 	[Fact]
 	public void TracksFollowedToAnAnimalThatIsShotGetCloserToAndHarvested()
 	{
-		StartPausedGame();
+		StartHunt();
 		Stat("Bow").SetRemainingCountTo(1);
 		deer.oddsToHitAtRangedDistance = 100;
 		FindTracks();
@@ -79,7 +66,7 @@ public class HuntingAndFishingTests : GameTest
 	[Fact]
 	public void AHealthyAnimalEscapesWhenTheReactionTimeRunsOutOrItNoticesTheSurvivor()
 	{
-		StartPausedGame();
+		StartHunt();
 		FindTracks();
 		Engine.Press("animalEncounter", "FollowTracks");
 		Engine.RunSeconds(8f);
@@ -105,7 +92,7 @@ public class HuntingAndFishingTests : GameTest
 	[Fact]
 	public void LookingForTracksTheOlderWayFindsThemByDayOnTheirOddsUntilTheAttemptsRunOut()
 	{
-		StartPausedGame();
+		StartHunt();
 		LookForAnimalTracksHandler look = Engine.Find("lookForTracks").GetComponent<LookForAnimalTracksHandler>();
 		look.chancesOfFindingAnimalTrack = 100;
 		Engine.Press("lookForTracks", "FindTracks");
@@ -124,7 +111,7 @@ public class HuntingAndFishingTests : GameTest
 	[Fact]
 	public void HuntingByTheTracksKillsByTheOddsOrTheAnimalWoundsTheSurvivor()
 	{
-		StartPausedGame();
+		StartHunt();
 		Assert.Equal("武器: NONE / NONE", TextOf("weapons"));
 		HuntingHandler hunting = Engine.Find("hunting").GetComponent<HuntingHandler>();
 		deer.oddsOfLosingTrack = -1;
@@ -146,7 +133,7 @@ public class HuntingAndFishingTests : GameTest
 	public void FishingNeedsTheRodAndBaitOrTheSpearAndGoesByTheOddsWhereThereIsWater()
 	{
 		Messenger.AddListener("CaughtFish", () => heard.Add("CaughtFish"));
-		StartPausedGame();
+		StartHunt();
 		Assert.True(Shown("fishButton"));
 		HuntingHandler hunting = Engine.Find("hunting").GetComponent<HuntingHandler>();
 		HuntAnimal trout = Engine.Find("Trout").GetComponent<HuntAnimal>();
@@ -201,7 +188,7 @@ public class HuntingAndFishingTests : GameTest
 	[Fact]
 	public void ASetSnareCatchesByTheDayAndTheCatchIsCollectedUnlessTheSnareBreaks()
 	{
-		StartPausedGame();
+		StartHunt();
 		clock.increaseMinutes(24 * 60);
 		Assert.Equal(0, Stat("Snare_Catch").GetRemainingCount());
 		Stat("Minute_Of_Day").SetRemainingCountTo(5 * 60);

@@ -25,11 +25,6 @@ public class InventoryTests : GameTest
 		Engine.Step();
 	}
 
-	static bool Shown(string name)
-	{
-		return Engine.Find(name).activeInHierarchy;
-	}
-
 	static MultipleRemaining Item(string name)
 	{
 		return Engine.Find(name).GetComponent<MultipleRemaining>();

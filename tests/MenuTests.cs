@@ -3,11 +3,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	static bool Shown(string name)
-	{
-		return Engine.Find(name).activeInHierarchy;
-	}
-
 	[Fact]
 	public void TheQuitDialogResumesOrQuitsTheGame()
 	{

@@ -6,11 +6,6 @@ using Xunit;
 
 public class SettingsAndGooglePlayTests : GameTest
 {
-	static bool Shown(string name)
-	{
-		return Engine.Find(name).activeInHierarchy;
-	}
-
 	void OpenSettings()
 	{
 		BootToMainMenu();

@@ -7,11 +7,6 @@ public class StoreTests : GameTest
 {
 	const string FullGame = "com.thesurvivegame.iap.fullgamewolfedition";
 
-	static bool Shown(string name)
-	{
-		return Engine.Find(name).activeInHierarchy;
-	}
-
 	[Fact]
 	public void TheStoreShowsItIsOpeningUntilItIsReady()
 	{

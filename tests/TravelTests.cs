@@ -6,26 +6,18 @@ using Xunit;
 public class TravelTests : GameTest
 {
 	readonly List<string> heard = new List<string>();
-	GameTimeTicks clock;
 	MoveToLocationHandler travel;
 
-	static MultipleRemaining Stat(string name)
+	void StartTravel()
 	{
-		return Engine.Find(name).GetComponent<MultipleRemaining>();
-	}
-
-	void StartPausedGame(string scenario = "HitMainMenuButtonNewGameCampingTrip")
-	{
-		StartNewGame(scenario: scenario);
-		clock = Engine.Find("gametime").GetComponent<GameTimeTicks>();
-		clock.PauseGame();
+		StartPausedGame();
 		travel = Engine.Find("travel").GetComponent<MoveToLocationHandler>();
 	}
 
 	[Fact]
 	public void ThePathsAheadShowTheirLocationsInfoAndWalkTimeByDayAndHideItByNight()
 	{
-		StartPausedGame();
+		StartTravel();
 		string title = TextOf("pathATitle");
 		Assert.Contains(title, new[] { "Lakeshore", "Pine Forest" });
 		Assert.Equal("The way leads to " + title.ToUpper() + ".", TextOf("pathADescription"));
@@ -42,7 +34,7 @@ public class TravelTests : GameTest
 	[Fact]
 	public void AGreatPathComesWhenTheDirectorsMilesRunOutAndThePathToSafetyWhenNoMilesAreLeft()
 	{
-		StartPausedGame();
+		StartTravel();
 		NextLocationGenerator generator = Engine.Find("nextPaths").GetComponent<NextLocationGenerator>();
 		Engine.Find("aiDirector").GetComponent<AIDirector>().milesToGreatLocation.SetRemainingCountTo(0);
 		generator.GenerateNextPaths();
@@ -63,7 +55,7 @@ public class TravelTests : GameTest
 	[Fact]
 	public void WalkingMovesTheMilesTheClockAndTheLocationAndWalkingFastNeedsEnergy()
 	{
-		StartPausedGame();
+		StartTravel();
 		int minute = Stat("Minute_Of_Day").GetRemainingCount();
 		Engine.Press("travel", "MoveNormalSpeedToNextLocation");
 		int walked = Stat("Miles_Traveled").GetRemainingCount();
@@ -92,7 +84,7 @@ public class TravelTests : GameTest
 	[Fact]
 	public void InTotalDarknessTheSurvivorMayGetLostAndGainNoMiles()
 	{
-		StartPausedGame();
+		StartTravel();
 		clock.increaseMinutes(15 * 60);
 		travel.oddsOfGettingLostAtNight = 100;
 		int miles = Stat("Miles_From_Safety").GetRemainingCount();
@@ -106,7 +98,7 @@ public class TravelTests : GameTest
 	{
 		Messenger.AddListener("WonGameOnCamperDifficulty", () => heard.Add("WonGameOnCamperDifficulty"));
 		Messenger.AddListener("AchievementWonGameOnNormalDifficulty", () => heard.Add("AchievementWonGameOnNormalDifficulty"));
-		StartPausedGame();
+		StartTravel();
 		Stat("Miles_From_Safety").SetRemainingCountTo(1);
 		Engine.Press("travel", "MoveNormalSpeedToNextLocation");
 
