@@ -39,6 +39,8 @@ public class CraftingAndFireTests : GameTest
 		Assert.Equal("Done: SPEAR.", TextOf("actionText"));
 
 		Engine.Press("selectedRecipe", "SelectNext");
+		Engine.RunSeconds(2f);
+		Assert.Equal(-1250f, Engine.Find("craftableRecipes").transform.localPosition.x);
 		Assert.False(Engine.Find("cannotCraft").activeSelf);
 		Assert.True(Engine.Find("previousRecipe").activeSelf);
 		Engine.Press("crafting", "CraftRecipe");

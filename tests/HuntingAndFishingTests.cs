@@ -175,6 +175,8 @@ public class HuntingAndFishingTests : GameTest
 		Assert.Equal(fish + 4, Stat("Raw Fish").GetRemainingCount());
 		Engine.Press("spearFishing", "SpearFish");
 		Assert.Equal("这附近没有鱼。 ", TextOf("notificationText"));
+		Engine.Press("fishing", "Fish");
+		Assert.Equal("这个测试版没有启用太糟糕的钓鱼功能...我得等下一个...", TextOf("notificationText"));
 
 		// more fish by the lake at dawn; none to fish away from the water
 		for (int day = 0; day < 10 && Stat("Trout").HasNothingRemaining(); day++) clock.increaseMinutes(24 * 60);

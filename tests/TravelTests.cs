@@ -66,6 +66,7 @@ public class TravelTests : GameTest
 		Assert.Equal("After walking for " + walked + " MILES I'm at " + travel.GetCurrentLocation().name.ToUpper() + ". ", TextOf("actionText"));
 		Engine.Step();
 		Assert.False(Engine.Find("travelHintText").activeSelf);
+		Assert.Equal(travel.GetCurrentLocation().name.ToUpper() + " / " + (10 - walked) + " MILES FROM SAFETY", TextOf("travelProgress"));
 
 		Stat("Energy").SetRemainingCountTo(399);
 		Engine.Press("travel", "MoveFastToNextLocation");
