@@ -9,12 +9,12 @@ public static partial class Scenes
 	static void Camp(GenericActionHandler actions, MoveToLocationHandler travel, GameStateHandler gamestate, MultipleRemaining energy)
 	{
 		Transform gear = Engine.Find("survivorGear").transform;
-		MultipleRemaining wood = Engine.Find("Wood").GetComponent<MultipleRemaining>();
-		MultipleRemaining lakeWater = Engine.Find("Lake Water").GetComponent<MultipleRemaining>();
-		MultipleRemaining flashlight = Engine.Find("Flashlight").GetComponent<MultipleRemaining>();
+		MultipleRemaining wood = Counted("Wood");
+		MultipleRemaining lakeWater = Counted("Lake Water");
+		MultipleRemaining flashlight = Counted("Flashlight");
 		LightsourceHandler lightsources = Engine.Find("lightsources").GetComponent<LightsourceHandler>();
 		// the locations' own data: what is there to forage, wood and dry ground
-		MultipleRemaining[] forage = { Engine.Find("Edible Berries").GetComponent<MultipleRemaining>(), Engine.Find("Dry Moss").GetComponent<MultipleRemaining>(), wood };
+		MultipleRemaining[] forage = { Counted("Edible Berries"), Counted("Dry Moss"), wood };
 		foreach (ScenarioLocation location in Object.FindObjectsOfType<ScenarioLocation>())
 		{
 			if (!location.hasWaterSource) location.findResourcesWhenForaging = forage;
@@ -27,7 +27,7 @@ public static partial class Scenes
 		collectWood.difficulty = gamestate.gameDifficulty;
 		collectWood.scenarioHandler = travel.scenarioHandler;
 		collectWood.wood = wood;
-		collectWood.woodCollectingSpecialItem = Engine.Find("Axe").GetComponent<MultipleRemaining>();
+		collectWood.woodCollectingSpecialItem = Counted("Axe");
 		collectWood.lightsources = lightsources.lightsources;
 		collectWood.flashlight = flashlight;
 		collectWood.energy = energy;
@@ -45,7 +45,7 @@ public static partial class Scenes
 		MultipleRemaining safeWater = Item("Safe Water", 0, 1, gear, "Boiled, clean water.");
 		safeWater.waterTab = true;
 		safeWater.gameObject.AddComponent<CanBeDrink>().customHydrationValue = 200;
-		MultipleRemaining rainWater = Engine.Find("Rain_Catcher_Water").GetComponent<MultipleRemaining>();
+		MultipleRemaining rainWater = Counted("Rain_Catcher_Water");
 		rainWater.gameObject.AddComponent<RemoveRemainingWhenRainCatcherBreaks>();
 		CollectWaterHandler collectWater = Add<CollectWaterHandler>("collectWater");
 		collectWater.scenarioHandler = travel.scenarioHandler;
@@ -69,9 +69,9 @@ public static partial class Scenes
 
 		// the bushcraft screen: the lean-to on the location's shelter spot, and the raincatcher whose
 		// water is caught only once it stands
-		MultipleRemaining spot = Engine.Find("Shelter_Spot").GetComponent<MultipleRemaining>();
-		MultipleRemaining leanTo = Engine.Find("Lean_To").GetComponent<MultipleRemaining>();
-		MultipleRemaining tarp = Engine.Find("Tarp").GetComponent<MultipleRemaining>();
+		MultipleRemaining spot = Counted("Shelter_Spot");
+		MultipleRemaining leanTo = Counted("Lean_To");
+		MultipleRemaining tarp = Counted("Tarp");
 		Transform campBuilt = Screen("builtCamp", true).transform, campBlueprints = Container("campBlueprints");
 		MultipleRemaining raincatcher = Add<MultipleRemaining>("Raincatcher", campBlueprints);
 		raincatcher.remainingMax = 1;
@@ -152,8 +152,8 @@ public static partial class Scenes
 		encounters.encounterScreen = Screen("encounterScreen");
 		encounters.encounterDescription = Add<Text>("encounterText", encounters.encounterScreen.transform);
 		Encounter(encounters.encounterContainer, past, "A raccoon got into my food and ate some BERRIES.", forage[0], 1, null);
-		Encounter(encounters.encounterContainer, past, "I found an old first aid kit with BANDAGES.", null, 0, Engine.Find("Bandages").GetComponent<MultipleRemaining>());
-		Encounter(encounters.majorEncountersTransform, past, "Wolves came at night and took all my RAW FISH.", Engine.Find("Raw Fish").GetComponent<MultipleRemaining>(), 0, null).reduceResourceToZero = true;
+		Encounter(encounters.encounterContainer, past, "I found an old first aid kit with BANDAGES.", null, 0, Counted("Bandages"));
+		Encounter(encounters.majorEncountersTransform, past, "Wolves came at night and took all my RAW FISH.", Counted("Raw Fish"), 0, null).reduceResourceToZero = true;
 	}
 
 	// an encounter that may happen once: what it takes and what it gives

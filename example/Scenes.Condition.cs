@@ -77,9 +77,9 @@ public static partial class Scenes
 		noShelter.showGO = Button("noShelterWarning", "NIGHT WITHOUT SHELTER", null);
 		noShelter.builtSheltersTransform = shelters.sheltersBuilt;
 		KnifeHandler knives = Add<KnifeHandler>("knives");
-		knives.outdoorKnife = Engine.Find("Outdoor Knife").GetComponent<MultipleRemaining>();
+		knives.outdoorKnife = Counted("Outdoor Knife");
 		knives.cuttingTools = new[] { knives.outdoorKnife };
-		Add<LightsourceHandler>("lightsources").lightsources = new[] { Engine.Find("Flashlight").GetComponent<MultipleRemaining>() };
+		Add<LightsourceHandler>("lightsources").lightsources = new[] { Counted("Flashlight") };
 
 		// the HUD
 		ConditionHandler conditionText = Add<ConditionHandler>("conditionHandler");

@@ -9,8 +9,8 @@ public static partial class Scenes
 	static void Crafting(SceneFsm fsm, GenericActionHandler actions, KnifeHandler knives, GameDifficulty difficulty, MultipleRemaining energy)
 	{
 		Transform gear = Engine.Find("survivorGear").transform;
-		MultipleRemaining rope = Engine.Find("Rope").GetComponent<MultipleRemaining>();
-		MultipleRemaining armInjury = Engine.Find("Arm_Injury").GetComponent<MultipleRemaining>();
+		MultipleRemaining rope = Counted("Rope");
+		MultipleRemaining armInjury = Counted("Arm_Injury");
 		MultipleRemaining wood = Item("Wood", 3, 0, gear, "Dry branches.");
 		wood.woodTab = true;
 		MultipleRemaining tinder = Item("Tinder", 0, 0, gear, "Wood shavings that catch fire.");
@@ -37,7 +37,7 @@ public static partial class Scenes
 		Recipe("Snare", craftable, Item("Snare", 0, 1, gear, "A spring snare of bent branches: set, it catches small game."), 30, new[] { wood }, new[] { 2 });
 		Recipe("Fish Trap", survivorOnly, Item("Fish Trap", 0, 2, gear, "A basket of sticks and rope that fish swim into."), 60, new[] { wood, rope }, new[] { 2, 1 });
 		Recipe("Bow", fullGame, Item("Bow", 0, 2, gear, "Hunts from a distance."), 120, new[] { wood, rope }, new[] { 2, 1 });
-		MultipleRemaining fishingLine = Engine.Find("Fishing Line").GetComponent<MultipleRemaining>();
+		MultipleRemaining fishingLine = Counted("Fishing Line");
 		CraftingRecipe rod = Recipe("Fishing Rod", notAvailable, Item("Fishing Rod", 0, 0, gear, "Line, hook and a stick."), 30, new[] { wood, fishingLine }, new[] { 1, 1 });
 		SpecialCraftingRecipes special = Add<SpecialCraftingRecipes>("specialRecipes");
 		special.gamedifficulty = difficulty;
@@ -84,7 +84,7 @@ public static partial class Scenes
 		drill.RequiresGear = new[] { new RequiredGear { gear = handDrill } };
 		drill.requiredGearThatMightBreak = handDrill;
 		drill.oddsOfBreakingRequiredGearOnFailure = 30;
-		MultipleRemaining dryMoss = Engine.Find("Dry Moss").GetComponent<MultipleRemaining>();
+		MultipleRemaining dryMoss = Counted("Dry Moss");
 		ShowContainerDependingOnTinderMaterials needTinder = fireScreen.AddComponent<ShowContainerDependingOnTinderMaterials>();
 		needTinder.tinder = tinder;
 		needTinder.tinderBall = dryMoss;

@@ -8,8 +8,8 @@ public static partial class Scenes
 {
 	static void GameOver(SceneFsm fsm, GameStateHandler gamestate, GenericActionHandler actions, ToggleVibrateSettings vibrate, CutSceneHandler cutscenes, AIDirector director, MultipleRemaining energy, MultipleRemaining condition, MultipleRemaining hydration, MultipleRemaining calories)
 	{
-		MultipleRemaining bodyheat = Engine.Find("Body_Heat").GetComponent<MultipleRemaining>();
-		MultipleRemaining daysWithoutFood = Engine.Find("Days_Without_Food").GetComponent<MultipleRemaining>();
+		MultipleRemaining bodyheat = Counted("Body_Heat");
+		MultipleRemaining daysWithoutFood = Counted("Days_Without_Food");
 		daysWithoutFood.highValue = 3;
 		GameOverHandler passingOut = Add<GameOverHandler>("gameOver");
 		passingOut.passedOutCount = Stat("Passed_Out_Count", 0, 3, " TIMES PASSED OUT");

@@ -55,9 +55,9 @@ public static partial class Scenes
 	{
 		Transform gear = Engine.Find("survivorGear").transform;
 		string[] cheering = { "Yes!", "Got it!", "Finally!" };
-		MultipleRemaining spear = Engine.Find("Spear").GetComponent<MultipleRemaining>();
-		MultipleRemaining rod = Engine.Find("Fishing Rod").GetComponent<MultipleRemaining>();
-		MultipleRemaining rawFish = Engine.Find("Raw Fish").GetComponent<MultipleRemaining>();
+		MultipleRemaining spear = Counted("Spear");
+		MultipleRemaining rod = Counted("Fishing Rod");
+		MultipleRemaining rawFish = Counted("Raw Fish");
 		MultipleRemaining bait = Item("Bait", 2, 0, gear, "Worms for the hook.");
 		// a fishing trip to Pike Lake starts with the rod
 		rod.transform.SetParent(Engine.Find("PIKE LAKE CABIN").GetComponent<Scenario>().scenarioSpecificStartingConditions);
@@ -67,10 +67,10 @@ public static partial class Scenes
 		hunting.genericActionHandler = actions;
 		hunting.bait = bait;
 		hunting.fishingRod = rod;
-		hunting.wood = Engine.Find("Wood").GetComponent<MultipleRemaining>();
-		hunting.rope = Engine.Find("Rope").GetComponent<MultipleRemaining>();
-		hunting.fishingHook = Engine.Find("Fishing Line").GetComponent<MultipleRemaining>();
-		hunting.armInjury = Engine.Find("Arm_Injury").GetComponent<MultipleRemaining>();
+		hunting.wood = Counted("Wood");
+		hunting.rope = Counted("Rope");
+		hunting.fishingHook = Counted("Fishing Line");
+		hunting.armInjury = Counted("Arm_Injury");
 		hunting.legInjury = travel.legInjury;
 		hunting.energy = energy;
 		hunting.cheering = cheering;
@@ -97,7 +97,7 @@ public static partial class Scenes
 		newTracks.difficulty = gamestate.gameDifficulty;
 		newTracks.setValueToMin = newTracks.setValueToMax = 6;
 		encounter.animalsNearTheCampsiteContainer = Engine.Find("animalsNearTheCampsite").transform;
-		encounter.rain = Engine.Find("Rain").GetComponent<MultipleRemaining>();
+		encounter.rain = Counted("Rain");
 		encounter.scentMaskHandler = Add<ScentMaskHandler>("scentMask");
 		encounter.scentMaskHandler.scentMaskItem = Item("Scent Mask", 0, 0, gear, "Hides my smell from the animals.");
 		encounter.lightSourceHandler = Engine.Find("lightsources").GetComponent<LightsourceHandler>();
@@ -170,7 +170,7 @@ public static partial class Scenes
 		Add<FishingHandler>("fishing").genericActionHandler = actions;
 
 		// the snare: once set it catches a rabbit by the day, which collecting brings in; it may break
-		MultipleRemaining snare = Engine.Find("Snare").GetComponent<MultipleRemaining>();
+		MultipleRemaining snare = Counted("Snare");
 		snare.parentAfterIncrease = Screen("trapsInUse", true).transform;
 		snare.parentAfterLastRemainingUsed = Container("noSnare");
 		snare.transform.SetParent(snare.parentAfterLastRemainingUsed);
@@ -186,7 +186,7 @@ public static partial class Scenes
 		caught.NotifyAfterIncreaseFromZeroToMore = true;
 		caught.NotifyAfterIncreaseFromZeroToMoreEvent = "TrapWasTriggered";
 		caught.gameObject.AddComponent<IncreaseOnNewDay>();
-		caught.gameObject.AddComponent<CollectTrapListener>().collectingTrapGetsYou = new[] { Engine.Find("Raw Meat").GetComponent<MultipleRemaining>() };
+		caught.gameObject.AddComponent<CollectTrapListener>().collectingTrapGetsYou = new[] { Counted("Raw Meat") };
 		TrapTriggeredHandler triggered = Add<TrapTriggeredHandler>("trapTriggered");
 		triggered.vibrateHandler = vibrate;
 		triggered.showGO = Button("trapCaughtSomething", "THE SNARE CAUGHT SOMETHING", triggered.transform);

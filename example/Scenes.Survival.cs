@@ -96,7 +96,7 @@ public static partial class Scenes
 		director.milesFromSafety = milesFromSafety;
 		director.milesToGreatLocation = milesToGreatLocation;
 		director.camperModifier = Add<AIDirectorModifier>("camperModifier", director.transform);
-		director.camperModifier.bonusStartingGear = new[] { Engine.Find("Bandages").GetComponent<MultipleRemaining>() };
+		director.camperModifier.bonusStartingGear = new[] { Counted("Bandages") };
 		director.survivorModifier = Add<AIDirectorModifier>("survivorModifier", director.transform);
 		director.survivorModifier.additionalStartingInjury = legInjury;
 		director.survivorModifier.milesToSafetyModifier = 2;

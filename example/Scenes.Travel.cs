@@ -10,7 +10,7 @@ public static partial class Scenes
 	{
 		MultipleRemaining energy = travel.energy, legInjury = travel.legInjury;
 		Transform gear = Engine.Find("survivorGear").transform;
-		travel.ribCageInjury = Engine.Find("Rib_Cage_Injury").GetComponent<MultipleRemaining>();
+		travel.ribCageInjury = Counted("Rib_Cage_Injury");
 		travel.walkingStick = Item("Walking Stick", 0, 1, gear, "Easier on the legs.");
 		travel.travelSpeed = Stat("Travel_Speed", 0, 10).gameObject.AddComponent<CalculateTravelSpeed>();
 		travel.travelSpeed.energy = energy;

@@ -9,9 +9,9 @@ public static partial class Scenes
 {
 	static void Wounds(RestHandler rest, GenericActionHandler actions, ToggleVibrateSettings vibrate, MultipleRemaining energy, MultipleRemaining openWound, MultipleRemaining legInjury)
 	{
-		MultipleRemaining bodyheat = Engine.Find("Body_Heat").GetComponent<MultipleRemaining>();
-		MultipleRemaining snakebite = Engine.Find("Snakebite").GetComponent<MultipleRemaining>();
-		MultipleRemaining stamina = Engine.Find("Stamina").GetComponent<MultipleRemaining>();
+		MultipleRemaining bodyheat = Counted("Body_Heat");
+		MultipleRemaining snakebite = Counted("Snakebite");
+		MultipleRemaining stamina = Counted("Stamina");
 		energy.gameObject.AddComponent<ModifyWhenFallAsleep>();
 		CheckIfStaminaZero tired = Stat("Hours_On_Zero_Stamina", 0, 99).gameObject.AddComponent<CheckIfStaminaZero>();
 		tired.stamina = stamina;
@@ -37,8 +37,8 @@ public static partial class Scenes
 		wounds.energy = energy;
 		wounds.bleedingWound = openWound;
 		wounds.legInjury = legInjury;
-		wounds.ribcageInjury = Engine.Find("Rib_Cage_Injury").GetComponent<MultipleRemaining>();
-		wounds.armInjury = Engine.Find("Arm_Injury").GetComponent<MultipleRemaining>();
+		wounds.ribcageInjury = Counted("Rib_Cage_Injury");
+		wounds.armInjury = Counted("Arm_Injury");
 		wounds.snakebiteWound = snakebite;
 		wounds.encounterGO = Screen("woundScreen");
 		wounds.encounterText = Add<Text>("woundText", wounds.encounterGO.transform);
@@ -59,7 +59,7 @@ public static partial class Scenes
 		UseGearHandler useGear = Add<UseGearHandler>("useGear");
 		useGear.genericActionHandler = actions;
 		useGear.bleedingwound = openWound;
-		useGear.bandages = Engine.Find("Bandages").GetComponent<MultipleRemaining>();
+		useGear.bandages = Counted("Bandages");
 		useGear.drymoss = UsableItem("Dry Moss", "Soft and dry. Stops bleeding in a pinch.", "UseDrymoss", gear);
 		useGear.heatpack = UsableItem("Heat Pack", "Warms for a while.", "UseHeatPack", gear);
 		useGear.bodyheat = bodyheat;

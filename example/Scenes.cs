@@ -33,6 +33,12 @@ public static partial class Scenes
 		return go.transform;
 	}
 
+	// the count that an object of the scene holds, found by its name
+	static MultipleRemaining Counted(string name)
+	{
+		return Engine.Find(name).GetComponent<MultipleRemaining>();
+	}
+
 	static GameObject Screen(string name, bool active = false)
 	{
 		GameObject go = new GameObject(name);

@@ -65,17 +65,22 @@ public class ScenarioLocation : MonoBehaviour {
 	}
 
 	// the animals that left tracks here
-	public bool HasAnimalsToHunt() {
-		return GetRandomAnimalToHunt() != null;
-	}
-
-	public HuntAnimal GetRandomAnimalToHunt() {
+	System.Collections.Generic.List<HuntAnimal> GetTrackedAnimals() {
 		System.Collections.Generic.List<HuntAnimal> tracked = new System.Collections.Generic.List<HuntAnimal>();
 		foreach (HuntAnimal animal in animalsToTrackOrHunt) {
 			if (animal.GetComponent<MultipleRemaining>().HasOneOrMoreRemaining()) {
 				tracked.Add(animal);
 			}
 		}
+		return tracked;
+	}
+
+	public bool HasAnimalsToHunt() {
+		return GetTrackedAnimals().Count > 0;
+	}
+
+	public HuntAnimal GetRandomAnimalToHunt() {
+		System.Collections.Generic.List<HuntAnimal> tracked = GetTrackedAnimals();
 		if (tracked.Count == 0) {
 			return null;
 		}
