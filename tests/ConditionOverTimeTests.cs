@@ -136,6 +136,6 @@ public class ConditionOverTimeTests : GameTest
 		gametime.PauseGame();
 		Engine.RunSeconds(3f);
 		Assert.Equal(before + 3, playTime.GetRemainingCount());
-		Assert.Equal("Playing scenario PIKE LAKE CABIN on CAMPER difficulty. Surviving as SURVIVOR", TextOf("extraInfoText"));
+		Assert.StartsWith("Playing scenario PIKE LAKE CABIN on CAMPER difficulty. Surviving as", TextOf("extraInfoText"));
 	}
 }

@@ -52,7 +52,7 @@ public class GameOverTests : GameTest
 		Assert.True(gamestate.LostBecauseOfDehydration());
 		Assert.Equal(new[] { "AchievementPerishedByDehydration" }, heard);
 		Assert.Contains(Analytics.Events, e => e.Item1 == "GameOverLostByDehydration" && (string)e.Item2["difficulty"] == "CAMPER");
-		Assert.True(System.IO.File.Exists(DataFile("score_p3.dat")));
+		Assert.True(System.IO.File.Exists(DataFile("p3_highscore.dat")));
 	}
 
 	[Fact]
@@ -99,5 +99,22 @@ public class GameOverTests : GameTest
 		Assert.Equal("---", TextOf("score1001_10_win"));
 		Assert.StartsWith("highscore slots filled: 2 ", TextOf("highscoreSlots"));
 		Assert.Equal("2.0", TextOf("survivalRatingScore"));
+	}
+
+	[Fact]
+	public void ALegacyHighScoreIsListedInTheSlotItWasMergedInto()
+	{
+		System.IO.Directory.CreateDirectory(dataPath);
+		using (System.IO.FileStream file = System.IO.File.Create(DataFile("score_local_2.dat")))
+		{
+			new System.Xml.Serialization.XmlSerializer(typeof(List<Highscore>)).Serialize(file, new List<Highscore> { new Highscore { scenarioId = 1002, difficulty = 10, score_miles_from_safety = 7 } });
+		}
+		BootToMainMenu();
+		Engine.Press("profiles", "SelectPlayer2");
+		Engine.Press("highscoresScreen", "SetActive", "true");
+		Engine.Step();
+
+		Assert.Equal("7 MILES TO SAFETY", TextOf("score1002_10_loss"));
+		Assert.Equal("---", TextOf("score1001_10_loss"));
 	}
 }

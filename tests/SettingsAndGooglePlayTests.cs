@@ -96,18 +96,25 @@ public class SettingsAndGooglePlayTests : GameTest
 	}
 
 	[Fact]
-	public void TheChosenSurvivorsPortraitShowsInTheMenuAndOnThePauseScreen()
+	public void EachChosenSurvivorKeepsItsOwnPortraitAndNameInTheMenuAndOnThePauseScreen()
 	{
 		BootToMainMenu();
-		Engine.Press("player", "SelectLocalPlayerFemale");
-		Engine.Press("player", "ProceedToMainMenu");
+		foreach (string survivor in new[] { "Male", "Female" })
+		{
+			Engine.Press("player", "SelectLocalPlayer" + survivor);
+			Engine.Press("player", "ProceedToMainMenu");
+		}
 		Assert.True(Shown("femalePortrait"));
 		Assert.False(Shown("malePortrait"));
-		Assert.Equal("SURVIVOR", TextOf("survivorName"));
+		Assert.Equal("JANE", TextOf("survivorName"));
+		Engine.Press("player", "SelectLocalPlayerMale");
+		Engine.Press("player", "ProceedToMainMenu");
+		Assert.True(Shown("malePortrait"));
+		Assert.Equal("JOHN", TextOf("survivorName"));
 
 		StartNewGame();
 		Engine.Press("pauseScreen", "SetActive", "true");
-		Assert.True(Shown("survivorFemale"));
-		Assert.False(Shown("survivorMale"));
+		Assert.True(Shown("survivorMale"));
+		Assert.False(Shown("survivorFemale"));
 	}
 }

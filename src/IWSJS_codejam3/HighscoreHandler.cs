@@ -380,7 +380,7 @@ public class HighscoreHandler : MonoBehaviour {
 	
 	private string GetCurrentPlayerHighScoreFilePath() {
 	
-		return Application.persistentDataPath + "/score_" + currentplayer.GetCurrentPlayerId() + ".dat";
+		return Application.persistentDataPath + "/" + currentplayer.GetSaveSlotId() + "_highscore.dat";
 		
 	}
 	

@@ -626,7 +626,7 @@ public class GameStateHandler : MonoBehaviour
 
 	string GetPlayerStringId ()
 	{
-		return currentPlayer.GetCurrentPlayerId();
+		return currentPlayer.GetSaveSlotId();
 	}
 
 	

@@ -66,11 +66,6 @@ public class CurrentPlayerData : MonoBehaviour
 
   public string GetPlayerName()
   {
-    // the name of the player profile in use
-    if(PlayerProfile.Instance != null)
-    {
-      return PlayerProfile.Instance.GetPlayerName().ToUpper();
-    }
     return playerName.ToUpper();
   }
 
@@ -90,13 +85,18 @@ public class CurrentPlayerData : MonoBehaviour
     PlayerPrefs.SetString(PLAYERPREFS_CURRENTPLAYERID, playerId);
   }
 
-  public string GetCurrentPlayerId()
-  {    
+  public string GetSaveSlotId()
+  {
     // the save slot of the player profile, where the legacy files were merged
     if(PlayerProfile.Instance != null)
     {
       return "p" + PlayerProfile.Instance.GetPlayerId();
     }
+    return GetCurrentPlayerId();
+  }
+
+  public string GetCurrentPlayerId()
+  {    
     if(PlayerPrefs.HasKey(PLAYERPREFS_CURRENTPLAYERID)) 
     {
       currentPlayerId = PlayerPrefs.GetString(PLAYERPREFS_CURRENTPLAYERID);
