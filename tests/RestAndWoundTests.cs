@@ -64,12 +64,11 @@ public class RestAndWoundTests : GameTest
 		Assert.Equal(14 - 12 + 4, cut.GetRemainingCount());
 		Assert.Equal("SLEEPING", TextOf("actionTitle"));
 
+		// the infection opens in the first hour of a long action and counts every hour after it
 		cut.GetComponent<WoundInfection>().oddsOfInfectionPerHour = 100;
-		clock.increaseMinutes(60);
-		Assert.Equal(1, infection.GetRemainingCount());
-		Engine.Step();
-		clock.increaseMinutes(60);
-		Assert.Equal(1 + 1 + 1, infection.GetRemainingCount());
+		clock.increaseMinutes(3 * 60);
+		Assert.Equal(6 + 3, cut.GetRemainingCount());
+		Assert.Equal(1 + 2 * (1 + 1), infection.GetRemainingCount());
 		Assert.Equal(24, Stat("Fever").GetRemainingCount());
 		Engine.Step();
 		Assert.True(Engine.Find("Wound_InfectionUntreated").activeInHierarchy);

@@ -5,7 +5,7 @@ public class HealWhenResting : MonoBehaviour
 {
 	private MultipleRemaining remaining;
 
-	private void Start()
+	private void Awake()
 	{
 		remaining = base.gameObject.GetComponent<MultipleRemaining>();
 	}

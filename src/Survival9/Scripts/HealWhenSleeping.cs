@@ -7,7 +7,7 @@ public class HealWhenSleeping : MonoBehaviour
 
 	private MultipleRemaining remaining;
 
-	private void Start()
+	private void Awake()
 	{
 		remaining = base.gameObject.GetComponent<MultipleRemaining>();
 	}

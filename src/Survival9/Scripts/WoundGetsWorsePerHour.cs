@@ -5,7 +5,7 @@ public class WoundGetsWorsePerHour : MonoBehaviour
 {
 	private MultipleRemaining remainingWound;
 
-	private void Start()
+	private void Awake()
 	{
 		remainingWound = base.gameObject.GetComponent<MultipleRemaining>();
 	}

@@ -9,7 +9,7 @@ public class WoundInfection : MonoBehaviour
 
 	private MultipleRemaining remainingWound;
 
-	private void Start()
+	private void Awake()
 	{
 		remainingWound = base.gameObject.GetComponent<MultipleRemaining>();
 	}
