@@ -95,6 +95,7 @@ public static partial class Scenes
 		director.gameDifficulty = difficulty;
 		director.milesFromSafety = milesFromSafety;
 		director.milesToGreatLocation = milesToGreatLocation;
+		director.greatLocationEveryMiles = 10;
 		director.camperModifier = Add<AIDirectorModifier>("camperModifier", director.transform);
 		director.camperModifier.bonusStartingGear = new[] { Counted("Bandages") };
 		director.survivorModifier = Add<AIDirectorModifier>("survivorModifier", director.transform);

@@ -172,6 +172,7 @@ public class MoveToLocationHandler : MonoBehaviour
 		
 		milesTraveled.IncreaseRemainingCount(baseModifiedMilesTraveled);
 		milesFromSafety.ReduceRemainingCountBy(baseModifiedMilesTraveled);
+		scenarioHandler.AIDirector.milesToGreatLocation.ReduceRemainingCountBy(baseModifiedMilesTraveled);
 		return baseModifiedMilesTraveled;
 	}
 	

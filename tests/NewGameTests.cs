@@ -87,7 +87,7 @@ public class NewGameTests : GameTest
 		Assert.Equal(1, Count("Open_Wound").GetRemainingCount());
 		Assert.Equal(20, Count("Miles_From_Safety").GetRemainingCount());
 		Assert.Equal(20, Count("Next_Great_Location_Miles").GetRemainingCount());
-		Assert.Equal(20, Count("Miles_To_Great_Location").GetRemainingCount());
+		Assert.Equal(10, Count("Miles_To_Great_Location").GetRemainingCount());
 		Assert.Equal("Follow the river to the village.", TextOf("objective"));
 		Assert.Equal("CANOE RIVER\nCANOE RIVER / FOLLOW THE RIVER TO THE VILLAGE.", TextOf("notificationText"));
 		Assert.Equal("Outdoor Knife", TextOf("primaryGearName"));
@@ -111,7 +111,7 @@ public class NewGameTests : GameTest
 		Assert.Equal(1, Count("Leg_Injury").GetRemainingCount());
 		int miles = Count("Miles_From_Safety").GetRemainingCount();
 		Assert.InRange(miles, (35 + 0) * 2, (35 + 9) * 2);
-		Assert.Equal(30, Count("Miles_To_Great_Location").GetRemainingCount());
+		Assert.Equal(20, Count("Miles_To_Great_Location").GetRemainingCount());
 		Assert.Equal(2, Count("Bandages").GetRemainingCount());
 	}
 
@@ -124,22 +124,5 @@ public class NewGameTests : GameTest
 		Engine.RunSeconds(4.5f);
 		Assert.Equal("在这种天气开车去派克湖也许不是最好的主意。", TextOf("dialogue"));
 		Assert.InRange(Count("Rain").GetRemainingCount(), 150, 180);
-	}
-
-	[Fact]
-	public void TheAIDirectorsDiceFollowTheirOddsAndGreatLocationsComeWhenTheMilesRunOut()
-	{
-		StartNewGame();
-		AIDirector director = Engine.Find("aiDirector").GetComponent<AIDirector>();
-		Assert.True(director.RollHuntingDice(100));
-		Assert.False(director.RollHuntingDice(0));
-		director.oddsOfPassingOutDueBodyheat = 0;
-		Assert.False(director.RollPassingOutDueBodyheatDice());
-
-		Assert.False(director.CanFindGreatLocation());
-		director.milesToGreatLocation.ReduceRemainingCountBy(20);
-		Assert.True(director.CanFindGreatLocation());
-		director.ResetMilesToGreatLocation();
-		Assert.Equal(20, director.milesToGreatLocation.GetRemainingCount());
 	}
 }

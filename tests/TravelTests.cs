@@ -8,9 +8,9 @@ public class TravelTests : GameTest
 	readonly List<string> heard = new List<string>();
 	MoveToLocationHandler travel;
 
-	void StartTravel()
+	void StartTravel(string scenario = "HitMainMenuButtonNewGameCampingTrip")
 	{
-		StartPausedGame();
+		StartPausedGame(scenario);
 		travel = Engine.Find("travel").GetComponent<MoveToLocationHandler>();
 	}
 
@@ -32,16 +32,27 @@ public class TravelTests : GameTest
 	}
 
 	[Fact]
-	public void AGreatPathComesWhenTheDirectorsMilesRunOutAndThePathToSafetyWhenNoMilesAreLeft()
+	public void WalkingOnOffersTwoDifferentPlacesAndAGreatLocationOnceTheDirectorsMilesAreWalked()
+	{
+		Random.seed = 3;
+		StartTravel("HitMainMenuButtonNewGameLostWoods");
+		for (int walk = 0; walk < 2; walk++)
+		{
+			Assert.NotEqual(TextOf("pathATitle"), TextOf("pathBTitle"));
+			Assert.NotEqual("Trapper Hut", TextOf("pathATitle"));
+			Engine.Press("travel", "MoveFastToNextLocation");
+			Engine.Press("actions", "CloseActionUI");
+		}
+		Assert.Equal("Trapper Hut", TextOf("pathATitle"));
+		Assert.NotEqual("Trapper Hut", TextOf("pathBTitle"));
+		Assert.Equal(10, Stat("Miles_To_Great_Location").GetRemainingCount());
+	}
+
+	[Fact]
+	public void ThePathToSafetyComesWhenNoMilesAreLeftAndAnInjuredLegSlowsTheWalk()
 	{
 		StartTravel();
 		NextLocationGenerator generator = Engine.Find("nextPaths").GetComponent<NextLocationGenerator>();
-		Engine.Find("aiDirector").GetComponent<AIDirector>().milesToGreatLocation.SetRemainingCountTo(0);
-		generator.GenerateNextPaths();
-		Assert.Equal("Old Fishing Camp", TextOf("pathATitle"));
-		Assert.False(generator.currentScenario.GreatLocationsStillExist());
-		Assert.Equal(20, Stat("Miles_To_Great_Location").GetRemainingCount());
-
 		Stat("Leg_Injury").SetRemainingCountTo(1);
 		Stat("Miles_From_Safety").SetRemainingCountTo(0);
 		generator.GenerateNextPaths();

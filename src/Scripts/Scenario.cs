@@ -22,6 +22,7 @@ public class Scenario : MonoBehaviour {
     [Header("--- Locations ---")]
     public ScenarioLocation startingLocation;
     public ScenarioLocation currentLocation;
+    ScenarioLocation lastRandomNormalLocation;
     public Transform locationsContainer; 
     public Transform normalLocationsContainer;
     public Transform greatLocationsContainer;
@@ -126,11 +127,12 @@ public class Scenario : MonoBehaviour {
         return null;
     }
 
-    // a normal location other than the one the survivor is at
+    // a random normal location other than the one drawn last, where the scenario has another
     public ScenarioLocation GetRandomAlternativeLocation() {
-        ScenarioLocation location = GetRandomNormalLocation();
-        for (int i = 0; i < normalLocationsContainer.childCount && location == currentLocation; i++) {
-            location = normalLocationsContainer.GetChild(i).GetComponent<ScenarioLocation>();
+        int last = normalLocationsContainer.childCount - 1;
+        ScenarioLocation location = normalLocationsContainer.GetChild(Random.Range(0, last)).GetComponent<ScenarioLocation>();
+        if (location == lastRandomNormalLocation) {
+            location = normalLocationsContainer.GetChild(last).GetComponent<ScenarioLocation>();
         }
         return location;
     }
@@ -159,6 +161,7 @@ public class Scenario : MonoBehaviour {
     public ScenarioLocation GetRandomNormalLocation() {
         Transform tempBiomeContainerTransform = normalLocationsContainer.transform.GetChild(Random.Range(0, normalLocationsContainer.childCount));
         ScenarioLocation tempRandomBiome = tempBiomeContainerTransform.GetComponent<ScenarioLocation>();
+        lastRandomNormalLocation = tempRandomBiome;
         return tempRandomBiome;
     }
 
