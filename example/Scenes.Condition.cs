@@ -24,6 +24,7 @@ public static partial class Scenes
 		MultipleRemaining daysWithoutFood = Stat("Days_Without_Food", 0, 99, " DAYS WITHOUT FOOD");
 		MultipleRemaining clearDays = Stat("Clear_Days", 0, 3, " CLEAR DAYS");
 		clearDays.gameObject.AddComponent<RandomizeRemainingOnNewGame>().max = 2;
+		clearDays.gameObject.AddComponent<IncreaseOnNewDay>().increaseBy = -1;
 		MultipleRemaining stamina = Stat("Stamina", 15, 15, " STAMINA");
 		stamina.gameObject.AddComponent<ModifyStamina>().calories = calories;
 		Stat("Wild_Berries", 0, 20, " WILD BERRIES NEARBY").gameObject.AddComponent<IncreaseOnNewDay>();

@@ -123,7 +123,6 @@ public static partial class Scenes
 		recipe.oddsOfSuccess = odds;
 		recipe.ConsumesGear = new RequiredGear[consumes.Length];
 		for (int i = 0; i < consumes.Length; i++) recipe.ConsumesGear[i] = new RequiredGear { gear = consumes[i], amount = amounts[i] };
-		recipe.notifyAfterSuccessEventName = "Crafted" + title.Replace(" ", string.Empty);
 		PopulateCraftingRecipeUI ui = recipe.gameObject.AddComponent<PopulateCraftingRecipeUI>();
 		ui.craftingRecipe = recipe;
 		ui.itemTitle = Add<Text>(recipe.name + "Title", recipe.transform);

@@ -26,9 +26,17 @@ public static partial class Scenes
 		HuntAnimal moose = Animal("Moose", 3, 10, 30, 20, 30, "The MOOSE walked away, slowly.", near, meat, bones);
 		moose.produceAmount = 5;
 		moose.oddsOfAttackingHuman = 30;
-		moose.broadcastTrackingEvent = true;
-		moose.foundTracksEventName = "FoundMooseTracks";
-		return new[] { rabbit, deer, moose };
+		// a snake's and a bear's tracks: 2.5 s after they show, the snake bites and the bear attacks
+		HuntAnimal snake = Animal("Snake", 1, 50, 0, 50, 20, "The SNAKE slithered away.", near, meat, bones);
+		snake.produceAmount = 1;
+		snake.broadcastTrackingEvent = true;
+		snake.foundTracksEventName = "GotWoundedBySnake";
+		HuntAnimal bear = Animal("Bear", 3, 10, 50, 20, 30, "The BEAR lumbered off.", near, meat, bones);
+		bear.produceAmount = 5;
+		bear.oddsOfAttackingHuman = 50;
+		bear.broadcastTrackingEvent = true;
+		bear.foundTracksEventName = "GotWoundedByBear";
+		return new[] { rabbit, deer, moose, snake, bear };
 	}
 
 	static HuntAnimal Animal(string name, int size, int oddsOfKilling, int oddsOfWounding, int oddsClose, int oddsRanged, string escapes, Transform near, MultipleRemaining meat, MultipleRemaining bones)
@@ -102,6 +110,8 @@ public static partial class Scenes
 		encounter.scentMaskHandler.scentMaskItem = Item("Scent Mask", 0, 0, gear, "Hides my smell from the animals.");
 		encounter.lightSourceHandler = Engine.Find("lightsources").GetComponent<LightsourceHandler>();
 		encounter.mainContainerGO = Screen("huntingScreen");
+		// the weapons line, refreshed each time the hunting screen opens
+		weapons.transform.SetParent(encounter.mainContainerGO.transform);
 		encounter.tracksOnGroundScreenGO = Screen("tracksScreen");
 		encounter.tracksOnGroundScreenGO.transform.SetParent(encounter.mainContainerGO.transform);
 		encounter.tracksInformation = Add<Text>("tracksText", encounter.tracksOnGroundScreenGO.transform);
@@ -112,9 +122,10 @@ public static partial class Scenes
 		encounter.HarvestGO = Button("harvestButton", "HARVEST", encounter.animalCloseScreenGO.transform);
 		encounter.StrikeAttackGO = Button("strikeButton", "STRIKE", encounter.animalCloseScreenGO.transform);
 		encounter.RangedAttackGO = Button("shootButton", "SHOOT", encounter.animalCloseScreenGO.transform);
-		// the scene's state machine gave the survivor a few seconds to react to an animal close by
+		// the scene's state machine gave the survivor a few seconds to react to an animal close by, while the
+		// encounter still waits for them
 		int[] encounters = { 0 };
-		Callback reactNow = () => fsm.StartCoroutine(ReactionTime(encounters, ++encounters[0]));
+		Callback reactNow = () => fsm.StartCoroutine(ReactionTime(encounters, ++encounters[0], encounter.animalCloseScreenGO));
 		fsm.On("EncounteredAnimal", reactNow);
 		fsm.On("NeedsToReact", reactNow);
 		fsm.On("ReactedOnTime", () => encounters[0]++);
@@ -196,10 +207,10 @@ public static partial class Scenes
 		trapSound.successGO = Screen("trapSuccessSound");
 	}
 
-	static IEnumerator ReactionTime(int[] encounters, int encounter)
+	static IEnumerator ReactionTime(int[] encounters, int encounter, GameObject animalClose)
 	{
 		yield return new WaitForSeconds(5f);
-		if (encounters[0] == encounter) Messenger.Broadcast("AnimalEncounterReactionTimeOver");
+		if (encounters[0] == encounter && animalClose.activeSelf) Messenger.Broadcast("AnimalEncounterReactionTimeOver");
 	}
 
 	static Weapon Weapon(string item, bool ranged, int accuracy, int damage)

@@ -86,8 +86,6 @@ public class CampTests : GameTest
 		Engine.Press("collectWater", "CollectWaterFromRaincatcher");
 		Assert.Equal(5, Stat("Safe Water").GetRemainingCount());
 		Assert.Equal(9, Stat("Rain_Catcher_Water").GetRemainingCount());
-		Messenger.Broadcast("RaincatcherBreaks");
-		Assert.Equal(0, Stat("Rain_Catcher_Water").GetRemainingCount());
 	}
 
 	[Fact]

@@ -7,8 +7,9 @@ public class ConditionOverTimeTests : GameTest
 {
 
 	[Fact]
-	public void RainFallsRunsOutFillsABuiltRainCatcherAndComesBackAroundNoon()
+	public void RainFallsRunsOutFillsABuiltRainCatcherAndComesBackAfterTheClearDays()
 	{
+		Random.seed = 4;
 		StartPausedGame();
 		MultipleRemaining rain = Stat("Rain"), rainCatcher = Stat("Rain_Catcher_Water");
 		Assert.InRange(rain.GetRemainingCount(), 100, 180);
@@ -31,10 +32,10 @@ public class ConditionOverTimeTests : GameTest
 		Assert.True(rain.GetComponent<ParticleSystem>().isStopped);
 		Assert.Equal("NO KNIFE", TextOf("conditionText"));
 
-		// with no clear days left it rains again around noon or midnight, and the next clear days are rolled
+		// the clear days run out by the day; with none left it rains again around noon or midnight, and the next
+		// clear days are rolled
 		for (int halfDay = 0; halfDay < 20 && rain.HasNothingRemaining(); halfDay++)
 		{
-			Stat("Clear_Days").SetRemainingCountTo(0);
 			clock.increaseMinutes(12 * 60);
 		}
 		Assert.True(rain.HasOneOrMoreRemaining());

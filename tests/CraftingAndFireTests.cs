@@ -16,7 +16,6 @@ public class CraftingAndFireTests : GameTest
 	public void CraftingUsesThePartsGivesTheItemAndTakesItsTimeOrSaysWhatIsMissing()
 	{
 		Messenger.AddListener("StartedCraftingItem", () => heard.Add("StartedCraftingItem"));
-		Messenger.AddListener("CraftedSpear", () => heard.Add("CraftedSpear"));
 		StartPausedGame();
 		Stat("Outdoor Knife").SetRemainingCountTo(1);
 		Engine.Press("craftingScreen", "SetActive", "true");
@@ -31,7 +30,7 @@ public class CraftingAndFireTests : GameTest
 		int minute = Stat("Minute_Of_Day").GetRemainingCount();
 		Engine.Press("crafting", "NotifyStartedCrafting");
 		Engine.Press("crafting", "CraftRecipe");
-		Assert.Equal(new[] { "StartedCraftingItem", "CraftedSpear" }, heard);
+		Assert.Equal(new[] { "StartedCraftingItem" }, heard);
 		Assert.Equal(1, Stat("Spear").GetRemainingCount());
 		Assert.Equal(1, Stat("Wood").GetRemainingCount());
 		Assert.Equal(0, Stat("Rope").GetRemainingCount());

@@ -84,9 +84,10 @@ public class GameOverTests : GameTest
 		foreach (string scenario in new[] { "HitMainMenuButtonNewGameCampingTrip", "HitMainMenuButtonNewGameLostWoods" })
 		{
 			StartPausedGame(scenario);
-			Messenger.Broadcast("GotWoundedBySnake");
-			Engine.Find("venom").GetComponent<SnakeBiteModifier>().oddsOfHealingSnakebite = 0;
-			clock.increaseMinutes(2 * 60);
+			Stat("Hydration").SetRemainingCountTo(0);
+			Engine.RunSeconds(10f);
+			clock.increaseMinutes(30);
+			Engine.RunSeconds(1f);
 			Engine.Step();
 			Engine.Press("currentPlayer", "TempReloadScene");
 			Engine.Step();

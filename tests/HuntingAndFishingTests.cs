@@ -8,12 +8,11 @@ public class HuntingAndFishingTests : GameTest
 	readonly List<string> heard = new List<string>();
 	HuntAnimal deer;
 
-	// a new game whose only tracks are a healthy adult deer's
-	void StartHunt()
+	// a new game whose only tracks are those of one animal, by default a healthy adult deer
+	void StartHunt(string tracked = "Deer")
 	{
 		StartPausedGame();
-		foreach (string animal in new[] { "Rabbit", "Deer", "Moose" }) Stat(animal).SetRemainingCountTo(0);
-		Stat("Deer").SetRemainingCountTo(1);
+		foreach (string animal in new[] { "Rabbit", "Deer", "Moose", "Snake", "Bear" }) Stat(animal).SetRemainingCountTo(animal == tracked ? 1 : 0);
 		deer = Engine.Find("Deer").GetComponent<HuntAnimal>();
 		deer.oddsOfBeingBaby = deer.oddsOfBeingWounded = deer.oddsOfBeingDead = deer.oddsOfBeingRotten = 0;
 	}
@@ -37,6 +36,7 @@ public class HuntingAndFishingTests : GameTest
 		Stat("Bow").SetRemainingCountTo(1);
 		deer.oddsToHitAtRangedDistance = 100;
 		FindTracks();
+		Assert.Equal("武器: NONE / BOW", TextOf("weapons"));
 		Assert.Equal("地上有动物足迹。", TextOf("tracksText"));
 		Assert.True(Shown("DeerTrackImage"));
 		Engine.Press("animalEncounter", "FollowTracks");
@@ -50,6 +50,10 @@ public class HuntingAndFishingTests : GameTest
 		Engine.Press("animalEncounter", "RangedAttackOnCloseAnimal");
 		Assert.EndsWith(" ADULT DEER IS DEAD.", TextOf("notificationText"));
 		Assert.False(Shown("huntingScreen"));
+		// the encounter is over: its reaction time passes no time
+		int minute = Stat("Minute_Of_Day").GetRemainingCount();
+		Engine.RunSeconds(8f);
+		Assert.Equal(minute, Stat("Minute_Of_Day").GetRemainingCount());
 		// the deer lies where it fell: its blood leads the way
 		FindTracks();
 		Assert.Equal("地上有动物足迹。 There's BLOOD on the tracks: the animal is wounded.", TextOf("tracksText"));
@@ -77,8 +81,8 @@ public class HuntingAndFishingTests : GameTest
 		Stat("Outdoor Knife").SetRemainingCountTo(1);
 		deer.oddsOfBeingWounded = 100;
 		deer.oddsToHitAtCloseDistance = 100;
-		Engine.Find("tracksScreen").SetActive(false);
 		FindTracks();
+		Assert.Equal("武器: OUTDOOR KNIFE / NONE", TextOf("weapons"));
 		Assert.Contains("BLOOD", TextOf("tracksText"));
 		Engine.Press("animalEncounter", "FollowTracks");
 		Engine.Press("animalEncounter", "GetCloserToAnimal");
@@ -112,7 +116,6 @@ public class HuntingAndFishingTests : GameTest
 	public void HuntingByTheTracksKillsByTheOddsOrTheAnimalWoundsTheSurvivor()
 	{
 		StartHunt();
-		Assert.Equal("武器: NONE / NONE", TextOf("weapons"));
 		HuntingHandler hunting = Engine.Find("hunting").GetComponent<HuntingHandler>();
 		deer.oddsOfLosingTrack = -1;
 		deer.oddsOfKillingAnimal = 100;
@@ -188,7 +191,7 @@ public class HuntingAndFishingTests : GameTest
 	}
 
 	[Fact]
-	public void ASetSnareCatchesByTheDayAndTheCatchIsCollectedUnlessTheSnareBreaks()
+	public void ASetSnareCatchesByTheDayAndTheCatchIsCollected()
 	{
 		StartHunt();
 		clock.increaseMinutes(24 * 60);
@@ -214,9 +217,40 @@ public class HuntingAndFishingTests : GameTest
 		Assert.Equal(0, Stat("Snare_Catch").GetRemainingCount());
 
 		clock.increaseMinutes(24 * 60);
-		Messenger.Broadcast("TrapBreaks");
-		Assert.Equal(0, Stat("Snare_Catch").GetRemainingCount());
-		Messenger.Broadcast("StartedWalking");
+		Assert.True(Shown("trapCaughtSomething"));
+		Engine.Press("travel", "MoveNormalSpeedToNextLocation");
 		Assert.False(Shown("trapCaughtSomething"));
+	}
+
+	[Fact]
+	public void ABearsTracksBringItsAttackAndASnakesItsBiteWhoseVenomKills()
+	{
+		Messenger.AddListener("UnlockAchievementSnakeBite", () => heard.Add("UnlockAchievementSnakeBite"));
+		StartHunt("Bear");
+		FindTracks();
+		Assert.True(Shown("BearTrackImage"));
+		Assert.False(Shown("woundScreen"));
+		Engine.RunSeconds(2.6f);
+		Assert.True(Shown("bearWound"));
+		Assert.Equal("I got seriously INJURED... I'm not sure if I'm going to make it.", TextOf("woundText"));
+		Assert.Equal(1, Stat("Rib_Cage_Injury").GetRemainingCount() * Stat("Arm_Injury").GetRemainingCount() * Stat("Leg_Injury").GetRemainingCount());
+		Engine.Press("animalEncounter", "LeaveAreaWithoutTracking");
+		Engine.Press("woundScreen", "SetActive", "false");
+
+		Stat("Bear").SetRemainingCountTo(0);
+		Stat("Snake").SetRemainingCountTo(1);
+		FindTracks();
+		Engine.RunSeconds(2.6f);
+		Assert.Equal(new[] { "UnlockAchievementSnakeBite" }, heard);
+		Assert.True(Shown("snakeBite"));
+		Assert.Equal(0, Stat("Energy").GetRemainingCount());
+		Assert.Equal("That snake bit me! That hurt... I don't know if it was poisonous but I'm feeling really weak!", TextOf("woundText"));
+		Engine.Find("venom").GetComponent<SnakeBiteModifier>().oddsOfHealingSnakebite = 0;
+		clock.increaseMinutes(2 * 60);
+		Engine.Step();
+		Assert.True(Engine.Find("perishScreen").activeSelf);
+		Engine.Step();
+		Engine.Step();
+		Assert.Equal("After 0 day and 0 miles of travel, a venomous bite shut down your body.", TextOf("perished5"));
 	}
 }

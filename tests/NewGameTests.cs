@@ -82,7 +82,7 @@ public class NewGameTests : GameTest
 		Assert.Equal("CANOE RIVER", gamestate.scenarioHandler.GetCurrentScenarioName());
 		Assert.True(Engine.Find("CANOE RIVER background").activeSelf);
 		Assert.Equal("Capsized Canoe", gamestate.scenarioHandler.GetCurrentLocationName());
-		Assert.Equal(1, Count("Rabbit").GetRemainingCount() + Count("Deer").GetRemainingCount() + Count("Moose").GetRemainingCount());
+		Assert.Equal(1, Count("Rabbit").GetRemainingCount() + Count("Deer").GetRemainingCount() + Count("Moose").GetRemainingCount() + Count("Snake").GetRemainingCount() + Count("Bear").GetRemainingCount());
 		Assert.Equal(1, Count("Shelter_Spot").GetRemainingCount());
 		Assert.Equal(1, Count("Open_Wound").GetRemainingCount());
 		Assert.Equal(20, Count("Miles_From_Safety").GetRemainingCount());

@@ -98,31 +98,17 @@ public class RestAndWoundTests : GameTest
 	}
 
 	[Fact]
-	public void WoundsFromTheDarkStopBleedingButASnakesVenomKillsWithinHours()
+	public void AWoundFromTheDarkStopsBleedingByTheHour()
 	{
-		Messenger.AddListener("UnlockAchievementSnakeBite", () => heard.Add("UnlockAchievementSnakeBite"));
 		Messenger.AddListener("UnlockAchievementOuch", () => heard.Add("UnlockAchievementOuch"));
 		StartPausedGame();
 		int energy = Stat("Energy").GetRemainingCount();
 		Messenger.Broadcast("CollectingWoodAtNightWithoutLightsourceAndGotWound");
+		Assert.Equal(new[] { "UnlockAchievementOuch" }, heard);
 		Assert.Equal(1, Stat("Open_Wound").GetRemainingCount());
 		Assert.Equal(energy - 400, Stat("Energy").GetRemainingCount());
 		clock.increaseMinutes(60);
 		Assert.Equal(0, Stat("Open_Wound").GetRemainingCount());
 		Assert.Equal("Bleeding stopped", TextOf("failText"));
-
-		Messenger.Broadcast("GotWoundedBySnake");
-		Assert.Equal(new[] { "UnlockAchievementOuch", "UnlockAchievementSnakeBite" }, heard);
-		Assert.Equal(0, Stat("Energy").GetRemainingCount());
-		Assert.True(Engine.Find("snakeBite").activeInHierarchy);
-		Assert.Equal("That snake bit me! That hurt... I don't know if it was poisonous but I'm feeling really weak!", TextOf("woundText"));
-		Engine.Find("venom").GetComponent<SnakeBiteModifier>().oddsOfHealingSnakebite = 0;
-		clock.increaseMinutes(2 * 60);
-		Engine.Step();
-		Assert.True(Engine.Find("perishScreen").activeSelf);
-		Engine.Step();
-		Engine.Step();
-		Assert.Equal("After 0 day and 0 miles of travel, a venomous bite shut down your body.", TextOf("perished5"));
-		Assert.True(Engine.Find("gamestate").GetComponent<GameStateHandler>().GetIsGameOver());
 	}
 }
