@@ -115,6 +115,8 @@ public static partial class Scenes
 		encounter.tracksOnGroundScreenGO = Screen("tracksScreen");
 		encounter.tracksOnGroundScreenGO.transform.SetParent(encounter.mainContainerGO.transform);
 		encounter.tracksInformation = Add<Text>("tracksText", encounter.tracksOnGroundScreenGO.transform);
+		Button("followTracksButton", "FOLLOW THE TRACKS", encounter.tracksOnGroundScreenGO.transform);
+		Button("leaveTracksButton", "LEAVE", encounter.tracksOnGroundScreenGO.transform);
 		encounter.animalCloseScreenGO = Screen("animalCloseScreen");
 		encounter.animalCloseScreenGO.transform.SetParent(encounter.mainContainerGO.transform);
 		encounter.combatScreenText = Add<Text>("animalText", encounter.animalCloseScreenGO.transform);
