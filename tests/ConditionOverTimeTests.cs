@@ -125,18 +125,22 @@ public class ConditionOverTimeTests : GameTest
 	}
 
 	[Fact]
-	public void PlayTimeCountsWhileTheGameIsNotPausedAndThePauseScreenTellsTheGame()
+	public void RealTimeTicksTheClockAndPlayTimeUntilPausedAndThePauseScreenTellsTheGame()
 	{
 		StartNewGame();
-		MultipleRemaining playTime = Engine.Find("Play_Time_Seconds").GetComponent<MultipleRemaining>();
-		GameTimeTicks gametime = Engine.Find("gametime").GetComponent<GameTimeTicks>();
-		int before = playTime.GetRemainingCount();
+		MultipleRemaining playTime = Stat("Play_Time_Seconds"), minuteOfDay = Stat("Minute_Of_Day");
+		int before = playTime.GetRemainingCount(), minute = minuteOfDay.GetRemainingCount();
 		Engine.RunSeconds(3.05f);
 		Assert.Equal(before + 3, playTime.GetRemainingCount());
+		Assert.Equal(minute + 3, minuteOfDay.GetRemainingCount());
 
-		gametime.PauseGame();
+		Engine.Press("gametime", "PauseGame");
 		Engine.RunSeconds(3f);
 		Assert.Equal(before + 3, playTime.GetRemainingCount());
+		Assert.Equal(minute + 3, minuteOfDay.GetRemainingCount());
 		Assert.StartsWith("Playing scenario PIKE LAKE CABIN on CAMPER difficulty. Surviving as", TextOf("extraInfoText"));
+		Engine.Press("gametime", "ResumeGame");
+		Engine.RunSeconds(2.05f);
+		Assert.Equal(minute + 5, minuteOfDay.GetRemainingCount());
 	}
 }

@@ -18,7 +18,10 @@ public class GameOverTests : GameTest
 		Assert.Equal(2, Stat("Days_Without_Food").GetRemainingCount());
 		Assert.True(Engine.Find("cutscene").activeSelf);
 		int condition = Stat("Condition").GetRemainingCount();
-		Engine.RunSeconds(13f);
+		// passing out cuts the intro's pending lines short
+		Engine.RunSeconds(10.7f);
+		Assert.Equal(string.Empty, TextOf("dialogue"));
+		Engine.RunSeconds(2.3f);
 		Assert.Equal(new[] { "RecoveredFromPassingOut" }, heard);
 		Assert.Equal(condition + 1, Stat("Condition").GetRemainingCount());
 

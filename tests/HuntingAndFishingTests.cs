@@ -36,6 +36,8 @@ public class HuntingAndFishingTests : GameTest
 		Stat("Bow").SetRemainingCountTo(1);
 		deer.oddsToHitAtRangedDistance = 100;
 		FindTracks();
+		Engine.RunSeconds(2.1f);
+		Assert.False(Shown("actionScreen"));
 		Assert.Equal("武器: NONE / BOW", TextOf("weapons"));
 		Assert.Equal("地上有动物足迹。", TextOf("tracksText"));
 		Assert.True(Shown("DeerTrackImage"));
@@ -65,6 +67,14 @@ public class HuntingAndFishingTests : GameTest
 		Assert.Equal(3, Stat("Raw Meat").GetRemainingCount());
 		Assert.Equal(0, Stat("Deer").GetRemainingCount());
 		Assert.False(Shown("huntingScreen"));
+
+		// no tracking in the dark: the fail screen says so, and no time passes
+		Stat("Deer").SetRemainingCountTo(1);
+		clock.increaseMinutes(12 * 60);
+		minute = Stat("Minute_Of_Day").GetRemainingCount();
+		Engine.Press("animalEncounter", "LookForTracks");
+		Assert.Equal("无法在完全黑暗中追踪动物。我可以在早上再检查一遍。", TextOf("failText"));
+		Assert.Equal(minute, Stat("Minute_Of_Day").GetRemainingCount());
 	}
 
 	[Fact]

@@ -124,5 +124,7 @@ public class NewGameTests : GameTest
 		Engine.RunSeconds(4.5f);
 		Assert.Equal("在这种天气开车去派克湖也许不是最好的主意。", TextOf("dialogue"));
 		Assert.InRange(Count("Rain").GetRemainingCount(), 150, 180);
+		Engine.RunSeconds(11f);
+		Assert.False(Engine.Find("carWipers").GetComponent<AudioSource>().isPlaying);
 	}
 }

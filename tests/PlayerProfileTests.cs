@@ -40,20 +40,17 @@ public class PlayerProfileTests : GameTest
 	}
 
 	[Fact]
-	public void InitTakesTheStoredSlotOrSlotThreeAndTheDefaultsWhenTheFileCannotBeRead()
+	public void AnUnknownStoredSlotStartsInSlotThreeAndAnUnreadableProfileTakesItsSlotsDefaults()
 	{
 		Directory.CreateDirectory(dataPath);
-		PlayerPrefs.SetInt("current_player_profile_id", 7);
-		PlayerProfile profile = Make<PlayerProfile>("profile");
-		profile.Init();
-		Assert.Equal(3, profile.GetPlayerId());
-		Assert.Equal("Survivor", profile.GetPlayerName());
-
 		File.WriteAllText(DataFile("p2_profile.dat"), "not a profile");
-		PlayerPrefs.SetInt("current_player_profile_id", 2);
-		profile.Init();
-		Assert.Equal(2, profile.GetPlayerId());
-		Assert.Equal("John", profile.GetPlayerName());
-		Assert.True(profile.IsMaleImage());
+		PlayerPrefs.SetInt("current_player_profile_id", 7);
+		BootToMainMenu();
+		Assert.Equal("当前保存槽 3 (Survivor)", TextOf("saveSlot"));
+
+		Engine.Press("profiles", "SelectPlayer2");
+		Engine.Step();
+		Assert.Equal("当前保存槽 2 (John)", TextOf("saveSlot"));
+		Assert.Equal("当前图像: 男性的", TextOf("playerImage"));
 	}
 }

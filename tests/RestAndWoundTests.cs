@@ -37,6 +37,8 @@ public class RestAndWoundTests : GameTest
 		UseItem("inventoryItem5");
 		Assert.Equal(2, Stat("Bandages").GetRemainingCount());
 		Assert.Equal("I DON'T HAVE A BLEEDING WOUND. NO NEED TO USE BANDAGES.", TextOf("notificationText"));
+		Engine.RunSeconds(5f);
+		Assert.False(Shown("notification"));
 		Stat("Body_Heat").SetRemainingCountTo(100);
 		Messenger.Broadcast("UseDrymoss");
 		Messenger.Broadcast("UseHeatPack");

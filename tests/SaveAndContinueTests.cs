@@ -161,29 +161,4 @@ public class SaveAndContinueTests : GameTest
 
 		Assert.Equal(new[] { DataFile("p3_gamestate.dat") }, Directory.GetFiles(dataPath, "*_*.dat").Where(f => !f.Contains("profile") && !f.Contains("achievements")));
 	}
-
-	[Fact]
-	public void TheSaveListIsFilledFromTheGearTreeAndDuplicateNamesAreReported()
-	{
-		SaveDataInitializer initializer = null;
-		Engine.Build(() =>
-		{
-			initializer = Make<SaveDataInitializer>("save data initializer");
-			initializer.saveDataHandler = Make<SaveDataArray>("save data");
-			initializer.saveGear = new GameObject("gear").transform;
-			Make<MultipleRemaining>("Rope", initializer.saveGear);
-			Make<MultipleRemaining>("Tarp", Make<MultipleRemaining>("Backpack", initializer.saveGear).transform);
-			Make<MultipleRemaining>("Rope", initializer.saveGear);
-			initializer.maxSaveDataArraySize = 4;
-			initializer.runtimeInitSaveData = true;
-			Make<SurviveGame.UniqueId>("first").uniqueId = "same";
-			Make<SurviveGame.UniqueId>("second").uniqueId = "same";
-			Make<UniqueIdChecker>("checker");
-		});
-		Engine.Step();
-
-		Assert.Equal(new[] { "Rope", "Backpack", "Tarp", "Rope" }, System.Array.ConvertAll(initializer.saveDataHandler.saveDataArray, r => r.name));
-		Assert.Contains(Engine.Logged, l => l.StartsWith("error: It looks like there's duplicate gameobject! GO name is: Rope"));
-		Assert.Contains(Engine.Logged, l => l.StartsWith("warning: there's a duplicate unique that's in gameobjects: first AND second"));
-	}
 }

@@ -120,5 +120,7 @@ public class TravelTests : GameTest
 		Assert.Contains(Analytics.Events, e => e.Item1 == "GameOverWonByReachingSafety");
 		Engine.RunSeconds(2.1f);
 		Assert.Equal("ALRIGHT... IT'S TIME TO HEAD HOME.", TextOf("dialogue"));
+		Engine.RunSeconds(1f);
+		Assert.False(Shown("cutscene"));
 	}
 }
