@@ -131,14 +131,17 @@ public class HuntingHandler : MonoBehaviour
 		
 		if(Random.Range(1, 100) <= animalToFish.GetOddsOfKillingAnimal() )
 		{
-			bait.ReduceRemainingCountByOne();
+			if(animalToFish.GetRequiresBait())
+			{
+				bait.ReduceRemainingCountByOne();
+			}
 			genericActionHandler.ShowActionUI("FISHING...", GetRandomCheeringText()+" I caught a "+animalToFish.gameObject.name.ToUpper()+"! "+GetBaitRemainingText(), 60);
 			animalToFish.ProduceAfterKill();
 			Messenger.Broadcast("CaughtFish");
 			return;
 		}
 		
-		if(Random.Range(1, 100) <= oddsOfLosingBait)
+		if(animalToFish.GetRequiresBait() && Random.Range(1, 100) <= oddsOfLosingBait)
 		{
 			bait.ReduceRemainingCountByOne();
 			genericActionHandler.ShowActionUI("FISHING...", "No luck... and I lost my BAIT. "+GetBaitRemainingText(), 60);	

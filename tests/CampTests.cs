@@ -33,9 +33,11 @@ public class CampTests : GameTest
 		Assert.Equal(new[] { "CollectWoodActionHappened", "CompletedHeavyWork" }, heard);
 		Stat("Axe").SetRemainingCountTo(1);
 		Stat("Wood").SetRemainingCountTo(0);
+		Random.seed = 77;
 		Engine.Press("collectWood", "CollectWood");
 		Assert.InRange(Stat("Wood").GetRemainingCount(), 3, 5);
-		Assert.StartsWith("Used AXE to collect WOOD", TextOf("actionText"));
+		// the message counts the wood that was added
+		Assert.Equal("Used AXE to collect WOOD (" + Stat("Wood").GetRemainingCount() + "). ", TextOf("actionText"));
 
 		clock.increaseMinutes(12 * 60);
 		Stat("Stamina").SetRemainingCountTo(15);

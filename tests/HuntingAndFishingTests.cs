@@ -190,6 +190,10 @@ public class HuntingAndFishingTests : GameTest
 		Assert.Equal("这附近没有鱼。 ", TextOf("notificationText"));
 		Engine.Press("fishing", "Fish");
 		Assert.Equal("这个测试版没有启用太糟糕的钓鱼功能...我得等下一个...", TextOf("notificationText"));
+		// a fish that takes no bait uses none
+		Stat("Bait").SetRemainingCountTo(1);
+		hunting.FishAnimal(pike);
+		Assert.EndsWith("! I have 1 BAIT remaining.", TextOf("actionText"));
 
 		// more fish by the lake at dawn; none to fish away from the water
 		for (int day = 0; day < 10 && Stat("Trout").HasNothingRemaining(); day++) clock.increaseMinutes(24 * 60);

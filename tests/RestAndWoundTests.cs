@@ -93,6 +93,8 @@ public class RestAndWoundTests : GameTest
 		for (int hour = 0; hour < 10 && heard.Count == 0; hour++) clock.increaseMinutes(60);
 
 		Assert.Equal(new[] { "FellAsleep 240" }, heard);
+		// a vibration at the first and the last alert hour, and one on falling asleep
+		Assert.Equal(3, Engine.Vibrations);
 		Assert.Equal("SLEEPING", TextOf("actionTitle"));
 		Assert.Equal(energyAtSleep - 240 - 300, Stat("Energy").GetRemainingCount());
 		Assert.InRange(Stat("Stamina").GetRemainingCount(), 8 - 4, 15);

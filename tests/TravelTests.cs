@@ -98,6 +98,7 @@ public class TravelTests : GameTest
 	{
 		StartTravel();
 		clock.increaseMinutes(15 * 60);
+		Stat("Stamina").SetRemainingCountTo(15);
 		travel.oddsOfGettingLostAtNight = 100;
 		int miles = Stat("Miles_From_Safety").GetRemainingCount();
 		Engine.Press("travel", "MoveNormalSpeedToNextLocation");

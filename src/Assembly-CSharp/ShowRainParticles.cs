@@ -39,7 +39,7 @@ public class ShowRainParticles : MonoBehaviour
 		else
 		{
 			remaining = GetComponent<MultipleRemaining>();
-			particles = GetComponent<ParticleSystem>();
+			particles = rainParticles.GetComponent<ParticleSystem>();
 			emissionModule = particles.emission;
 		}
 	}

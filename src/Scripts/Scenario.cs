@@ -169,7 +169,7 @@ public class Scenario : MonoBehaviour {
 
         ScenarioLocation tempRandomScenarioLocation;
 
-        if(greatLocationsContainer.childCount > 0) {
+        if(GreatLocationsStillExist()) {
             if(milesTraveled.GetRemainingCount() > (nextGreatLocationMiles.GetRemainingCount())) {
                 // do the great location thing
                 tempRandomScenarioLocation = GetRandomGreatLocation();

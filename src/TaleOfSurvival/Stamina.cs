@@ -11,6 +11,7 @@ public class Stamina : MonoBehaviour {
 
 	public Text staminaText;
 	private Shelter shelter;
+	private bool isDead;
 
 	void Start() {
 		Reset();
@@ -83,12 +84,15 @@ public class Stamina : MonoBehaviour {
 
 		if (currentStamina <= 0) {
 			displayStamina = 0;
-			Messenger.Broadcast("DiedByStamina");
+			if (!isDead) {
+				Messenger.Broadcast("DiedByStamina");
+				isDead = true;
+			}
 		}
 	}
 
 	void Update () {
-		int percentageTemperature = displayStamina / 20 ;
+		int percentageTemperature = displayStamina / 10 ;
 		staminaText.text = "STAMINA: " + percentageTemperature.ToString() + "%";
 		if (IsVeryLow()) {
 			staminaText.color = new Color(1.0f, 0.25f, 0.25f);

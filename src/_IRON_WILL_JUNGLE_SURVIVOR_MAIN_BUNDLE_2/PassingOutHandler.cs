@@ -64,7 +64,7 @@ public class PassingOutHandler : MonoBehaviour {
 		
 		// passing out
 		
-		if( Random.Range(1,100) <= oddsOfCollapsing) {
+		if( Random.Range(1,101) <= oddsOfCollapsing) {
 		
 			passingOutGO.SetActive(true);
 			

@@ -18,9 +18,7 @@ public class ShowComponentBlueprint : MonoBehaviour {
 		if (hasBeenBuilt.HasOneOrMoreRemaining()) {
 			componentBlueprint.SetActive(false);
 		}
-
-
-		if (canBeBuilt.HasNothingRemaining()) {
+		else if (canBeBuilt.HasNothingRemaining()) {
 			componentBlueprint.SetActive(false); //dont show blueprint if we cant afford it
 		}
 		else {

@@ -46,7 +46,9 @@ public class ModifyStamina : MonoBehaviour {
 	private void OnStartedSleeping(){
 	}
 	private void OnStartedResting(){
-		remaining.SetRemainingCountTo(remaining.GetRemainingMax());
+		int rested = remaining.GetRemainingCount() + restIncreasesAlways;
+		if (rested > maxStaminaThatCanBeReachedByResting) rested = maxStaminaThatCanBeReachedByResting;
+		if (rested > remaining.GetRemainingCount()) remaining.SetRemainingCountTo(rested);
 	}
 	private void ReduceMoreStaminaIfNoCalories(){
 		if (calories.HasNothingRemaining ()) {

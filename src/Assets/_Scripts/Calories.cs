@@ -6,6 +6,7 @@ public class Calories : MonoBehaviour {
 	public int displayCalories, maxCalories = 3000 , currentCalories = 1200, veryLowLimit= 500;
 	
 	public Text caloriesText;
+	bool isDead;
 	
 	
 	// Use this for initialization
@@ -59,10 +60,10 @@ public class Calories : MonoBehaviour {
 		if(currentCalories > maxCalories) {
 			currentCalories = maxCalories;
 		}
-		if (currentCalories < 0) {
+		if (currentCalories < 0 && !isDead) {
 			// died
 			Messenger.Broadcast("DiedByCalories");
-			
+			isDead = true;
 		}
 
 		// update UI:

@@ -72,13 +72,14 @@ public class Campfire : MonoBehaviour {
 	}
 	
 	void ReduceFuel (int value) {
+		bool wasBurning = IsBurning();
 		currentFuel -= value;
 		if(currentFuel < 0) {
 			currentFuel = 0;
 		}
 		Messenger<int>.Broadcast ("ReducedCampfireTo", currentFuel);
 
-		if(currentFuel == 0) {
+		if(wasBurning && currentFuel == 0) {
 			Messenger.Broadcast ("CampfireStoppedBurning");
 		}
 	}

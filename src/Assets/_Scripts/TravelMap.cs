@@ -81,7 +81,9 @@ public class TravelMapLocation : MonoBehaviour {
 		
 		float pathLength = currentMapLocation.locationSizeInMiles - traveled;
 		
-		distanceToNextLocationText.text = "NEXT LOCATION: " + pathLength.ToString() + " MILES";
+		if(!currentMapLocation.isFinalLocation) {
+			distanceToNextLocationText.text = "NEXT LOCATION: " + pathLength.ToString() + " MILES";
+		}
 	}
 	
 	

@@ -15,6 +15,6 @@ public class ProduceWound : MonoBehaviour
 
 	public int GetIncreaseSeverityBy()
 	{
-		return Random.Range(increaseWoundSeverityByMin, increaseWoundSeverityByMax);
+		return Random.Range(increaseWoundSeverityByMin, increaseWoundSeverityByMax + 1);
 	}
 }

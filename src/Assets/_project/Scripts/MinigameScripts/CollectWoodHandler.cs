@@ -182,7 +182,7 @@ public class CollectWoodHandler : MonoBehaviour {
 
 			rand2 = GetApplyStaminaModifier(rand2);
 
-			resultMessage = "Used AXE to collect WOOD (" + (rand1 + rand3) + "). ";
+			resultMessage = "Used AXE to collect WOOD (" + (rand1 + rand2) + "). ";
 		}
 		
 		int randCombined = rand1 + rand2;
@@ -218,7 +218,7 @@ public class CollectWoodHandler : MonoBehaviour {
 			rand2 = UnityEngine.Random.Range (minbonus, maxbonus +1);
 			rand2 = GetApplyStaminaModifier(rand2);
 			
-			resultMessage += " AXE helped get more WOOD (+" + rand3 + "). ";
+			resultMessage += " AXE helped get more WOOD (+" + rand2 + "). ";
 			
 		}
 		

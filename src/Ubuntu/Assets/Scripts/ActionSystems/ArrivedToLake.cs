@@ -27,7 +27,7 @@ public class ArrivedToLake : MonoBehaviour {
 		{ 
 			remaining.IncreaseRemainingCount( increaseRemainingOnEasiestDifficulty );
 		}
-		if( difficulty.IsExtremeDifficulty() )
+		else if( difficulty.IsExtremeDifficulty() )
 		{ 
 
 			remaining.IncreaseRemainingCount( Random.Range( increaseRemainingBy , remainingMaxOnMostDifficult ) );

@@ -29,7 +29,7 @@ public class LookForAnimalTracksHandler : MonoBehaviour {
 			genericActionHandler.ShowActionUI("Too dark to find any tracks", "It's impossible to find any tracks at night time.", 0, trackingAudioClip );
 			return;
 		}
-		
+		trackingAttemptsAvailableInThisLocation.ReduceRemainingCountByOne();
 		
 		if( Random.Range(0 , 100) < chancesOfFindingAnimalTrack )
 		{
@@ -71,7 +71,6 @@ public class LookForAnimalTracksHandler : MonoBehaviour {
 		else
 		{
 			Try ();  
-			trackingAttemptsAvailableInThisLocation.ReduceRemainingCountByOne();
 		}
 
 	}

@@ -55,10 +55,6 @@ public class CheckIfStaminaZero : MonoBehaviour {
 
 								restHandler.FellAsleep();
 						}
-						else
-						{
-								currentHoursOnZeroStamina.IncreaseRemainingCountByOne();
-						}
 				}
 		else
 				{
