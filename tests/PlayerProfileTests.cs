@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -37,6 +38,23 @@ public class PlayerProfileTests : GameTest
 		Assert.Equal("SAVE FILE EXISTS", TextOf("slot1"));
 		Assert.Equal("AVAILABLE", TextOf("slot2"));
 		Assert.Equal("SAVE FILE EXISTS", TextOf("slot3"));
+	}
+
+	[Fact]
+	public void ChangingSlotKeepsTheContinueInfoOfTheOldSlotsProfile()
+	{
+		Directory.CreateDirectory(dataPath);
+		using (FileStream file = File.Create(DataFile("p3_profile.dat")))
+		{
+			new BinaryFormatter().Serialize(file, new PlayerProfilePacket { playerId = 3, playerName = "Survivor", portraitImageId = 2, continueInfo = "PIKE LAKE / DAY 2" });
+		}
+		BootToMainMenu();
+		Engine.Press("profiles", "SelectPlayer1");
+
+		using (FileStream file = File.OpenRead(DataFile("p3_profile.dat")))
+		{
+			Assert.Equal("PIKE LAKE / DAY 2", ((PlayerProfilePacket)new BinaryFormatter().Deserialize(file)).continueInfo);
+		}
 	}
 
 	[Fact]

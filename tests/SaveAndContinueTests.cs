@@ -53,6 +53,11 @@ public class SaveAndContinueTests : GameTest
 		Engine.Step();
 		Engine.Step();
 		Assert.Equal(9, SavedGameState().milesTraveled);
+
+		// no frame follows a quit: its save is written at once
+		Count("Miles_Traveled").SetRemainingCountTo(11);
+		Engine.Quit();
+		Assert.Equal(11, SavedGameState().milesTraveled);
 	}
 
 	[Fact]

@@ -414,6 +414,9 @@ public class HighscoreHandler : MonoBehaviour {
 		if( GetCurrentPlayerHighscoreFileExists() ) {
 		
 			LoadHighScoresFromFile();
+		} else {
+		
+			highscoreDataToSave.Clear();
 		}
 		
 		Highscore scoreToSave = GetCurrentScenarioScore();

@@ -423,6 +423,11 @@ namespace StandIn
 			return co;
 		}
 
+		internal static void StopCoroutines(MonoBehaviour owner, string methodName)
+		{
+			foreach (UnityEngine.Coroutine co in coroutines) if (co.owner == owner && co.methodName == methodName) co.done = true;
+		}
+
 		// runs a coroutine to its next yield: null waits a frame, WaitForSeconds its time, a Coroutine its end;
 		// a yielded IEnumerator runs nested
 		static void Advance(UnityEngine.Coroutine co)

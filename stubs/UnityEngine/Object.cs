@@ -137,8 +137,15 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName)
 		{
-			return Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName));
+			Coroutine co = Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName));
+			if (co != null) co.methodName = methodName;
+			return co;
 		}
+
+		// stops the coroutines of this behaviour that were started by this method's name
+		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
+
+		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -184,6 +191,7 @@ namespace UnityEngine
 	{
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal MonoBehaviour owner;
+		internal string methodName;
 		internal float resumeAt;
 		internal Coroutine waitingFor;
 		internal bool done;

@@ -123,7 +123,8 @@ public class GameStateHandler : MonoBehaviour
 		if (GetIsGameStatePlaying())
 		{
 			Debug.Log("application quit - doing autosave");
-			DoAutoSaveGame();
+			SaveGameStateDataToFile ();
+			SaveMultipleRemainingDataToFile ();
 		}
 	}
 
@@ -212,6 +213,8 @@ public class GameStateHandler : MonoBehaviour
 		playState = GAMESTATE_GAMEOVER;
 
 		autoSaveIsEnabled = false;
+		StopCoroutine ("SaveGameState");
+		isSavingGame = false;
 		DoAutoSaveGame ();
 
 		highscoreHandler.UpdateHighscoresOnGameOver();
@@ -436,7 +439,7 @@ public class GameStateHandler : MonoBehaviour
 			
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new SavePacketBinder ();
-			FileStream file = File.Open (filepath, FileMode.Open);
+			using FileStream file = File.Open (filepath, FileMode.Open);
 			GameStatePacket packet = (GameStatePacket)bf.Deserialize (file);
 			file.Close ();
 			
@@ -472,7 +475,7 @@ public class GameStateHandler : MonoBehaviour
 			
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new SavePacketBinder ();
-			FileStream file = File.Open (filepath, FileMode.Open);
+			using FileStream file = File.Open (filepath, FileMode.Open);
 			GameStatePacket packet = (GameStatePacket)bf.Deserialize (file);
 			file.Close ();
 			
@@ -530,7 +533,7 @@ public class GameStateHandler : MonoBehaviour
 		bf.Binder = new SavePacketBinder ();
 		if (File.Exists (filepath))
 		{
-			FileStream file = File.Open (filepath, FileMode.Open);
+			using FileStream file = File.Open (filepath, FileMode.Open);
 			object obj = bf.Deserialize (file);
 			file.Close ();
 			

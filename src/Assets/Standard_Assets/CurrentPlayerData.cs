@@ -320,7 +320,7 @@ public class CurrentPlayerData : MonoBehaviour
     {
       BinaryFormatter bf = new BinaryFormatter ();
       bf.Binder = new CurrentPlayerPacketBinder();
-      FileStream file = File.Open (filepath, FileMode.Open);
+      using FileStream file = File.Open (filepath, FileMode.Open);
       CurrentPlayerPacket player = (CurrentPlayerPacket)bf.Deserialize (file);
       file.Close ();
 

@@ -16,11 +16,11 @@ public class UniqueIdChecker : MonoBehaviour
             int count = 0;
             foreach (UniqueId id2 in ids)
             {
-                if (id.GetId() == id2.GetId())
+                if (id != id2 && id.GetId() == id2.GetId())
                 {
                     count++;
 
-                    if (count > 1)
+                    if (count > 0)
                     {
                         Debug.LogWarning("there's a duplicate unique that's in gameobjects: " + id.gameObject.name + " AND " + id2.gameObject.name);
                     }

@@ -76,7 +76,10 @@ public class SaveDataInitializer : MonoBehaviour {
         MultipleRemaining myMultipleRemaining = myGameobject.GetComponent<MultipleRemaining>();
 
         if(myMultipleRemaining != null) {
-            // we have to add it to the savedatahandler savedataarray
+            // we have to add it to the savedatahandler savedataarray, made larger when it is full
+            if (index == saveDataHandler.saveDataArray.Length) {
+                System.Array.Resize(ref saveDataHandler.saveDataArray, index + maxSaveDataArraySize);
+            }
             saveDataHandler.saveDataArray.SetValue(myMultipleRemaining, index);
             index++;
         }

@@ -152,7 +152,7 @@ public class PlayerProfile : MonoBehaviour
 
     public string GetContinueInfo()
     { 
-        return continueInfo = string.Empty;
+        return continueInfo;
     }
 
     // Use this for initialization
