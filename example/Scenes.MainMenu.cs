@@ -138,6 +138,7 @@ public static partial class Scenes
 		AchievementUIitem ui = item.AddComponent<AchievementUIitem>();
 		ui.title = Add<Text>(name + "Title", item.transform);
 		ui.description = Add<Text>(name + "Description", item.transform);
+		Add<Text>(name + "Mark", item.transform).text = mark;
 		return item;
 	}
 }

@@ -29,6 +29,9 @@ public class AchievementTests : GameTest
 		Engine.Press("profiles", "SelectPlayer3");
 		Assert.Equal(2, AchievementHandler.Instance.GetSurvivalRating());
 		Assert.True(File.Exists(DataFile("p3_achievements.dat")));
+		// the list filled again for the other slot holds each achievement once
+		Rating();
+		Assert.Equal(AchievementHandler.Instance.GetAllAchievements().Length, Object.FindObjectsOfType<AchievementUIitem>().Length);
 	}
 
 	[Fact]

@@ -108,8 +108,12 @@ public class CutSceneHandler : MonoBehaviour
     }
     IEnumerator DelayedCloseCutScene(float waitseconds)
     {
+        int cutsceneId = cutsceneCounter;
         yield return new WaitForSeconds(waitseconds);
-        CloseCutScene();
+        if (cutsceneId == cutsceneCounter)
+        {
+            CloseCutScene();
+        }
     }
     IEnumerator DelayedDialogue(string message, float waitseconds)
     {
@@ -130,7 +134,11 @@ public class CutSceneHandler : MonoBehaviour
     }
     IEnumerator DelayedShowCompleteButton(float waitseconds)
     {
+        int cutsceneId = cutsceneCounter;
         yield return new WaitForSeconds(waitseconds);
-        endDialogueButtonGO.SetActive(true);
+        if (cutsceneId == cutsceneCounter)
+        {
+            endDialogueButtonGO.SetActive(true);
+        }
     }
 }

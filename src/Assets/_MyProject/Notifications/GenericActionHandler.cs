@@ -15,6 +15,7 @@ public class GenericActionHandler : MonoBehaviour
 	public Text descriptionText;
 	public Text timeText;
 	public float autoCloseSeconds = 2f;
+	Coroutine autoClose;
 
 	[Header ("-- fail screen --")]
 	public GameObject failScreenGO;
@@ -37,7 +38,7 @@ public class GenericActionHandler : MonoBehaviour
 	{
 		ShowActionScreen (title, string.Empty, GetTimeText (minutes));
 		gametime.increaseMinutes (minutes);
-		StartCoroutine (CloseAfterSeconds (autoCloseSeconds));
+		autoClose = StartCoroutine (CloseAfterSeconds (autoCloseSeconds));
 	}
 
 	public void ShowForageOrShelterBuildingUI (string title, string text, int minutes)
@@ -47,6 +48,7 @@ public class GenericActionHandler : MonoBehaviour
 
 	public void ShowFailScreen (string text, AudioClip clip = null)
 	{
+		if (autoClose != null) StopCoroutine (autoClose);
 		failText.text = text;
 		failScreenGO.SetActive (true);
 		PlayClip (clip);
@@ -70,6 +72,7 @@ public class GenericActionHandler : MonoBehaviour
 
 	void ShowActionScreen (string title, string text, string time)
 	{
+		if (autoClose != null) StopCoroutine (autoClose);
 		titleText.text = title;
 		descriptionText.text = text;
 		timeText.text = time;

@@ -26,10 +26,9 @@ public class SmallNotificationHandler : MonoBehaviour
 		messageText.text = message.ToUpper();
 		smallNotificationGO.SetActive(true);
 
-		if ( coRoutineIsRunning == false )
-		{
-			StartCoroutine("HideDelayed");
-		}
+		// a new message stays its full time
+		StopCoroutine("HideDelayed");
+		StartCoroutine("HideDelayed");
 	}
 
 	public void Notify( string message )

@@ -36,6 +36,11 @@ public class AchievementUIpopulator : MonoBehaviour
 
     void PopulateAchievementUI()
     {
+        foreach (Transform old in achievementsTransform) {
+            if (old.GetComponent<AchievementUIitem>() != null) {
+                Destroy(old.gameObject);
+            }
+        }
         var allAchievements = AchievementHandler.Instance.GetAllAchievements();
         foreach (var achievement in allAchievements) {
             GameObject g = null;
