@@ -48,13 +48,12 @@ public class SaveAndContinueTests : GameTest
 		Engine.RunSeconds(5.5f);
 		Assert.Equal(7, SavedGameState().milesTraveled);
 
+		// a paused or quit program may run no other frame: the save is written at once
 		Count("Miles_Traveled").SetRemainingCountTo(9);
 		Engine.Pause(true);
-		Engine.Step();
-		Engine.Step();
 		Assert.Equal(9, SavedGameState().milesTraveled);
 
-		// no frame follows a quit: its save is written at once
+		Engine.Pause(false);
 		Count("Miles_Traveled").SetRemainingCountTo(11);
 		Engine.Quit();
 		Assert.Equal(11, SavedGameState().milesTraveled);

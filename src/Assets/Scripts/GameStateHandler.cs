@@ -114,7 +114,8 @@ public class GameStateHandler : MonoBehaviour
 		if (GetIsGameStatePlaying())
 		{
 			Debug.Log("application pause - doing autosave");
-			DoAutoSaveGame();
+			SaveGameStateDataToFile ();
+			SaveMultipleRemainingDataToFile ();
 		}
 	}
 	
