@@ -145,7 +145,7 @@ namespace UnityEngine
 		// stops the coroutines of this behaviour that were started by this method's name
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
 
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
+		public void StopCoroutine(Coroutine routine) { routine.done = true; }
 	}
 
 	public class Transform : Component, IEnumerable

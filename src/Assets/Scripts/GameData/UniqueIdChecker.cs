@@ -13,17 +13,11 @@ public class UniqueIdChecker : MonoBehaviour
 
         foreach (UniqueId id in ids)
         {
-            int count = 0;
             foreach (UniqueId id2 in ids)
             {
                 if (id != id2 && id.GetId() == id2.GetId())
                 {
-                    count++;
-
-                    if (count > 0)
-                    {
-                        Debug.LogWarning("there's a duplicate unique that's in gameobjects: " + id.gameObject.name + " AND " + id2.gameObject.name);
-                    }
+                    Debug.LogWarning("there's a duplicate unique that's in gameobjects: " + id.gameObject.name + " AND " + id2.gameObject.name);
                 }
             }            
         }
