@@ -557,7 +557,7 @@ public class GameStateHandler : MonoBehaviour
 		{
 			if (multipleremaining != null)
 			{
-				if ("" + multipleremaining.gameObject.name == remainingGOName)
+				if (multipleremaining.gameObject.name == remainingGOName)
 				{
 					return multipleremaining;
 				}

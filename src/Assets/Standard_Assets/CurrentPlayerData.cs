@@ -181,14 +181,14 @@ public class CurrentPlayerData : MonoBehaviour
     debug.ShowMessage("completed login. check if currentplr file exists");
     if(CurrentPlayerDataFileExists()) 
     {
-      debug.ShowMessage("...exists, saving player id " + GetCurrentPlayerId().ToString());
+      debug.ShowMessage("...exists, saving player id " + GetCurrentPlayerId());
       LoadCurrentPlayerData();             
       playerName = googleplayhandler.GetConnectedUserName();
       SaveCurrentPlayerData();
     } 
     else 
     {
-      debug.ShowMessage("...no, init online player: " + GetCurrentPlayerId().ToString());
+      debug.ShowMessage("...no, init online player: " + GetCurrentPlayerId());
       InitOnlinePlayer();
     }
   }
@@ -225,21 +225,21 @@ public class CurrentPlayerData : MonoBehaviour
 
   public void DeletePlayers()
   {
-    string filepath = Application.persistentDataPath + "/player" + LOCAL_PLAYER_MALE.ToString() + ".dat";    
+    string filepath = Application.persistentDataPath + "/player" + LOCAL_PLAYER_MALE + ".dat";    
 
     if (File.Exists(filepath)) 
     {        
       File.Delete(filepath);
     }
 
-    filepath = Application.persistentDataPath + "/player" + LOCAL_PLAYER_FEMALE.ToString() + ".dat";    
+    filepath = Application.persistentDataPath + "/player" + LOCAL_PLAYER_FEMALE + ".dat";    
 
     if (File.Exists(filepath))     
     {        
       File.Delete(filepath);
     }
 
-    filepath = Application.persistentDataPath + "/player" + GetCurrentPlayerId().ToString() + ".dat";        
+    filepath = Application.persistentDataPath + "/player" + GetCurrentPlayerId() + ".dat";        
     debug.ShowMessage("try to delete:" + filepath);
 
     if (File.Exists(filepath)) 

@@ -35,7 +35,7 @@ public class Calories : MonoBehaviour {
 		if(displayCalories < currentCalories) {
 			displayCalories += 1;
 		} else if (  displayCalories > currentCalories) {
-			displayCalories -= 1;;
+			displayCalories -= 1;
 		}
 		
 		if (displayCalories < 0) {

@@ -134,7 +134,7 @@ public class Campfire : MonoBehaviour {
 		if(displayFuel < currentFuel) {
 			displayFuel += 1;
 		} else if (  displayFuel > currentFuel) {
-			displayFuel -= 1;;
+			displayFuel -= 1;
 		}
 	}
 	
@@ -148,8 +148,8 @@ public class Campfire : MonoBehaviour {
 		
 		UpdateDisplayFuel();
 		
-		int hours = displayFuel / 60;
-		int minutes = displayFuel % 60;
+		int hours = displayFuel / GameTimeTicks.MINUTES_PER_HOUR;
+		int minutes = displayFuel % GameTimeTicks.MINUTES_PER_HOUR;
 		
 		if(currentFuel == 0) {
 			currentFuelText.text = "CAMP FIRE: (not started)";

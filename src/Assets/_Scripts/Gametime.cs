@@ -120,8 +120,8 @@ public class Gametime : MonoBehaviour {
 
     private void UpdateDarknessRemainingText() {
         int minutesRemaining = maxtime - currenttime;
-        int hoursRemaining = minutesRemaining / 60;
-        int minutesRemainder = minutesRemaining % 60;
+        int hoursRemaining = minutesRemaining / GameTimeTicks.MINUTES_PER_HOUR;
+        int minutesRemainder = minutesRemaining % GameTimeTicks.MINUTES_PER_HOUR;
         int displayRemainingHours = hoursRemaining;
         if (minutesRemainder > 30) {
             displayRemainingHours++;

@@ -60,7 +60,7 @@ public class Shelter : MonoBehaviour {
 			conditionText = "perfect";
 		}
 
-		currentConditionText.text = "SHELTER: " + conditionText + string.Empty;
+		currentConditionText.text = "SHELTER: " + conditionText;
 
 		if(currentCondition != 0) {
 			currentConditionText.color = new Color(0.53f,0.53f,0.53f);

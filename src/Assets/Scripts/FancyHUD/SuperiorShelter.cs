@@ -12,11 +12,7 @@ public class SuperiorShelter : MonoBehaviour
 	
 	void Update ()
 	{
-		if (remaining != null)
-		{
-			
-		}
-		else
+		if (remaining == null)
 		{
 			remaining = gameObject.GetComponent<MultipleRemaining>();
 		}

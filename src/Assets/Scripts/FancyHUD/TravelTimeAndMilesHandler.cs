@@ -28,7 +28,7 @@ public class TravelTimeAndMilesHandler : MonoBehaviour
 	{
 		if (nextLocationPath.arriveToLocation != null)
 		{
-			traveltime = moveToLocationHandler.GetWalkTimeEstimate(nextLocationPath.arriveToLocation) / 60;
+			traveltime = moveToLocationHandler.GetWalkTimeEstimate(nextLocationPath.arriveToLocation) / GameTimeTicks.MINUTES_PER_HOUR;
 			miles = nextLocationPath.arriveToLocation.GetCloserToSafetyMiles();
 			
 			
@@ -40,7 +40,7 @@ public class TravelTimeAndMilesHandler : MonoBehaviour
 			}
 			else
 			{
-				travelmilesandhoursinfo.text = string.Empty + miles + " " + GetMilesText(miles) + " 需要" + hoursText + " 步行";
+				travelmilesandhoursinfo.text = miles + " " + GetMilesText(miles) + " 需要" + hoursText + " 步行";
 			}
 			
 			if (nextLocationPath.arriveToLocation.isFinalLocation)

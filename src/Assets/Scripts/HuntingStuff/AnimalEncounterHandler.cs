@@ -94,19 +94,19 @@ public class AnimalEncounterHandler : MonoBehaviour {
 	void InitAnimalTracksOfAllAnimals(){
 		huntAnimals =new List<HuntAnimal>();
 		foreach (Transform child in animalsNearTheCampsiteContainer) {
-			HuntAnimal anml = child.GetComponent<HuntAnimal> ();
-			if (anml==null){
+			HuntAnimal animal = child.GetComponent<HuntAnimal> ();
+			if (animal==null){
 				Debug.LogError("for some reason child does not contain huntAnimal component but it should, child name: " + child.gameObject.name);
 			}
-			if (anml.LeavesTrack()){
-				huntAnimals.Add(anml);
+			if (animal.LeavesTrack()){
+				huntAnimals.Add(animal);
 			}
 		}
 	}
 
 	void HideAnimalTracks(){
-		foreach (HuntAnimal ant in huntAnimals) {
-			ant.HideTrack();
+		foreach (HuntAnimal animal in huntAnimals) {
+			animal.HideTrack();
 		}
 
 	}
@@ -124,7 +124,7 @@ public class AnimalEncounterHandler : MonoBehaviour {
 		}
 
 		if (animalWhoLeftTracks.IsRotten()){
-			genericActionHandler.ShowActionUI("收获腐烂的动物","收集" + animalWhoLeftTracks.produceWhenHarvestingRottenAnimal.GetItemName() + "" ,harvestTime);
+			genericActionHandler.ShowActionUI("收获腐烂的动物","收集" + animalWhoLeftTracks.produceWhenHarvestingRottenAnimal.GetItemName() ,harvestTime);
 
 			animalWhoLeftTracks.Harvest();
 
@@ -194,7 +194,7 @@ public class AnimalEncounterHandler : MonoBehaviour {
 		
 			string scentMaskFailMsg=string.Empty;
 			if (scentMaskHandler.GetHasScentMask()){
-				scentMaskFailMsg=string.Empty + TextHighlighter.GetHighlighted("气味面具") + " 没有用. ";
+				scentMaskFailMsg=TextHighlighter.GetHighlighted("气味面具") + " 没有用. ";
 			}
 			
 			genericActionHandler.ShowActionUIbutHideTime("离动物越来越近",  "失败... " + animalWhoLeftTracks.GetAnimalName() + " 注意到我就走了。 " +  scentMaskFailMsg , runtime);
@@ -283,11 +283,11 @@ public class AnimalEncounterHandler : MonoBehaviour {
 
 	int GetPlayerModifier(){
 
-		int foodModifyier=0;
+		int foodModifier=0;
 
 
 
-		return 0+foodModifyier;
+		return foodModifier;
 
 	}
 
@@ -558,8 +558,8 @@ public class AnimalEncounterHandler : MonoBehaviour {
 
 		string animalDisplayName = TextHighlighter.GetHighlighted (animalWhoLeftTracks.GetAgeString ().ToUpper () + " " + animalWhoLeftTracks.GetAnimalName ().ToUpper ()); 
 		string closeToTheText = "有" + animalDisplayName + " ";
-		closeToTheText += animalWhoLeftTracks.GetDistanceToPlayer () + string.Empty;
-		closeToTheText += animalWhoLeftTracks.GetConditionString () + string.Empty;
+		closeToTheText += animalWhoLeftTracks.GetDistanceToPlayer ();
+		closeToTheText += animalWhoLeftTracks.GetConditionString ();
 		closeToTheText += animalWhoLeftTracks.GetMotiveString ();
 
 		closeToTheText+=huntingHandler.GetBestMeleeAndRangedWeaponsText ();

@@ -22,7 +22,7 @@ public class Debugger : MonoBehaviour
 	{
 		if ( tool.beginActionText == string.Empty)
 		{
-			Debug.LogError(""+tool.gameObject.name+" begin action text is empty");
+			Debug.LogError(tool.gameObject.name+" begin action text is empty");
 		}
 	}
 }

@@ -112,8 +112,7 @@ public class GameOverHandler : MonoBehaviour
 			}
 
 			// ignore possible passing out due to starving, exposure, dehydration for the next 3 hours
-			int extraHours = 1;
-			this.ignorePassingOutForHours = extraHours + 2;
+			ignorePassingOutForHours = 3;
 
 			gametime.increaseMinutes(60);
 		}

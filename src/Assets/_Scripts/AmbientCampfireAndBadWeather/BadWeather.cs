@@ -32,8 +32,8 @@ public class BadWeather : MonoBehaviour {
     }
 
     public void WeatherRoll(int odds){
-        int another_roll = UnityEngine.Random.Range(0, 100);
-        if (another_roll < odds) {
+        int roll = UnityEngine.Random.Range(0, 100);
+        if (roll < odds) {
             isBadWeather = true;
         }
     }

@@ -137,8 +137,6 @@ public class CampfireHandler : MonoBehaviour {
 
     public void ShowFirecraftOptions() {
         Messenger.Broadcast("EnteredCampfirePage");
-        if (campfire.IsBurning()) {
-        }
 
         if (HasToolsToMakeFire()) {
             if (selectedFireStartingTool == null) {

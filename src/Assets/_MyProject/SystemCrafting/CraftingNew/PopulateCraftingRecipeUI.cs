@@ -19,7 +19,7 @@ public class PopulateCraftingRecipeUI : MonoBehaviour
 		itemTitle.text = "手艺 " + craftingRecipe.RecipeTitle.ToUpper();
 		itemDescription.text = craftingRecipe.GetProducesGear().GetItemDescription();
 		craftingRequires.text = "需要: " +craftingRecipe.GetConsumesItemsText();
-		craftingTime.text= string.Empty + craftingRecipe.GetTimeNeededToCraft().ToString() + " 分钟";
+		craftingTime.text= craftingRecipe.GetTimeNeededToCraft().ToString() + " 分钟";
 
 		Populate();
 	}

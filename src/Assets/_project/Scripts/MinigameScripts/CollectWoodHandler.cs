@@ -147,8 +147,7 @@ public class CollectWoodHandler : MonoBehaviour {
 
 		
 		if (this.energy.IsLow ()) {
-			int stamina = -2;
-			collectWoodCount += stamina;
+			collectWoodCount -= 2;
 		} 
 		
 		if (collectWoodCount <= 0) {

@@ -113,7 +113,7 @@ public class EncounterHandler : MonoBehaviour {
 			return false;
 		}
 
-		Transform transform = (Transform)this.majorEncountersTransform.GetChild (Random.Range (0, this.majorEncountersTransform.childCount));
+		Transform transform = this.majorEncountersTransform.GetChild (Random.Range (0, this.majorEncountersTransform.childCount));
 		this.encounterToHappen = transform.GetComponent<Encounter>();
 
 		if (this.encounterToHappen.EncounterCanHappen()) {
@@ -165,7 +165,7 @@ public class EncounterHandler : MonoBehaviour {
 
 	private Encounter selectRandomEncounter(){
 		
-		Transform transform = (Transform)this.encounterContainer.GetChild (Random.Range (0, this.encounterContainer.childCount));
+		Transform transform = this.encounterContainer.GetChild (Random.Range (0, this.encounterContainer.childCount));
 		
 		return transform.GetComponent<Encounter>();
 	}

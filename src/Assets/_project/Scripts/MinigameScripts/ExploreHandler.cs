@@ -19,9 +19,6 @@ public class ExploreHandler : MonoBehaviour {
 	public GameTimeTicks gametime;
 	public MultipleRemaining energy;
 	
-	public ExploreHandler(){
-	}
-	
 	private string GetExploredCompletely(){
 		
 		string result = string.Empty;
@@ -50,18 +47,18 @@ public class ExploreHandler : MonoBehaviour {
 		
 		Debug.Log ("index is:" + randomIndex);
 		
-		AudioClip sfxGo = exploreAudioClip [randomIndex];
+		AudioClip exploreClip = exploreAudioClip [randomIndex];
 
 		if (gametime.IsTotalDarkness() && !lightsources.HasLightsource()) {
 			if (UnityEngine.Random.Range (1, 100) <= 75) {
 				genericActionHandler.ShowActionUI ("EXPLORING THE AREA" + GetExhausted (),
-			                                   "I couldn't find anything useful in this DARKNESS.", 60, sfxGo);
+			                                   "I couldn't find anything useful in this DARKNESS.", 60, exploreClip);
 				return;
 			}
 		}
 
 		if (!scenarioHandler.CanFindResourcesWhenForaging ()) {
-			genericActionHandler.ShowActionUI ("EXPLORING THE AREA" + GetExhausted (), GetExploredCompletely () + " I couldn't find anything useful.", 60, sfxGo);
+			genericActionHandler.ShowActionUI ("EXPLORING THE AREA" + GetExhausted (), GetExploredCompletely () + " I couldn't find anything useful.", 60, exploreClip);
 			this.exploreAttemptsRemaining.ReduceRemainingCountToZero ();
 			return;
 		}
@@ -77,6 +74,6 @@ public class ExploreHandler : MonoBehaviour {
 			extraString = " and " + bonusGearFoundExtra.gameObject.name.ToUpper ();
 		}
 		
-		genericActionHandler.ShowActionUI ("EXPLORING THE AREA" + GetExhausted (), GetExploredCompletely () + "I found " + bonusGearFound.gameObject.name.ToString ().ToUpper () + string.Empty + extraString + ".", 60, sfxGo);
+		genericActionHandler.ShowActionUI ("EXPLORING THE AREA" + GetExhausted (), GetExploredCompletely () + "I found " + bonusGearFound.gameObject.name.ToUpper () + extraString + ".", 60, exploreClip);
 	}
 }

@@ -3,9 +3,6 @@ using UnityEngine.UI;
 
 public class GameEventBroadcaster : MonoBehaviour {
 
-	public GameEventBroadcaster(){
-	}
-
 	public void BroadcastGameEventString(string eventName){
 		Messenger.Broadcast (eventName);
 	}

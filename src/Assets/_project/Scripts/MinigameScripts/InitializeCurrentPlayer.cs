@@ -72,12 +72,12 @@ public class InitializeCurrentPlayer : MonoBehaviour {
 	}
 
 	private void UpdateRating(){
-		survivalRating.text = "" + currentPlayerData.GetChallengesCompleted();
+		survivalRating.text = currentPlayerData.GetChallengesCompleted().ToString();
 
 	}
 
 	private void UpdatePlayerName(){
-		playername.text = "" + currentPlayerData.GetPlayerName();
+		playername.text = currentPlayerData.GetPlayerName();
 	}
 
 	private void UpdateCurrentPlayerStats(){

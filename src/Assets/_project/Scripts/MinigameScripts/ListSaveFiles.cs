@@ -7,9 +7,9 @@ public class ListSaveFiles : MonoBehaviour {
 
 	void OnEnable () {
 		this.info.text = "FILES\n";
-		var dir = Directory.GetFiles(Application.persistentDataPath);
-	    foreach (string files in dir){
-			info.text += files + "\n";
+		var files = Directory.GetFiles(Application.persistentDataPath);
+	    foreach (string file in files){
+			info.text += file + "\n";
 		}
 	}
 

@@ -9,9 +9,7 @@ public class UpdateDial : MonoBehaviour {
 	public Color lowValueColor;
 
 	void Update () {
-		float fillAmount = 0.0f;
-		
-		fillAmount = (remaining.GetRemainingCount () * 1.0f)/(remaining.GetRemainingMax () * 1.0f);
+		float fillAmount = (remaining.GetRemainingCount () * 1.0f)/(remaining.GetRemainingMax () * 1.0f);
 		
 		if (fillAmount < 0.2f) {
 			dial.color = lowValueColor;
