@@ -29,7 +29,7 @@ public class EnergyModifier : MonoBehaviour
 
 	void OnGameTimeMinutesPassed (int minutes)
 	{
-		energy.ReduceRemainingCountBy (1 * minutes);
+		energy.ReduceRemainingCountBy (minutes);
 	}
 
 
@@ -57,16 +57,14 @@ public class EnergyModifier : MonoBehaviour
 	{
 		if (receiveCalories > 0)
 		{
-			int increase = receiveCalories;
-			energy.IncreaseRemainingCount (increase);
+			energy.IncreaseRemainingCount (receiveCalories);
 		}
 	}
 
 
 	void OnAteSomething (int receiveCalories)
 	{
-		int increase = receiveCalories;
-		energy.IncreaseRemainingCount (increase);
+		energy.IncreaseRemainingCount (receiveCalories);
 	}
 
 

@@ -118,7 +118,7 @@ public class Calories : MonoBehaviour {
 	// subtract according to game time
 	void OnGameTimeMinutesPassed(int minutes) {
 
-		currentCalories -= minutes * 1;
+		currentCalories -= minutes;
 	}
 	
 }
