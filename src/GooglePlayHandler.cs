@@ -17,8 +17,6 @@ public class GooglePlayHandler : MonoBehaviour {
 	
 	public ToggleGooglePlaySetting googlePlaySetting;
 	
-	private string mStatus;
-	
 	int connectionStatus = GOOGLEPLAY_STATUS_NOT_INITIATED;
 	
 	public string GetConnectionStatusText()

@@ -87,7 +87,7 @@ public class HighscoreHandler : MonoBehaviour {
 	
 		foreach( Highscore score in highscoreDataToSave) {
 			
-			 totalPoints += 1*10;
+			 totalPoints += 10;
 			
 			
 			if( score.difficulty == GameDifficulty.DIFFICULTY_LEVEL_SURVIVOR && IsWin(score)  ) {
@@ -455,7 +455,7 @@ public class HighscoreHandler : MonoBehaviour {
 	
 		highscoreDataToSave.Clear();
 		
-		bool canLoad = LoadHighscores();
+		LoadHighscores();
 	}
 	
 	 public bool LoadHighscores() {

@@ -84,7 +84,7 @@ public class HuntingHandler : MonoBehaviour
 	
 	string GetRandomCheeringText()
 	{
-		return cheering[(Random.Range(0, cheering.Length))];
+		return cheering[Random.Range(0, cheering.Length)];
 	}
 	
 	public void SpearFish(HuntAnimal animalToSpearfish)

@@ -57,7 +57,7 @@ public class MoveToLocationHandler : MonoBehaviour
 	// minutes to walk the location's miles at the survivor's speed in miles per hour
 	public int GetWalkTimeEstimate(ScenarioLocation location)
 	{
-		return location.GetCloserToSafetyMiles() * 60 / travelSpeed.GetTravelSpeed();
+		return location.GetCloserToSafetyMiles() * GameTimeTicks.MINUTES_PER_HOUR / travelSpeed.GetTravelSpeed();
 	}
 	
 	public void MoveNormalSpeedToNextLocation()

@@ -11,7 +11,6 @@ public class UnlockAchievement : MonoBehaviour {
 	
 	public string unlockEventToListen = "AchievementWonGameOnNormalDifficulty";
 	
-	private static System.Action<bool> sr;
 	// Use this for initialization
 	void Start () {
 	

@@ -22,7 +22,6 @@ public class RequiredGear
 		{
 			consumesText = consumesText + " (" + amount + ")";
 		}
-		else consumesText += string.Empty;
 
 		return consumesText;
 	}

@@ -7,7 +7,7 @@ public class HealWhenResting : MonoBehaviour
 
 	private void Awake()
 	{
-		remaining = base.gameObject.GetComponent<MultipleRemaining>();
+		remaining = gameObject.GetComponent<MultipleRemaining>();
 	}
 
 	private void OnEnable()

@@ -9,7 +9,7 @@ public class HealWhenSleeping : MonoBehaviour
 
 	private void Awake()
 	{
-		remaining = base.gameObject.GetComponent<MultipleRemaining>();
+		remaining = gameObject.GetComponent<MultipleRemaining>();
 	}
 
 	private void OnEnable()

@@ -20,11 +20,11 @@ public class MapGenerator : MonoBehaviour {
 	}
 	
 	void GenerateMapTiles () {
-		GameObject startTile = GameObject.Instantiate (mountainTerrain) as GameObject;
+		GameObject startTile = GameObject.Instantiate (mountainTerrain);
 		startTile.transform.parent = maptilesParent;
 		previousMapTile = startTile;
 		for (int i = 0; i < totalAmountOfMaptiles; i++) {
-			GameObject newMapTileObject = GameObject.Instantiate(GenerateNextTile()) as GameObject;
+			GameObject newMapTileObject = GameObject.Instantiate(GenerateNextTile());
 			newMapTileObject.transform.parent = maptilesParent;
 			previousMapTile = newMapTileObject;
 		}
@@ -43,8 +43,7 @@ public class MapGenerator : MonoBehaviour {
 			prevTileMapTileComponent.RemoveLakes();
 		}
 		
-		GameObject nextTile = null;
-		nextTile = prevTileMapTileComponent.getNextTerrain();
+		GameObject nextTile = prevTileMapTileComponent.getNextTerrain();
 		if (nextTile.GetComponent<MapTile> ().terrainType ==  "Mountains") {
 			currentAmountOfMountains += 1;
 		}

@@ -29,7 +29,7 @@ public class MapTile : MonoBehaviour {
 		int totalIterations = MAX_TERRAIN_GENERATIONS;
 		while(totalIterations > 0) {
 			GameObject nextTerrain = possibleNextTerrain[Random.Range(0, possibleNextTerrain.Length)];
-			MapTile nextTerrainMapTileComponent = nextTerrain.GetComponent<MapTile>() as MapTile;
+			MapTile nextTerrainMapTileComponent = nextTerrain.GetComponent<MapTile>();
 			if (removeMountains && nextTerrainMapTileComponent.terrainType == "Mountains") {
 				nextTerrain = null;
 			}

@@ -11,7 +11,7 @@ public class ProduceOtherWound : MonoBehaviour
 
 	private void Start()
 	{
-		remainingWound = base.gameObject.GetComponent<MultipleRemaining>();
+		remainingWound = gameObject.GetComponent<MultipleRemaining>();
 	}
 
 	private void OnEnable()

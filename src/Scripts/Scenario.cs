@@ -56,7 +56,7 @@ public class Scenario : MonoBehaviour {
         return scenarioName;
     }
 
-    public string GetScenarioNameAndoObjectiveText() {
+    public string GetScenarioNameAndObjectiveText() {
         return scenarioName.ToUpper() + "\n" + GetScenarioObjectiveText();
     }
 
@@ -76,15 +76,15 @@ public class Scenario : MonoBehaviour {
         }
 	}
 
-    public ScenarioLocation GetCurrentLocationByName(string locationame) {
+    public ScenarioLocation GetCurrentLocationByName(string locationName) {
 
         // loop the locationContainer and return the matching inner component
-        foreach (Transform t in locationsContainer) {
-            Debug.Log("looping:" + t.gameObject.name);
-            foreach (Transform T in t) {
-                Debug.Log("* looping:" + T.gameObject.name);
-                if(T.gameObject.name == locationame) {
-                    return T.transform.GetComponent<ScenarioLocation>();
+        foreach (Transform container in locationsContainer) {
+            Debug.Log("looping:" + container.gameObject.name);
+            foreach (Transform child in container) {
+                Debug.Log("* looping:" + child.gameObject.name);
+                if(child.gameObject.name == locationName) {
+                    return child.GetComponent<ScenarioLocation>();
                 }
             }
         }
@@ -116,9 +116,9 @@ public class Scenario : MonoBehaviour {
 
     // the location where safety is, among the scenario's locations
     public ScenarioLocation GetFinalLocation() {
-        foreach (Transform t in locationsContainer) {
-            foreach (Transform T in t) {
-                ScenarioLocation location = T.GetComponent<ScenarioLocation>();
+        foreach (Transform container in locationsContainer) {
+            foreach (Transform child in container) {
+                ScenarioLocation location = child.GetComponent<ScenarioLocation>();
                 if (location != null && location.isFinalLocation) {
                     return location;
                 }
@@ -148,21 +148,21 @@ public class Scenario : MonoBehaviour {
 
     // select random great location
     public ScenarioLocation GetRandomGreatLocation() {
-        Transform tempBiomeContainerTransform = greatLocationsContainer.transform.GetChild(Random.Range(0, greatLocationsContainer.childCount));
-        ScenarioLocation tempRandomBiome = tempBiomeContainerTransform.GetComponent<ScenarioLocation>();
+        Transform locationTransform = greatLocationsContainer.GetChild(Random.Range(0, greatLocationsContainer.childCount));
+        ScenarioLocation location = locationTransform.GetComponent<ScenarioLocation>();
 
         // HACK: remove this location from grand locations
-        MultipleRemaining mr = tempRandomBiome.gameObject.GetComponent<MultipleRemaining>();
-        mr.ReduceRemainingCountByOne();
+        MultipleRemaining remaining = location.gameObject.GetComponent<MultipleRemaining>();
+        remaining.ReduceRemainingCountByOne();
 
-        return tempRandomBiome;
+        return location;
     }
 
     public ScenarioLocation GetRandomNormalLocation() {
-        Transform tempBiomeContainerTransform = normalLocationsContainer.transform.GetChild(Random.Range(0, normalLocationsContainer.childCount));
-        ScenarioLocation tempRandomBiome = tempBiomeContainerTransform.GetComponent<ScenarioLocation>();
-        lastRandomNormalLocation = tempRandomBiome;
-        return tempRandomBiome;
+        Transform locationTransform = normalLocationsContainer.GetChild(Random.Range(0, normalLocationsContainer.childCount));
+        ScenarioLocation location = locationTransform.GetComponent<ScenarioLocation>();
+        lastRandomNormalLocation = location;
+        return location;
     }
 
     public void MoveToRandomLocation() {

@@ -10,14 +10,13 @@ public class UpdateWoundsUI : MonoBehaviour
 
 	private void Update()
 	{
-		int num = 600;
-		WoundTreatment[] array = woundTreatments;
-		foreach (WoundTreatment woundTreatment in array)
+		int x = 600;
+		foreach (WoundTreatment woundTreatment in woundTreatments)
 		{
 			if (woundTreatment.HasWound())
 			{
-				woundTreatment.transform.localPosition = new Vector3(num, 0f, 0f);
-				num += 800;
+				woundTreatment.transform.localPosition = new Vector3(x, 0f, 0f);
+				x += 800;
 			}
 		}
 	}

@@ -7,7 +7,7 @@ public class WoundGetsWorsePerHour : MonoBehaviour
 
 	private void Awake()
 	{
-		remainingWound = base.gameObject.GetComponent<MultipleRemaining>();
+		remainingWound = gameObject.GetComponent<MultipleRemaining>();
 	}
 
 	private void OnEnable()

@@ -79,7 +79,7 @@ public class WoundHandler : MonoBehaviour
 	private void ShowWoundMessage(string msg)
 	{
 		encounterText.text = msg;
-		encounterGO.SetActive(value: true);
+		encounterGO.SetActive(true);
 	}
 
 	private void OnCollectingWoodGotWoundNoStamina()

@@ -11,7 +11,7 @@ public class WoundInfection : MonoBehaviour
 
 	private void Awake()
 	{
-		remainingWound = base.gameObject.GetComponent<MultipleRemaining>();
+		remainingWound = gameObject.GetComponent<MultipleRemaining>();
 	}
 
 	private void OnEnable()
@@ -26,8 +26,8 @@ public class WoundInfection : MonoBehaviour
 
 	private void OnHourPassed()
 	{
-		int num = Random.Range(0, 100);
-		if (num < oddsOfInfectionPerHour)
+		int roll = Random.Range(0, 100);
+		if (roll < oddsOfInfectionPerHour)
 		{
 			produceInfection.IncreaseRemainingCountByOne();
 		}

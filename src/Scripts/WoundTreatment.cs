@@ -10,7 +10,7 @@ public class WoundTreatment : MonoBehaviour
 	{
 		if (woundRemaining == null)
 		{
-			Debug.LogError("woundremaining is null: " + base.gameObject.name);
+			Debug.LogError("woundremaining is null: " + gameObject.name);
 		}
 	}
 
@@ -27,11 +27,11 @@ public class WoundTreatment : MonoBehaviour
 	{
 		if (woundRemaining.HasNothingRemaining())
 		{
-			untreatedGO.SetActive(value: false);
+			untreatedGO.SetActive(false);
 		}
 		else
 		{
-			untreatedGO.SetActive(value: true);
+			untreatedGO.SetActive(true);
 		}
 	}
 }

@@ -95,8 +95,8 @@ public class BodyTemperature : MonoBehaviour {
 
 		UpdateDisplayTemp();
 	
-		int percenatageBodyTemperature = displayBodyWarmth / 10;
-		bodytemperatureText.text = "BODY TEMPERATURE: " + percenatageBodyTemperature.ToString() + "%";
+		int percentageBodyTemperature = displayBodyWarmth / 10;
+		bodytemperatureText.text = "BODY TEMPERATURE: " + percentageBodyTemperature.ToString() + "%";
 		if (IsFreezing()) {
 			bodytemperatureText.color = new Color(1.0f, 0.25f, 0.25f);
 		} else {

@@ -38,8 +38,8 @@ public class Stamina : MonoBehaviour {
 	private void OnAteSpoiledFood() {
 		// do not kill the player, but leave him at a stamina of 100
 		if (currentStamina > 100) {
-			int increaseByThis = currentStamina - 100;
-			Reduce(increaseByThis);
+			int reduceBy = currentStamina - 100;
+			Reduce(reduceBy);
 		}
 	}
 
@@ -92,8 +92,8 @@ public class Stamina : MonoBehaviour {
 	}
 
 	void Update () {
-		int percentageTemperature = displayStamina / 10 ;
-		staminaText.text = "STAMINA: " + percentageTemperature.ToString() + "%";
+		int percentageStamina = displayStamina / 10 ;
+		staminaText.text = "STAMINA: " + percentageStamina.ToString() + "%";
 		if (IsVeryLow()) {
 			staminaText.color = new Color(1.0f, 0.25f, 0.25f);
 		} else {

@@ -67,7 +67,7 @@ public class ScenarioHandler : MonoBehaviour {
 		}
 
 		//plus the start
-		currentScenario = scenarios[currentscenarioId-1001];
+		currentScenario = scenarios[currentscenarioId-SCENARIO_ID_CAMPINGTRIP];
 
 
 
@@ -77,7 +77,7 @@ public class ScenarioHandler : MonoBehaviour {
 	}
 	private void ShowScenarioObjectiveOnNewGame(){
 		ShowScenarioObjectiveText ();
-		actionHandler.ShowNotification (currentScenario.GetScenarioNameAndoObjectiveText ());
+		actionHandler.ShowNotification (currentScenario.GetScenarioNameAndObjectiveText ());
 
 	}
 	private void ShowScenarioObjectiveText(){
@@ -85,12 +85,12 @@ public class ScenarioHandler : MonoBehaviour {
 	}
 
 	//used only for loading game, at least for now
-	public void SetCurrentLocationByName(string locationame){
-		ScenarioLocation loc = currentScenario.GetCurrentLocationByName (locationame);
+	public void SetCurrentLocationByName(string locationName){
+		ScenarioLocation loc = currentScenario.GetCurrentLocationByName (locationName);
 		if (loc != null) {
 			currentScenario.SetCurrentScenarioLocation(loc);
 		} else {
-			Debug.LogError("could not find location by name:" + locationame);
+			Debug.LogError("could not find location by name:" + locationName);
 		}
 
 

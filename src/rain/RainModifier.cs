@@ -31,9 +31,8 @@ public class RainModifier : MonoBehaviour {
 			//rain should happen 80 % of the time...
 			if(Random.Range(0 ,100) < 80){
 				//min 30 minutes, up to about 10 hours...
-				int t = 0;
-				t = 30 + Random.Range(0,600);
-				rain.SetRemainingCountTo(t);
+				int minutes = 30 + Random.Range(0,600);
+				rain.SetRemainingCountTo(minutes);
 			}
 
 			//generate the #clear days remaining...

@@ -304,13 +304,13 @@ public class PlayerProfile : MonoBehaviour
 
         if (System.IO.File.Exists(path))
         {
-            var FI = new System.IO.FileInfo(path);
-            if (FI == null)
+            var fileInfo = new System.IO.FileInfo(path);
+            if (fileInfo == null)
             {
                 return false;
             }
 
-            if (FI.Length == 0)
+            if (fileInfo.Length == 0)
             {
                 return false;
             }

@@ -37,9 +37,9 @@ public class ShowOnDayTwo : MonoBehaviour {
 
 	}
 
-	void OnLoadedDaysSurvived(int miles)
+	void OnLoadedDaysSurvived(int days)
 	{
-		if( miles >= daysSurvivedMustBeAtLeast )
+		if( days >= daysSurvivedMustBeAtLeast )
 				{  
 						go.SetActive( showAfterDayTwo );
 				}
