@@ -43,15 +43,15 @@ public class AchievementUIpopulator : MonoBehaviour
         }
         var allAchievements = AchievementHandler.Instance.GetAllAchievements();
         foreach (var achievement in allAchievements) {
-            GameObject g = null;
+            GameObject item = null;
             if (achievement.IsCompleted()) {
-                g = Instantiate(completedAchievementPrefab);
+                item = Instantiate(completedAchievementPrefab);
             } else {
-                g = Instantiate(notCompletedAchievementPrefab);
+                item = Instantiate(notCompletedAchievementPrefab);
             }
-            g.transform.SetParent(achievementsTransform, false);
-            var c = g.GetComponent<AchievementUIitem>();
-            c.Populate(achievement);
+            item.transform.SetParent(achievementsTransform, false);
+            var itemUI = item.GetComponent<AchievementUIitem>();
+            itemUI.Populate(achievement);
         }
         isPopulated = true;
     }
