@@ -27,7 +27,7 @@ public static partial class Scenes
 		// the recipes: those that can be crafted, and those that wait for the survivor difficulty, the
 		// starting gear they need, or the full game
 		GameObject craftingScreen = Screen("craftingScreen");
-		Transform craftable = Add<RectTransform>("craftableRecipes", craftingScreen.transform);
+		RectTransform craftable = Add<RectTransform>("craftableRecipes", craftingScreen.transform);
 		Transform notAvailable = Container("recipesNotAvailable");
 		Transform survivorOnly = Container("survivorRecipes");
 		Transform fullGame = Container("fullGameRecipes");
@@ -52,8 +52,8 @@ public static partial class Scenes
 		selected.currentlySelectedRecipeUI = craftable.GetChild(0).GetComponent<PopulateCraftingRecipeUI>();
 		selected.craftingRecipeHandler = crafting;
 		selected.craftingContentScroller = Add<CraftingContentScroller>("recipeScroller", craftingScreen.transform);
-		selected.craftingContentScroller.contentToScroll = (RectTransform)craftable;
-		((RectTransform)craftable).sizeDelta = new Vector2(6 * 1250, 0);
+		selected.craftingContentScroller.contentToScroll = craftable;
+		craftable.sizeDelta = new Vector2(6 * selected.craftingContentScroller.scrollAmount, 0);
 		selected.buttonScrollLeft = Button("previousRecipe", "<", craftingScreen.transform);
 		selected.buttonScrollRight = Button("nextRecipe", ">", craftingScreen.transform);
 		selected.craftingDisabled = Button("cannotCraft", "MISSING MATERIALS", craftingScreen.transform);

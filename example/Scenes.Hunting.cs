@@ -151,7 +151,7 @@ public static partial class Scenes
 		MultipleRemaining fish = Add<MultipleRemaining>("Trout", Screen("fishInTheWater", true).transform);
 		fish.remainingMax = 10;
 		fish.remainingCount = 2;
-		HuntAnimal trout = Fish(fish, "Trout", rod, rawFish, true);
+		Fish(fish, "Trout", rod, rawFish, true);
 		MultipleRemaining pike = Add<MultipleRemaining>("Pike", fish.transform.parent);
 		pike.remainingMax = 3;
 		pike.remainingCount = 1;

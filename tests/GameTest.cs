@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using StandIn;
-using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -22,18 +21,6 @@ public abstract class GameTest : IDisposable
 	{
 		Engine.Reset(null);
 		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
-	}
-
-	protected static T Make<T>(string name, Transform parent = null) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.SetParent(parent);
-		return go.AddComponent<T>();
-	}
-
-	protected static UnityEngine.UI.Text Label(string name, Transform parent = null)
-	{
-		return Make<UnityEngine.UI.Text>(name, parent);
 	}
 
 	// the game's start, as the example builds it: the boot scene
