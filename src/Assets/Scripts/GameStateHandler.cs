@@ -261,7 +261,7 @@ public class GameStateHandler : MonoBehaviour
 		return false;
 	}
 
-	bool IsSurvivorStartingDifficult ()
+	bool IsSurvivorStartingDifficulty ()
 	{
 		return !IsCamperStartingDifficulty ();
 	}
