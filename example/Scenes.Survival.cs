@@ -35,7 +35,7 @@ public static partial class Scenes
 
 		// the clock and the action screens
 		GameTimeTicks gametime = Add<GameTimeTicks>("gametime");
-		gametime.minuteOfDay = Stat("Minute_Of_Day", 8 * 60, GameTimeTicks.MINUTES_PER_DAY - 1, " MIN INTO THE DAY");
+		gametime.minuteOfDay = Stat("Minute_Of_Day", 8 * GameTimeTicks.MINUTES_PER_HOUR, GameTimeTicks.MINUTES_PER_DAY - 1, " MIN INTO THE DAY");
 		gametime.daysSurvived = Stat("Days_Survived", 0, 999, " DAYS SURVIVED");
 		gamestate.daysSurvived = gametime.daysSurvived;
 

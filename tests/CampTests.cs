@@ -39,7 +39,7 @@ public class CampTests : GameTest
 		// the message counts the wood that was added
 		Assert.Equal("Used AXE to collect WOOD (" + Stat("Wood").GetRemainingCount() + "). ", TextOf("actionText"));
 
-		clock.increaseMinutes(12 * 60);
+		clock.increaseMinutes(12 * GameTimeTicks.MINUTES_PER_HOUR);
 		Stat("Stamina").SetRemainingCountTo(15);
 		Stat("Axe").SetRemainingCountTo(0);
 		Stat("Wood").SetRemainingCountTo(0);
@@ -160,7 +160,7 @@ public class CampTests : GameTest
 		Assert.Contains(TextOf("encounterText"), new[] { "A raccoon got into my food and ate some BERRIES.", "I found an old first aid kit with BANDAGES." });
 		Assert.Equal(1, Stat("Encounters_Today").GetRemainingCount());
 		Assert.Single(Engine.Find("minorEncounters").transform);
-		clock.increaseMinutes(12 * 60);
+		clock.increaseMinutes(12 * GameTimeTicks.MINUTES_PER_HOUR);
 		Assert.Equal(0, Stat("Encounters_Today").GetRemainingCount());
 	}
 }

@@ -36,7 +36,7 @@ public class ConditionOverTimeTests : GameTest
 		// clear days are rolled
 		for (int halfDay = 0; halfDay < 20 && rain.HasNothingRemaining(); halfDay++)
 		{
-			clock.increaseMinutes(12 * 60);
+			clock.increaseMinutes(12 * GameTimeTicks.MINUTES_PER_HOUR);
 		}
 		Assert.True(rain.HasOneOrMoreRemaining());
 		Assert.InRange(Stat("Clear_Days").GetRemainingCount(), 0, 2);
@@ -49,23 +49,23 @@ public class ConditionOverTimeTests : GameTest
 		MultipleRemaining daysWithoutFood = Stat("Days_Without_Food"), condition = Stat("Condition");
 		int conditionBefore = condition.GetRemainingCount();
 		// each hour tires the survivor, twice as much with no calories eaten, and the raw fish rots in four
-		clock.increaseMinutes(4 * 60);
+		clock.increaseMinutes(4 * GameTimeTicks.MINUTES_PER_HOUR);
 		Assert.Equal(15 - 2 * 4, Stat("Stamina").GetRemainingCount());
 		Assert.Equal(0, Stat("Raw Fish").GetRemainingCount());
 		Assert.Equal(1, Stat("Rotten Fish").GetRemainingCount());
 
-		clock.increaseMinutes(8 * 60);
+		clock.increaseMinutes(8 * GameTimeTicks.MINUTES_PER_HOUR);
 		Assert.Equal(1, daysWithoutFood.GetRemainingCount());
 
 		// a good meal: the stamina lasts the night, and at the next nightfall the days without food are forgotten
 		Stat("Calories").IncreaseRemainingCountBy(2500);
 		Stat("Stamina").SetRemainingCountTo(15);
-		clock.increaseMinutes(12 * 60);
+		clock.increaseMinutes(12 * GameTimeTicks.MINUTES_PER_HOUR);
 		Assert.Equal(1, Stat("Wild_Berries").GetRemainingCount());
 		// a new day costs a point of condition, and one more with energy run low
 		Assert.True(Stat("Energy").IsLow());
 		Assert.Equal(conditionBefore - 2, condition.GetRemainingCount());
-		clock.increaseMinutes(12 * 60);
+		clock.increaseMinutes(12 * GameTimeTicks.MINUTES_PER_HOUR);
 		Assert.Equal(0, daysWithoutFood.GetRemainingCount());
 	}
 
@@ -84,7 +84,7 @@ public class ConditionOverTimeTests : GameTest
 		Engine.RunSeconds(1f);
 		Assert.Equal(1000 - 10, maxBodyheat.GetRemainingCount());
 
-		clock.increaseMinutes(10 * 60);
+		clock.increaseMinutes(10 * GameTimeTicks.MINUTES_PER_HOUR);
 		Engine.Step();
 		Assert.True(Engine.Find("noShelterWarning").activeSelf);
 		Stat("Lean_To").IncreaseRemainingCountByOne();

@@ -13,7 +13,7 @@ public class GameClockTests : GameTest
 	{
 		foreach (string e in new[] { "HourPassed", "AboutMidNightBegins", "DayBegins", "SurvivedAnotherDay" }) Messenger.AddListener(e, () => heard.Add(e));
 		StartPausedGame();
-		Stat("Minute_Of_Day").SetRemainingCountTo(23 * 60 + 30);
+		Stat("Minute_Of_Day").SetRemainingCountTo(23 * GameTimeTicks.MINUTES_PER_HOUR + 30);
 		Engine.Step();
 		Assert.True(Shown("nightText"));
 		Assert.True(Shown("noShelterWarning"));
@@ -31,7 +31,7 @@ public class GameClockTests : GameTest
 		Engine.Press("rest", "StartShortRest");
 		Engine.Press("rest", "StartShortRest");
 		Engine.Step();
-		Assert.Equal(6 * 60 + 30, Stat("Minute_Of_Day").GetRemainingCount());
+		Assert.Equal(6 * GameTimeTicks.MINUTES_PER_HOUR + 30, Stat("Minute_Of_Day").GetRemainingCount());
 		Assert.Equal(1, Stat("Days_Survived").GetRemainingCount());
 		Assert.Equal(new[] { "HourPassed", "HourPassed", "HourPassed", "HourPassed", "HourPassed", "HourPassed", "DayBegins", "SurvivedAnotherDay" }, heard);
 		Assert.False(Shown("noShelterWarning"));

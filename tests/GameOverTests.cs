@@ -27,7 +27,7 @@ public class GameOverTests : GameTest
 
 		Stat("Passed_Out_Count").SetRemainingCountTo(2);
 		Stat("Days_Without_Food").SetRemainingCountTo(3);
-		clock.increaseMinutes(4 * 60);
+		clock.increaseMinutes(4 * GameTimeTicks.MINUTES_PER_HOUR);
 		Engine.RunSeconds(11f);
 		GameStateHandler gamestate = Engine.Find("gamestate").GetComponent<GameStateHandler>();
 		Assert.Equal(GameStateHandler.GAMEOVER_LOST_BY_STARVATION, gamestate.GetGameOverReason());
@@ -111,7 +111,7 @@ public class GameOverTests : GameTest
 		System.IO.Directory.CreateDirectory(dataPath);
 		using (System.IO.FileStream file = System.IO.File.Create(DataFile("score_local_2.dat")))
 		{
-			new System.Xml.Serialization.XmlSerializer(typeof(List<Highscore>)).Serialize(file, new List<Highscore> { new Highscore { scenarioId = 1002, difficulty = 10, score_miles_from_safety = 7 } });
+			new System.Xml.Serialization.XmlSerializer(typeof(List<Highscore>)).Serialize(file, new List<Highscore> { new Highscore { scenarioId = ScenarioHandler.SCENARIO_ID_LOST_HIKER, difficulty = GameDifficulty.DIFFICULTY_LEVEL_CAMPER, score_miles_from_safety = 7 } });
 		}
 		BootToMainMenu();
 		Engine.Press("profiles", "SelectPlayer2");

@@ -22,7 +22,7 @@ public class HuntingAndFishingTests : GameTest
 	{
 		for (int i = 0; i < 200 && !Shown("tracksScreen"); i++)
 		{
-			Stat("Minute_Of_Day").SetRemainingCountTo(10 * 60);
+			Stat("Minute_Of_Day").SetRemainingCountTo(10 * GameTimeTicks.MINUTES_PER_HOUR);
 			Stat("Tracking_Attempts").SetRemainingCountTo(6);
 			Engine.Press("animalEncounter", "LookForTracks");
 		}
@@ -70,7 +70,7 @@ public class HuntingAndFishingTests : GameTest
 
 		// no tracking in the dark: the fail screen says so, and no time passes
 		Stat("Deer").SetRemainingCountTo(1);
-		clock.increaseMinutes(12 * 60);
+		clock.increaseMinutes(12 * GameTimeTicks.MINUTES_PER_HOUR);
 		minute = Stat("Minute_Of_Day").GetRemainingCount();
 		Engine.Press("animalEncounter", "LookForTracks");
 		Assert.Equal("无法在完全黑暗中追踪动物。我可以在早上再检查一遍。", TextOf("failText"));
@@ -117,7 +117,7 @@ public class HuntingAndFishingTests : GameTest
 		Engine.Press("lookForTracks", "FindTracks");
 		Assert.Equal("FOUND NOTHING. I THINK THERE'S NO ANIMALS TO HUNT IN THIS AREA.", TextOf("notificationText"));
 		Stat("Tracking_Attempts").SetRemainingCountTo(1);
-		clock.increaseMinutes(12 * 60);
+		clock.increaseMinutes(12 * GameTimeTicks.MINUTES_PER_HOUR);
 		Engine.Press("lookForTracks", "FindTracks");
 		Assert.Equal("Too dark to find any tracks", TextOf("actionTitle"));
 	}
@@ -196,7 +196,7 @@ public class HuntingAndFishingTests : GameTest
 		Assert.EndsWith("! I have 1 BAIT remaining.", TextOf("actionText"));
 
 		// more fish by the lake at dawn; none to fish away from the water
-		for (int day = 0; day < 10 && Stat("Trout").HasNothingRemaining(); day++) clock.increaseMinutes(24 * 60);
+		for (int day = 0; day < 10 && Stat("Trout").HasNothingRemaining(); day++) clock.increaseMinutes(GameTimeTicks.MINUTES_PER_DAY);
 		Assert.True(Stat("Trout").HasOneOrMoreRemaining());
 		Scenario scenario = Engine.Find("travel").GetComponent<MoveToLocationHandler>().scenarioHandler.GetCurrentScenario();
 		scenario.MoveToNewLocation(Engine.Find("Pine Forest").GetComponent<ScenarioLocation>());
@@ -208,9 +208,9 @@ public class HuntingAndFishingTests : GameTest
 	public void ASetSnareCatchesByTheDayAndTheCatchIsCollected()
 	{
 		StartHunt();
-		clock.increaseMinutes(24 * 60);
+		clock.increaseMinutes(GameTimeTicks.MINUTES_PER_DAY);
 		Assert.Equal(0, Stat("Snare_Catch").GetRemainingCount());
-		Stat("Minute_Of_Day").SetRemainingCountTo(5 * 60);
+		Stat("Minute_Of_Day").SetRemainingCountTo(5 * GameTimeTicks.MINUTES_PER_HOUR);
 		Engine.Press("activeTraps", "UpdateCurrentlyAvailableTrapsUI");
 		Assert.Equal("(none)", TextOf("activeTraps"));
 		Stat("Snare").SetRemainingCountTo(1);
@@ -219,7 +219,7 @@ public class HuntingAndFishingTests : GameTest
 		Stat("Stamina").SetRemainingCountTo(15);
 		Engine.Step();
 		int vibrations = Engine.Vibrations;
-		clock.increaseMinutes(2 * 60);
+		clock.increaseMinutes(2 * GameTimeTicks.MINUTES_PER_HOUR);
 		Assert.Equal(1, Stat("Snare_Catch").GetRemainingCount());
 		Assert.True(Shown("trapCaughtSomething"));
 		Assert.True(Engine.Find("trapSuccessSound").activeSelf);
@@ -230,7 +230,7 @@ public class HuntingAndFishingTests : GameTest
 		Assert.Equal(meat + 1, Stat("Raw Meat").GetRemainingCount());
 		Assert.Equal(0, Stat("Snare_Catch").GetRemainingCount());
 
-		clock.increaseMinutes(24 * 60);
+		clock.increaseMinutes(GameTimeTicks.MINUTES_PER_DAY);
 		Assert.True(Shown("trapCaughtSomething"));
 		Engine.Press("travel", "MoveNormalSpeedToNextLocation");
 		Assert.False(Shown("trapCaughtSomething"));
@@ -260,7 +260,7 @@ public class HuntingAndFishingTests : GameTest
 		Assert.Equal(0, Stat("Energy").GetRemainingCount());
 		Assert.Equal("That snake bit me! That hurt... I don't know if it was poisonous but I'm feeling really weak!", TextOf("woundText"));
 		Engine.Find("venom").GetComponent<SnakeBiteModifier>().oddsOfHealingSnakebite = 0;
-		clock.increaseMinutes(2 * 60);
+		clock.increaseMinutes(2 * GameTimeTicks.MINUTES_PER_HOUR);
 		Engine.Step();
 		Assert.True(Engine.Find("perishScreen").activeSelf);
 		Engine.Step();

@@ -68,7 +68,7 @@ public class RestAndWoundTests : GameTest
 
 		// the infection opens in the first hour of a long action and counts every hour after it
 		cut.GetComponent<WoundInfection>().oddsOfInfectionPerHour = 100;
-		clock.increaseMinutes(3 * 60);
+		clock.increaseMinutes(3 * GameTimeTicks.MINUTES_PER_HOUR);
 		Assert.Equal(6 + 3, cut.GetRemainingCount());
 		Assert.Equal(1 + 2 * (1 + 1), infection.GetRemainingCount());
 		Assert.Equal(24, Stat("Fever").GetRemainingCount());

@@ -65,7 +65,7 @@ public class SaveAndContinueTests : GameTest
 		StartNewGame("SelectDifficultyTough", "HitMainMenuButtonNewGameLostWoods");
 		Count("Miles_Traveled").SetRemainingCountTo(12);
 		Count("Lake Water").SetRemainingCountTo(5);
-		Engine.Find("gametime").GetComponent<GameTimeTicks>().increaseMinutes(24 * 60);
+		Engine.Find("gametime").GetComponent<GameTimeTicks>().increaseMinutes(GameTimeTicks.MINUTES_PER_DAY);
 		int minute = Count("Minute_Of_Day").GetRemainingCount();
 		GameState().DoAutoSaveGame();
 		Engine.Step();

@@ -26,7 +26,7 @@ public class TravelTests : GameTest
 		Assert.Equal("7 英里 需要1-2 小时 步行", TextOf("pathAMiles"));
 		Assert.Equal("CHOOSE A PATH AND WALK TOWARDS SAFETY", TextOf("travelHintText"));
 
-		clock.increaseMinutes(10 * 60);
+		clock.increaseMinutes(10 * GameTimeTicks.MINUTES_PER_HOUR);
 		Assert.Equal("???", TextOf("pathATitle"));
 		Assert.Equal(string.Empty, TextOf("pathBMiles"));
 	}
@@ -60,7 +60,7 @@ public class TravelTests : GameTest
 		Engine.Find("pathA").GetComponent<TravelTimeAndMilesHandler>().UpdateTravelTimeAndMiles();
 		Assert.Equal("Safety is near.", TextOf("pathAMiles"));
 		// an injured leg slows the survivor to two miles an hour
-		Assert.Equal(7 * 60 / 2, travel.GetWalkTimeEstimate(generator.pathB.GetArriveToLocation()));
+		Assert.Equal(7 * GameTimeTicks.MINUTES_PER_HOUR / 2, travel.GetWalkTimeEstimate(generator.pathB.GetArriveToLocation()));
 	}
 
 	[Fact]
@@ -97,7 +97,7 @@ public class TravelTests : GameTest
 	public void InTotalDarknessTheSurvivorMayGetLostAndGainNoMiles()
 	{
 		StartTravel();
-		clock.increaseMinutes(15 * 60);
+		clock.increaseMinutes(15 * GameTimeTicks.MINUTES_PER_HOUR);
 		Stat("Stamina").SetRemainingCountTo(15);
 		travel.oddsOfGettingLostAtNight = 100;
 		int miles = Stat("Miles_From_Safety").GetRemainingCount();
